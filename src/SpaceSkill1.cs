@@ -1,0 +1,134 @@
+using EducationUI;
+using UnityEngine;
+using FairyGUI;
+using UnityEngine.SocialPlatforms.Impl;
+
+/// <summary>
+/// Falling stone skill: while in Stay it drops one stone every configured interval for the given
+/// duration.
+/// </summary>
+public class SpaceSkill1 : SpaceSkill
+{
+    private float _currentDelay;
+
+    private float _delay;
+
+    private float _currentInterval;
+
+    private float _interval;
+
+    private SpaceSkill1Status _status;
+
+    public SpaceSkill1Status status
+    {
+        get { return _status; }
+        set
+        {
+            if (_status == value)
+            {
+                return;
+            }
+
+            _status = value;
+            _currentDelay = 0f;
+            var space = ((Space) unit);
+            // Prepare and Over are passing states; the setter calls itself and moves straight on
+            // to Stay or None.
+            if (_status == SpaceSkill1Status.Prepare)
+            {
+                status = SpaceSkill1Status.Stay;
+            }
+            else if (_status == SpaceSkill1Status.Stay)
+            {
+                _delay = _duration;
+                _currentInterval = 0f;
+                _interval = space.spaceConfig.skill.interval;
+                // Each new run starts with no aim point, so early drops land at random.
+                _center = Vector2.zero;
+            }
+            else if (_status == SpaceSkill1Status.Over)
+            {
+                status = SpaceSkill1Status.None;
+            }
+        }
+    }
+
+    public override void startWithUnit(Unit unit)
+    {
+        base.startWithUnit(unit);
+        status = SpaceSkill1Status.None;
+    }
+
+    public override void update(float dt)
+    {
+        base.update(dt);
+
+        if (_status == SpaceSkill1Status.Stay)
+        {
+            _currentInterval += dt;
+            if (_currentInterval >= _interval)
+            {
+                _currentInterval = 0f;
+                createNode();
+            }
+
+            _currentDelay += dt;
+            if (_currentDelay >= _delay)
+            {
+                status = SpaceSkill1Status.Over;
+            }
+        }
+    }
+
+    public override void stop()
+    {
+        base.stop();
+    }
+
+    public override void clickEnd(Rect box)
+    {
+        if (_status == SpaceSkill1Status.Stay)
+        {
+            _center = box.position + box.size * 0.5f;
+        }
+
+        base.clickEnd(box);
+    }
+
+    private void createNode()
+    {
+        var node = FallingStoneNode.CreateInstance();
+        mainNode.worldNode.AddChild(node);
+
+        // Contact is checked when the stone's animation raises its custom event, not when the
+        // stone is created.
+        node.customAniEvent += checkContactByBoxWithSpaceSkill;
+        node.xy = getPostion();
+
+        node.playMove();
+    }
+    
+    private void checkContactByBoxWithSpaceSkill(Rect box)
+    {
+        // Guards against the animation event arriving after unitMgr has gone.
+        if (unitMgr != null)
+        {
+            unitMgr.checkContactByBoxWithSpaceSkill(box);
+        }
+    }
+
+    public override void triggerSpaceSkillEvent(float duration)
+    {
+        _duration = duration;
+        status = SpaceSkill1Status.Prepare;
+    }
+
+    public override void stopSpaceSkillEvent()
+    {
+        // Stopping a skill that is already idle does nothing.
+        if (_status != SpaceSkill1Status.Over && _status != SpaceSkill1Status.None)
+        {
+            status = SpaceSkill1Status.Over;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using DG.Tweening;
+using FairyGUI;
+using Stores;
+using UnityEngine;
+
+public delegate void OnUnlockDisaster(DisasterData buoyData);
+/// <summary>
+/// Handlers get the affected DisasterData, and count upgrades get an EarnDisasterCountConfig.
+/// </summary>
+public delegate void OnUpgradeDisaster(DisasterData disasterData);
+public delegate void OnUpgradeEarnDisasterCount(EarnDisasterCountConfig config);
