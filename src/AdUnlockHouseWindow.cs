@@ -1,6 +1,5 @@
 using UnityEngine;
 using FairyGUI;
-using Common;
 using Stores;
 
 public class AdUnlockHouseWindow : PopupWindow<AdUnlockHouseUI.AdUnlockHouseMainNode>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FairyGUI;
-using Common;
 using EducationUI;
 using Stores;
 using Spine.Unity;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using FairyGUI;
-using Common;
 using EducationUI;
 using Stores;
 using Spine.Unity;

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Handlers receive the HonorData that the action applies to.
+/// </summary>
 public delegate void OnHonorAction(HonorData honorData);
 
 public class HonorType

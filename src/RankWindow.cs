@@ -2,7 +2,6 @@ using Data;
 using DG.Tweening;
 using FairyGUI;
 using GameLib.NotificationCenter;
-using Common;
 using CommonUI;
 using RankUI;
 

@@ -2,7 +2,6 @@ using DG.Tweening;
 using FairyGUI;
 using GameLib.NotificationCenter;
 using UnityEngine;
-using Common;
 using CommonUI;
 using RateUI;
 

@@ -2,7 +2,6 @@ using DG.Tweening;
 using FairyGUI;
 using GameLib.NotificationCenter;
 using UnityEngine;
-using Common;
 using Data;
 using GameSDK;
 using EducationUI;

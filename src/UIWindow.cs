@@ -2,12 +2,9 @@ using DG.Tweening;
 using GameSDK;
 using UnityEngine;
 using FairyGUI;
-using Common;
 using GameLib.NotificationCenter;
 using Data;
 using EducationUI;
-
-public delegate void OnRemovedFromStageEvent();
 
 /// <summary>
 /// Base for popups built from a FairyGUI package component; T must match the root component type,

@@ -1,0 +1,240 @@
+// Stand-in for FairyGUI's display tree (FairyGUI): GObject with its geometry, state and events,
+// and the tweens it starts. Nothing is drawn; the host prints the tree.
+using System;
+using UnityEngine;
+
+namespace FairyGUI
+{
+    public class DisplayObject
+    {
+        public GObject gOwner { get; internal set; }
+    }
+
+    public class Container : DisplayObject { }
+
+    public class GObject : EventDispatcher
+    {
+        private float _x;
+        private float _y;
+        private float _width;
+        private float _height;
+        private float _alpha = 1f;
+        private bool _visible = true;
+
+        public string id { get; } = Guid.NewGuid().ToString("N").Substring(0, 8);
+        public string name { get; set; } = string.Empty;
+        public object data { get; set; }
+        public GComponent parent { get; internal set; }
+        public PackageItem packageItem { get; internal set; }
+        public DisplayObject displayObject { get; }
+        public bool isDisposed { get; private set; }
+        public float scaleX { get; set; } = 1f;
+        public float scaleY { get; set; } = 1f;
+        public float pivotX { get; set; }
+        public float pivotY { get; set; }
+        public float rotation { get; set; }
+        public bool touchable { get; set; } = true;
+        public bool grayed { get; set; }
+        public int sortingOrder { get; set; }
+        public float sourceWidth { get; internal set; }
+        public float sourceHeight { get; internal set; }
+
+        public EventListener onClick { get; }
+        public EventListener onRightClick { get; }
+        public EventListener onTouchBegin { get; }
+        public EventListener onTouchMove { get; }
+        public EventListener onTouchEnd { get; }
+        public EventListener onAddedToStage { get; }
+        public EventListener onRemovedFromStage { get; }
+        public EventListener onDragStart { get; }
+        public EventListener onDragMove { get; }
+        public EventListener onDragEnd { get; }
+        public EventListener onSizeChanged { get; }
+        public EventListener onPositionChanged { get; }
+
+        public GObject()
+        {
+            displayObject = new Container { gOwner = this };
+            onClick = new EventListener(this, "onClick");
+            onRightClick = new EventListener(this, "onRightClick");
+            onTouchBegin = new EventListener(this, "onTouchBegin");
+            onTouchMove = new EventListener(this, "onTouchMove");
+            onTouchEnd = new EventListener(this, "onTouchEnd");
+            onAddedToStage = new EventListener(this, "onAddedToStage");
+            onRemovedFromStage = new EventListener(this, "onRemovedFromStage");
+            onDragStart = new EventListener(this, "onDragStart");
+            onDragMove = new EventListener(this, "onDragMove");
+            onDragEnd = new EventListener(this, "onDragEnd");
+            onSizeChanged = new EventListener(this, "onSizeChanged");
+            onPositionChanged = new EventListener(this, "onPositionChanged");
+        }
+
+        public float x { get => _x; set => SetXY(value, _y); }
+        public float y { get => _y; set => SetXY(_x, value); }
+        public Vector2 xy { get => new Vector2(_x, _y); set => SetXY(value.x, value.y); }
+        public Vector3 position { get => new Vector3(_x, _y, 0); set => SetXY(value.x, value.y); }
+
+        public void SetXY(float xv, float yv)
+        {
+            if (_x == xv && _y == yv) return;
+            _x = xv;
+            _y = yv;
+            HandlePositionChanged();
+            onPositionChanged.Call();
+        }
+
+        protected virtual void HandlePositionChanged() { }
+
+        public void SetPosition(float xv, float yv, float zv) => SetXY(xv, yv);
+
+        public float width { get => _width; set => SetSize(value, _height); }
+        public float height { get => _height; set => SetSize(_width, value); }
+        public Vector2 size { get => new Vector2(_width, _height); set => SetSize(value.x, value.y); }
+        public float actualWidth => _width * scaleX;
+        public float actualHeight => _height * scaleY;
+
+        public void SetSize(float wv, float hv) => SetSize(wv, hv, false);
+
+        public virtual void SetSize(float wv, float hv, bool ignorePivot)
+        {
+            if (_width == wv && _height == hv) return;
+            _width = wv;
+            _height = hv;
+            HandleSizeChanged();
+            onSizeChanged.Call();
+        }
+
+        protected virtual void HandleSizeChanged() { }
+
+        public Vector2 scale { get => new Vector2(scaleX, scaleY); set => SetScale(value.x, value.y); }
+
+        public void SetScale(float sx, float sy)
+        {
+            scaleX = sx;
+            scaleY = sy;
+        }
+
+        public Vector2 pivot { get => new Vector2(pivotX, pivotY); set => SetPivot(value.x, value.y); }
+
+        public void SetPivot(float px, float py) => SetPivot(px, py, false);
+
+        public void SetPivot(float px, float py, bool asAnchor)
+        {
+            pivotX = px;
+            pivotY = py;
+            pivotAsAnchor = asAnchor;
+        }
+
+        public bool pivotAsAnchor { get; private set; }
+
+        public float alpha { get => _alpha; set => _alpha = value; }
+
+        public bool visible { get => _visible; set => _visible = value; }
+
+        public bool enabled { get => !grayed && touchable; set { grayed = !value; touchable = value; } }
+
+        public bool onStage => this is GRoot || (parent != null && parent.onStage);
+
+        public bool draggable { get; set; }
+
+        public virtual string text { get => null; set { } }
+        public virtual string icon { get => null; set { } }
+
+        public string resourceURL => packageItem == null ? null : "ui://" + packageItem.owner.id + packageItem.id;
+
+        public GComponent asCom => this as GComponent;
+        public GButton asButton => this as GButton;
+        public GLabel asLabel => this as GLabel;
+        public GProgressBar asProgress => this as GProgressBar;
+        public GTextField asTextField => this as GTextField;
+        public GRichTextField asRichTextField => this as GRichTextField;
+        public GTextInput asTextInput => this as GTextInput;
+        public GLoader asLoader => this as GLoader;
+        public GList asList => this as GList;
+        public GGraph asGraph => this as GGraph;
+        public GGroup asGroup => this as GGroup;
+        public GImage asImage => this as GImage;
+        public GMovieClip asMovieClip => this as GMovieClip;
+
+        /// <summary>Maps a point of this object into its parent's space, around the pivot.</summary>
+        internal Vector2 ToParent(Vector2 p)
+        {
+            var pv = new Vector2(pivotX * _width, pivotY * _height);
+            Vector2 origin = pivotAsAnchor ? xy - pv : xy;
+            return new Vector2(origin.x + pv.x + (p.x - pv.x) * scaleX, origin.y + pv.y + (p.y - pv.y) * scaleY);
+        }
+
+        internal Vector2 FromParent(Vector2 p)
+        {
+            var pv = new Vector2(pivotX * _width, pivotY * _height);
+            Vector2 origin = pivotAsAnchor ? xy - pv : xy;
+            return new Vector2(pv.x + (p.x - origin.x - pv.x) / (scaleX == 0 ? 1 : scaleX), pv.y + (p.y - origin.y - pv.y) / (scaleY == 0 ? 1 : scaleY));
+        }
+
+        public Vector2 LocalToGlobal(Vector2 pt)
+        {
+            for (GObject o = this; o != null && !(o is GRoot); o = o.parent) pt = o.ToParent(pt);
+            return pt;
+        }
+
+        public Vector2 GlobalToLocal(Vector2 pt)
+        {
+            if (parent != null && !(this is GRoot)) pt = parent.GlobalToLocal(pt);
+            return this is GRoot ? pt : FromParent(pt);
+        }
+
+        public Vector2 LocalToRoot(Vector2 pt, GRoot r) => LocalToGlobal(pt);
+
+        public Vector2 RootToLocal(Vector2 pt, GRoot r) => GlobalToLocal(pt);
+
+        public Vector2 TransformPoint(Vector2 pt, GObject targetSpace)
+        {
+            Vector2 g = LocalToGlobal(pt);
+            return targetSpace == null ? g : targetSpace.GlobalToLocal(g);
+        }
+
+        public Rect TransformRect(Rect rect, GObject targetSpace)
+        {
+            Vector2 a = TransformPoint(new Vector2(rect.xMin, rect.yMin), targetSpace);
+            Vector2 b = TransformPoint(new Vector2(rect.xMax, rect.yMax), targetSpace);
+            return Rect.MinMaxRect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
+        }
+
+        public void Center() => Center(false);
+
+        public void Center(bool restraint)
+        {
+            GComponent r = parent ?? GRoot.inst;
+            SetXY((int)((r.width - width) / 2), (int)((r.height - height) / 2));
+        }
+
+        public void MakeFullScreen() => SetSize(GRoot.inst.width, GRoot.inst.height);
+
+        public void RemoveFromParent() => parent?.RemoveChild(this);
+
+        public void InvalidateBatchingState() { }
+
+        public virtual void Dispose()
+        {
+            if (isDisposed) return;
+            isDisposed = true;
+            RemoveFromParent();
+            GTween.Kill(this);
+        }
+
+        internal virtual void NotifyStage(bool added)
+        {
+            (added ? onAddedToStage : onRemovedFromStage).Call();
+        }
+
+        public GTweener TweenMove(Vector2 endValue, float duration) => GTween.To(xy, endValue, duration, v => xy = v, this);
+        public GTweener TweenMoveX(float endValue, float duration) => GTween.To(_x, endValue, duration, v => x = v, this);
+        public GTweener TweenMoveY(float endValue, float duration) => GTween.To(_y, endValue, duration, v => y = v, this);
+        public GTweener TweenScale(Vector2 endValue, float duration) => GTween.To(scale, endValue, duration, v => scale = v, this);
+        public GTweener TweenScaleX(float endValue, float duration) => GTween.To(scaleX, endValue, duration, v => scaleX = v, this);
+        public GTweener TweenScaleY(float endValue, float duration) => GTween.To(scaleY, endValue, duration, v => scaleY = v, this);
+        public GTweener TweenFade(float endValue, float duration) => GTween.To(_alpha, endValue, duration, v => alpha = v, this);
+        public GTweener TweenResize(Vector2 endValue, float duration) => GTween.To(size, endValue, duration, v => size = v, this);
+        public GTweener TweenRotate(float endValue, float duration) => GTween.To(rotation, endValue, duration, v => rotation = v, this);
+    }
+}

@@ -1,0 +1,131 @@
+// Stand-in for FairyGUI's tween engine (FairyGUI): linear tweens of floats and vectors advanced by
+// the frame loop.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FairyGUI
+{
+    public delegate void GTweenCallback();
+    public delegate void GTweenCallback1(GTweener tweener);
+
+    public enum EaseType { Linear, QuadOut, QuadIn, BackOut }
+
+    public class GTweener
+    {
+        internal Action<float> apply;
+        internal object target;
+        private float _delay;
+        private float _elapsed;
+        private float _duration;
+        private GTweenCallback _onComplete;
+        private GTweenCallback _onUpdate;
+        public bool completed { get; private set; }
+
+        internal GTweener(float duration, object target, Action<float> apply)
+        {
+            _duration = duration;
+            this.target = target;
+            this.apply = apply;
+        }
+
+        public GTweener SetDelay(float value)
+        {
+            _delay = value;
+            return this;
+        }
+
+        public GTweener SetEase(EaseType value) => this;
+
+        public GTweener SetTarget(object value)
+        {
+            target = value;
+            return this;
+        }
+
+        public GTweener OnComplete(GTweenCallback callback)
+        {
+            _onComplete = callback;
+            return this;
+        }
+
+        public GTweener OnUpdate(GTweenCallback callback)
+        {
+            _onUpdate = callback;
+            return this;
+        }
+
+        public void Kill(bool complete = false)
+        {
+            if (completed) return;
+            if (complete) apply(1f);
+            completed = true;
+        }
+
+        internal void Update(float dt)
+        {
+            if (_delay > 0)
+            {
+                _delay -= dt;
+                if (_delay > 0) return;
+                dt = -_delay;
+            }
+            _elapsed += dt;
+            float t = _duration <= 0 ? 1f : Mathf.Clamp01(_elapsed / _duration);
+            apply(t);
+            _onUpdate?.Invoke();
+            if (t >= 1f)
+            {
+                completed = true;
+                _onComplete?.Invoke();
+            }
+        }
+    }
+
+    public static class GTween
+    {
+        private static readonly List<GTweener> _active = new List<GTweener>();
+
+        static GTween()
+        {
+            Engine.AddSystem(Update);
+        }
+
+        internal static GTweener To(float start, float end, float duration, Action<float> setter, object target)
+        {
+            return Add(new GTweener(duration, target, t => setter(start + (end - start) * t)));
+        }
+
+        internal static GTweener To(Vector2 start, Vector2 end, float duration, Action<Vector2> setter, object target)
+        {
+            return Add(new GTweener(duration, target, t => setter(start + (end - start) * t)));
+        }
+
+        public static GTweener DelayedCall(float delay) => Add(new GTweener(0, null, t => { }).SetDelay(delay));
+
+        private static GTweener Add(GTweener tweener)
+        {
+            _active.Add(tweener);
+            return tweener;
+        }
+
+        public static bool IsTweening(object target) => _active.Exists(t => t.target == target && !t.completed);
+
+        public static void Kill(object target)
+        {
+            foreach (GTweener t in _active)
+            {
+                if (t.target == target) t.Kill();
+            }
+        }
+
+        private static void Update(float dt)
+        {
+            foreach (GTweener t in _active.ToArray())
+            {
+                if (!t.completed) t.Update(dt);
+            }
+            _active.RemoveAll(t => t.completed);
+        }
+    }
+}

@@ -1,0 +1,382 @@
+// Stand-in for FairyGUI's widgets (FairyGUI): text, images, loaders, movie clips, graphs, groups,
+// buttons, labels, progress bars and lists. Art is blank; texts, pages and values are kept.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FairyGUI
+{
+    public class GTextField : GObject
+    {
+        private string _text = string.Empty;
+        public override string text { get => _text; set => _text = value ?? string.Empty; }
+        public Color color { get; set; } = Color.black;
+        public bool singleLine { get; set; }
+        public float textWidth => _text.Length * 12;
+    }
+
+    public class GRichTextField : GTextField { }
+
+    public class GTextInput : GTextField
+    {
+        public EventListener onChanged { get; }
+        public EventListener onSubmit { get; }
+        public EventListener onFocusIn { get; }
+        public EventListener onFocusOut { get; }
+        public string promptText { get; set; }
+        public int maxLength { get; set; }
+        public bool editable { get; set; } = true;
+
+        public GTextInput()
+        {
+            onChanged = new EventListener(this, "onChanged");
+            onSubmit = new EventListener(this, "onSubmit");
+            onFocusIn = new EventListener(this, "onFocusIn");
+            onFocusOut = new EventListener(this, "onFocusOut");
+        }
+
+        /// <summary>What a player typing into the field does: change the text, submit, leave.</summary>
+        public void Type(string value)
+        {
+            onFocusIn.Call();
+            text = value;
+            onChanged.Call();
+            onSubmit.Call();
+            onFocusOut.Call();
+        }
+    }
+
+    public enum FillMethod { None = 0, Horizontal = 1, Vertical = 2, Radial90 = 3, Radial180 = 4, Radial360 = 5 }
+
+    public class GImage : GObject
+    {
+        public Color color { get; set; } = Color.white;
+        public float fillAmount { get; set; } = 1f;
+        public FillMethod fillMethod { get; set; }
+    }
+
+    public class NTexture { }
+
+    public class GLoader : GObject
+    {
+        public string url { get; set; }
+        public override string icon { get => url; set => url = value; }
+        public NTexture texture { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool playing { get; set; } = true;
+        public int frame { get; set; }
+    }
+
+    /// <summary>A frame animation without frames to draw: a frame lasts interval seconds.</summary>
+    public class GMovieClip : GObject
+    {
+        private int _start;
+        private int _end = -1;
+        private int _times;
+        private int _endAt = -1;
+        private bool _ended;
+        private float _elapsed;
+
+        public int frameCount { get; set; } = 1;
+        public float interval { get; set; } = 0.1f;
+        public int frame { get; set; }
+        public float timeScale { get; set; } = 1f;
+        public bool playing { get; set; } = true;
+        public EventListener onPlayEnd { get; }
+
+        public GMovieClip()
+        {
+            onPlayEnd = new EventListener(this, "onPlayEnd");
+            Engine.AddSystem(Update);
+        }
+
+        public void SetPlaySettings() => SetPlaySettings(0, -1, 0, -1);
+
+        /// <summary>Plays from start to end, times times (0 for ever), then rests on endAt.</summary>
+        public void SetPlaySettings(int start, int end, int times, int endAt)
+        {
+            _start = start;
+            _end = end;
+            _times = times;
+            _endAt = endAt;
+            frame = start;
+            _elapsed = 0;
+            _ended = false;
+        }
+
+        private void Update(float dt)
+        {
+            if (isDisposed) Engine.systems.Remove(Update);
+            if (isDisposed || !playing || _ended) return;
+            _elapsed += dt * timeScale;
+            while (_elapsed >= interval)
+            {
+                _elapsed -= interval;
+                int last = _end < 0 || _end >= frameCount ? frameCount - 1 : _end;
+                if (frame < last)
+                {
+                    frame++;
+                    continue;
+                }
+                if (_times > 0 && --_times == 0)
+                {
+                    _ended = true;
+                    frame = _endAt < 0 ? last : _endAt;
+                    onPlayEnd.Call();
+                    return;
+                }
+                frame = _start;
+            }
+        }
+    }
+
+    public class GoWrapper : DisplayObject
+    {
+        public GameObject wrapTarget { get; private set; }
+
+        public GoWrapper() { }
+
+        public GoWrapper(GameObject go) { SetWrapTarget(go, false); }
+
+        public void SetWrapTarget(GameObject target, bool cloneMaterial) { wrapTarget = target; }
+    }
+
+    public class GGraph : GObject
+    {
+        public Color color { get; set; } = Color.white;
+        public DisplayObject nativeObject { get; private set; }
+
+        public void SetNativeObject(DisplayObject obj) { nativeObject = obj; }
+
+        public void DrawRect(float aWidth, float aHeight, int lineSize, Color lineColor, Color fillColor)
+        {
+            SetSize(aWidth, aHeight);
+            color = fillColor;
+        }
+    }
+
+    public class GGroup : GObject { }
+
+    public enum ButtonMode { Common, Check, Radio }
+
+    public class GLabel : GComponent
+    {
+        public virtual string title
+        {
+            get => GetChild("title")?.text;
+            set
+            {
+                GObject t = GetChild("title");
+                if (t != null) t.text = value;
+            }
+        }
+
+        public override string text { get => title; set => title = value; }
+
+        public override string icon
+        {
+            get => GetChild("icon")?.icon;
+            set
+            {
+                GObject t = GetChild("icon");
+                if (t != null) t.icon = value;
+            }
+        }
+    }
+
+    public class GButton : GLabel
+    {
+        private bool _selected;
+        public ButtonMode mode { get; set; } = ButtonMode.Common;
+        public bool changeStateOnClick { get; set; } = true;
+        public EventListener onChanged { get; }
+
+        public GButton()
+        {
+            onChanged = new EventListener(this, "onChanged");
+            onClick.Add(ClickState);
+        }
+
+        public bool selected
+        {
+            get => _selected;
+            set
+            {
+                if (mode == ButtonMode.Common) return;
+                _selected = value;
+                Controller c = GetController("button");
+                if (c != null && c.pageCount > 1) c.selectedIndex = value ? 1 : 0;
+            }
+        }
+
+        private void ClickState()
+        {
+            if (!changeStateOnClick || mode == ButtonMode.Common) return;
+            if (mode == ButtonMode.Check || !_selected)
+            {
+                selected = !_selected;
+                onChanged.Call();
+            }
+        }
+    }
+
+    public enum ProgressTitleType { Percent, ValueAndMax, Value, Max }
+
+    public class GProgressBar : GComponent
+    {
+        private double _value;
+        private double _max = 100;
+        public double min { get; set; }
+        public ProgressTitleType titleType { get; set; } = ProgressTitleType.Percent;
+
+        public double value { get => _value; set { _value = value; Refresh(); } }
+        public double max { get => _max; set { _max = value; Refresh(); } }
+
+        public GTweener TweenValue(double endValue, float duration) => GTween.To((float)_value, (float)endValue, duration, v => value = v, this);
+
+        private void Refresh()
+        {
+            GObject title = GetChild("title");
+            if (title == null) return;
+            double percent = _max - min == 0 ? 0 : (_value - min) / (_max - min);
+            title.text = titleType switch
+            {
+                ProgressTitleType.ValueAndMax => $"{(int)_value}/{(int)_max}",
+                ProgressTitleType.Value => ((int)_value).ToString(),
+                ProgressTitleType.Max => ((int)_max).ToString(),
+                _ => Mathf.FloorToInt((float)(percent * 100)) + "%",
+            };
+        }
+    }
+
+    public class GSlider : GProgressBar { }
+
+    public class GScrollBar : GComponent { }
+
+    public class ScrollPane
+    {
+        public float posX { get; set; }
+        public float posY { get; set; }
+        public void ScrollTop() => posY = 0;
+        public void ScrollBottom() { }
+        public void SetPercY(float value, bool ani) { }
+    }
+
+    public delegate void ListItemRenderer(int index, GObject item);
+    public delegate string ListItemProvider(int index);
+
+    public enum ListSelectionMode { Single, Multiple, Multiple_SingleClick, None }
+
+    /// <summary>A list of items made from its default item or the provider, rendered by index.</summary>
+    public class GList : GComponent
+    {
+        private readonly Dictionary<string, Stack<GObject>> _pool = new Dictionary<string, Stack<GObject>>();
+        private int _selectedIndex = -1;
+
+        public string defaultItem { get; set; }
+        public ListItemRenderer itemRenderer { get; set; }
+        public ListItemProvider itemProvider { get; set; }
+        public ListSelectionMode selectionMode { get; set; }
+        public bool isVirtual { get; private set; }
+        public EventListener onClickItem { get; }
+
+        public GList()
+        {
+            onClickItem = new EventListener(this, "onClickItem");
+            scrollPane = new ScrollPane();
+        }
+
+        public void SetVirtual() => isVirtual = true;
+
+        public void SetVirtualAndLoop() => isVirtual = true;
+
+        public int numItems
+        {
+            get => numChildren;
+            set
+            {
+                while (numChildren > value) RemoveChildToPool(GetChildAt(numChildren - 1));
+                for (int i = 0; i < value; i++)
+                {
+                    string url = itemProvider?.Invoke(i) ?? defaultItem;
+                    GObject item = i < numChildren ? GetChildAt(i) : null;
+                    if (item == null || item.resourceURL != UIPackage.NormalizeURL(url))
+                    {
+                        if (item != null) RemoveChildToPool(item);
+                        AddChildAt(GetFromPool(url), i);
+                    }
+                }
+                for (int i = 0; i < value; i++) itemRenderer?.Invoke(i, GetChildAt(i));
+            }
+        }
+
+        public int selectedIndex
+        {
+            get => _selectedIndex;
+            set
+            {
+                _selectedIndex = value;
+                for (int i = 0; i < numChildren; i++)
+                {
+                    if (GetChildAt(i) is GButton b) b.selected = i == value;
+                }
+            }
+        }
+
+        public void RefreshVirtualList() => numItems = numChildren;
+
+        public void ResizeToFit() { }
+
+        public void ResizeToFit(int itemCount) { }
+
+        public void ScrollToView(int index) { }
+
+        public void ScrollToView(int index, bool ani) { }
+
+        public int ItemIndexToChildIndex(int index) => index;
+
+        public int ChildIndexToItemIndex(int index) => index;
+
+        public GObject GetFromPool(string url)
+        {
+            url = UIPackage.NormalizeURL(url ?? defaultItem);
+            if (_pool.TryGetValue(url ?? string.Empty, out Stack<GObject> stack) && stack.Count > 0) return stack.Pop();
+            return UIPackage.CreateObjectFromURL(url);
+        }
+
+        public GObject AddItemFromPool() => AddChild(GetFromPool(null));
+
+        public GObject AddItemFromPool(string url) => AddChild(GetFromPool(url));
+
+        public void RemoveChildToPool(GObject child)
+        {
+            RemoveChild(child);
+            string key = child.resourceURL ?? string.Empty;
+            if (!_pool.TryGetValue(key, out Stack<GObject> stack)) _pool[key] = stack = new Stack<GObject>();
+            stack.Push(child);
+        }
+
+        public void RemoveChildrenToPool()
+        {
+            while (numChildren > 0) RemoveChildToPool(GetChildAt(0));
+        }
+
+        public override GObject AddChildAt(GObject child, int index)
+        {
+            child.onClick.Add(ClickItem);
+            return base.AddChildAt(child, index);
+        }
+
+        public override GObject RemoveChildAt(int index, bool dispose)
+        {
+            GetChildAt(index).onClick.Remove(ClickItem);
+            return base.RemoveChildAt(index, dispose);
+        }
+
+        private void ClickItem(EventContext context)
+        {
+            var item = (GObject)context.sender;
+            if (selectionMode != ListSelectionMode.None) selectedIndex = GetChildIndex(item);
+            onClickItem.Call(item);
+        }
+    }
+}
