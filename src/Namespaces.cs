@@ -19,4 +19,3 @@ namespace GoogleProtobuf { }
 namespace Assets.Script.Proto { }
 namespace Ixladex { }
 namespace AssemblyCSharp { }
-namespace UIFramework { }

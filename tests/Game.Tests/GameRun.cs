@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using GameLib.NotificationCenter;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +9,40 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>A fresh run of the game for each test: the engine reset, saves in a new folder.</summary>
+    /// <summary>
+    /// A fresh run of the game for each test: the engine reset, saves in a new folder, and the
+    /// game's singletons dropped as a new process would have them.
+    /// </summary>
     public abstract class GameRun : IDisposable
     {
+        private const BindingFlags Static = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
         protected GameRun()
         {
-            Engine.Reset();
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Restart();
+        }
+
+        /// <summary>
+        /// What quitting and starting the program again does: only the saved preferences stay.
+        /// </summary>
+        protected static void Restart()
+        {
+            Engine.Quit();
+            Engine.Reset();
+            Application.persistentDataPath = Application.persistentDataPath;
+            foreach (Type type in typeof(Global).Assembly.GetTypes())
+            {
+                for (Type b = type.BaseType; b != null; b = b.BaseType)
+                {
+                    if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(SingletonData<>) && !b.ContainsGenericParameters)
+                    {
+                        b.GetField("_instance", Static).SetValue(null, null);
+                    }
+                }
+            }
+            typeof(Global).GetField("_instance", Static).SetValue(null, null);
+            ((System.Collections.IDictionary)typeof(NotificationCenter).GetField("_observers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NotificationCenter.Default)).Clear();
         }
 
         public void Dispose()

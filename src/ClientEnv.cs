@@ -1,0 +1,5 @@
+public enum ClientEnv
+{
+    Product = 0,
+    Develop
+}

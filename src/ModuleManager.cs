@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Every data module, keyed by its table name (the EduModule constants). LoadModules loads the
+/// shared tables first, then every module's config, then every module's user data, in the order
+/// below: a module only reads the modules listed before it.
+/// </summary>
+public sealed class ModuleManager : ConfigHandler<ModuleManager>
+{
+    private List<IConfigHandler> _configs;
+
+    public Dictionary<string, IDataHandler> moduleDatas { get; private set; }
+
+    protected override void OnInit()
+    {
+        _configs = new List<IConfigHandler>
+        {
+            ConfigHandler<LocalizableDataHandler>.Instance,
+            ConfigHandler<ObjectDataHandler>.Instance,
+        };
+
+        moduleDatas = new Dictionary<string, IDataHandler>();
+        moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
+        moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
+        moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+    }
+
+    public void LoadModules()
+    {
+        foreach (IConfigHandler config in _configs)
+        {
+            config.LoadConfig();
+        }
+        foreach (IDataHandler module in moduleDatas.Values)
+        {
+            module.LoadConfig();
+        }
+        foreach (IDataHandler module in moduleDatas.Values)
+        {
+            module.LoadUserData();
+        }
+    }
+
+    public override void ChangeLanguage()
+    {
+        foreach (IConfigHandler config in _configs)
+        {
+            config.ChangeLanguage();
+        }
+        foreach (IDataHandler module in moduleDatas.Values)
+        {
+            module.ChangeLanguage();
+        }
+    }
+}
