@@ -8,6 +8,8 @@ public class DisasterAdType
 {
     public const int Speedup = 0;
 
+    public const int Speed = Speedup;
+
     public const int Skill = 1;
     
     /// <summary>

@@ -23,6 +23,13 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
         moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
         moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+        moduleDatas[EduModule.Disaster] = DataHandler<DisasterDataHandler>.Instance;
+        moduleDatas[EduModule.Earn] = DataHandler<EarnDataHandler>.Instance;
+        moduleDatas[EduModule.Task] = DataHandler<TaskDataHandler>.Instance;
+        moduleDatas[EduModule.Sign] = DataHandler<SignDataHandler>.Instance;
+        moduleDatas[EduModule.Trial] = DataHandler<TrialDataHandler>.Instance;
+        moduleDatas[EduModule.Honor] = DataHandler<HonorDataHandler>.Instance;
+        moduleDatas["space"] = DataHandler<SpaceDataHandler>.Instance;
     }
 
     public void LoadModules()

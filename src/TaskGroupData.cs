@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+public delegate void OnTaskGroupAction();
+public delegate void OnTaskAction(TaskData taskData);
+
 /// <summary>
 /// Stay is a running round, Prepare waits for setNextExtra, and Over means all extra rounds are
 /// used up for the day.

@@ -42,11 +42,11 @@ public class UnitValueType
 		private set;
 	}
 
-	public UnitValueType(string key, int cost, int effect, string className)
+	public UnitValueType(string key, int costType, int effectType, string valueType)
 	{
 		this.key = key;
-		this.cost = cost;
-		this.effect = effect;
-		this.className = className;
+		this.cost = costType;
+		this.effect = effectType;
+		this.className = valueType;
 	}
 }
