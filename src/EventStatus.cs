@@ -5,6 +5,7 @@ public class EventStatus
 {
 	public const int None = 0;
 	public const int Lock = 1;
+	public const int Locked = Lock;
 	public const int Unlock = 2;
 	public const int Unlocking = 3;
 }

@@ -17,12 +17,16 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         {
             ConfigHandler<LocalizableDataHandler>.Instance,
             ConfigHandler<ObjectDataHandler>.Instance,
+            ConfigHandler<RewardDataHandler>.Instance,
         };
 
         moduleDatas = new Dictionary<string, IDataHandler>();
         moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
         moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
         moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+        moduleDatas[EduModule.Event] = DataHandler<EventDataHandler>.Instance;
+        moduleDatas[EduModule.Rank] = DataHandler<RankDataHandler>.Instance;
+        moduleDatas[EduModule.Shop] = DataHandler<ShopDataHandler>.Instance;
     }
 
     public void LoadModules()

@@ -16,3 +16,45 @@ public delegate void OnMyFriendsUpdate();
 /// </summary>
 public delegate void OnRankTopChange(Dictionary<string, RankPersonData> topRankList);
 public delegate void OnRankNearChange(Dictionary<string, RankPersonData> nearRankList, int selfRank);
+
+/// <summary>
+/// The player's rank entry of one area (id = the area id): the humans killed there, kept in the
+/// row written to the rank server. writeRankDirty asks for the row to be written again.
+/// </summary>
+public class RankData : UnitSimpleData<EventConfig>
+{
+    public int id { get; private set; }
+    public BmobRank bmobRank { get; private set; }
+    public bool writeRankDirty;
+
+    public override void initialize()
+    {
+        base.initialize();
+        bmobRank = new BmobRank();
+    }
+
+    protected override void reloadDataByData(Dictionary<string, object> parameters)
+    {
+        base.reloadDataByData(parameters);
+        bmobRank.count = parameters.doubleValue("count");
+    }
+
+    protected override void updateValue()
+    {
+        base.updateValue();
+        id = config.Id;
+    }
+
+    public void setHumanCount(int count)
+    {
+        bmobRank.count += count;
+        writeRankDirty = true;
+    }
+
+    public override Dictionary<string, object> toCacheData()
+    {
+        cacheData["id"] = id;
+        cacheData["count"] = bmobRank.count;
+        return base.toCacheData();
+    }
+}
