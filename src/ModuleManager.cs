@@ -17,18 +17,22 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         {
             ConfigHandler<LocalizableDataHandler>.Instance,
             ConfigHandler<ObjectDataHandler>.Instance,
+            ConfigHandler<RewardDataHandler>.Instance,
         };
 
         moduleDatas = new Dictionary<string, IDataHandler>();
         moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
         moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
         moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+        moduleDatas[EduModule.Event] = DataHandler<EventDataHandler>.Instance;
+        moduleDatas[EduModule.Rank] = DataHandler<RankDataHandler>.Instance;
         moduleDatas[EduModule.Disaster] = DataHandler<DisasterDataHandler>.Instance;
         moduleDatas[EduModule.Earn] = DataHandler<EarnDataHandler>.Instance;
         moduleDatas[EduModule.Task] = DataHandler<TaskDataHandler>.Instance;
         moduleDatas[EduModule.Sign] = DataHandler<SignDataHandler>.Instance;
         moduleDatas[EduModule.Trial] = DataHandler<TrialDataHandler>.Instance;
         moduleDatas[EduModule.Honor] = DataHandler<HonorDataHandler>.Instance;
+        moduleDatas[EduModule.Shop] = DataHandler<ShopDataHandler>.Instance;
         moduleDatas["space"] = DataHandler<SpaceDataHandler>.Instance;
     }
 
