@@ -80,14 +80,15 @@ public class DataHandler<T> : ConfigHandler<T>, IDataHandler where T : DataHandl
     }
 
     /// <summary>
-    /// On rebirth: the current area's table of a handler cleared by rebirth is deleted, so the
-    /// next load starts from the config.
+    /// On rebirth: the current area's table of a handler cleared by rebirth is deleted, and its
+    /// objects start again from the config.
     /// </summary>
     public void ClearGameDataByPrefix()
     {
         if (needClearDataByRebirth)
         {
             DropDB();
+            ReloadUserData();
         }
     }
 
