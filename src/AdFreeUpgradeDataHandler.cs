@@ -96,7 +96,7 @@ public class AdFreeUpgradeDataHandler : DataHandler<AdFreeUpgradeDataHandler>
         // data.
         var moreOtherConfig = DictionaryConvert.dictionaryValue(gameConfig, "moreOther", null);
         var moreOtherIds = DictionaryConvert.listValue(moreOtherConfig, "list", null);
-        var moreOtherData = DictionaryConvert.dictionaryValue(this._userData, "moreOtherList", null);
+        var moreOtherData = DictionaryConvert.dictionaryValue(this._userData, "moreOther", null);
         if (moreOtherData == null)
         {
             foreach (var i in moreOtherIds)
@@ -112,7 +112,7 @@ public class AdFreeUpgradeDataHandler : DataHandler<AdFreeUpgradeDataHandler>
             foreach (var kv in moreOtherData)
             {
                 AdFreeUpgradeOtherData data = new AdFreeUpgradeOtherData();
-                data.reloadDataByData(ObjectConvert.toDictionary(kv, null), moreOtherConfig);
+                data.reloadDataByData(ObjectConvert.toDictionary(kv.Value, null), moreOtherConfig);
                 // Keyed by the id the entry reports, so a duplicate id keeps only the last entry.
                 this._moreOtherList[data.id] = data;
             }

@@ -23,6 +23,13 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
         moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
         moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+        moduleDatas[EduModule.Resource] = DataHandler<ResourceDataHandler>.Instance;
+        moduleDatas[EduModule.Human] = DataHandler<HumanDataHandler>.Instance;
+        moduleDatas[EduModule.House] = DataHandler<HouseDataHandler>.Instance;
+        moduleDatas[EduModule.AdFreeUpgrade] = DataHandler<AdFreeUpgradeDataHandler>.Instance;
+        moduleDatas[EduModule.AdProp] = DataHandler<AdPropDataHandler>.Instance;
+        moduleDatas[EduModule.Offline] = DataHandler<OfflineDataHandler>.Instance;
+        moduleDatas[EduModule.AdTapHouse] = DataHandler<AdTapHouseDataHandler>.Instance;
     }
 
     public void LoadModules()

@@ -1,0 +1,129 @@
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The player's humans, houses, resources and free upgrades as the program loads them: configs
+    /// from src/Resources, the tables from the saved preferences.
+    /// </summary>
+    public class PlayerDataTests : GameRun
+    {
+        private static ModuleManager Load()
+        {
+            ModuleManager modules = ConfigHandler<ModuleManager>.Instance;
+            modules.LoadModules();
+            return modules;
+        }
+
+        private static HumanData Human
+        {
+            get { return DataHandler<HumanDataHandler>.Instance.humanData; }
+        }
+
+        private static HouseData House(int id)
+        {
+            return DataHandler<HouseDataHandler>.Instance.houseDatas[id];
+        }
+
+        // ResourceDataHandler is internal to the game.
+        private static ResourceData Resource(int id)
+        {
+            object handler = ConfigHandler<ModuleManager>.Instance.moduleDatas[EduModule.Resource];
+            return (ResourceData)handler.GetType().GetMethod("GetCacheData").Invoke(handler, new object[] { id });
+        }
+
+        private static void SaveAll(ModuleManager modules)
+        {
+            foreach (IDataHandler module in modules.moduleDatas.Values)
+            {
+                module.SaveCacheData();
+            }
+        }
+
+        [Fact]
+        public void AFreshPlayerStartsFromTheConfigs()
+        {
+            Load();
+
+            Assert.Equal(1, Human.outputLevel);
+            Assert.Equal(1, Human.speedLevel);
+            Assert.Equal(1, Human.extraCountLevel);
+            Assert.Equal(1, Human.output);
+            Assert.Equal(3f, Human.speed);
+
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, DataHandler<HouseDataHandler>.Instance.houseDataArray.Select(h => h.id));
+            Assert.Equal(HouseStatus.Unlock, House(1).status);
+            Assert.All(new[] { 2, 3, 4, 5 }, id => Assert.Equal(HouseStatus.Lock, House(id).status));
+
+            Assert.Equal(20, Resource(2).count);
+            Assert.All(new[] { 1, 11, 12, 13, 14, 101 }, id => Assert.Equal(0, Resource(id).count));
+
+            Assert.Equal(Enumerable.Range(0, 16), DataHandler<AdFreeUpgradeDataHandler>.Instance.moreOtherList.Keys.OrderBy(id => id));
+        }
+
+        [Fact]
+        public void AnUpgradeRaisesTheLevelAndTheNextCostAndStopsAtTheMaxLevel()
+        {
+            Load();
+            double cost = Human.outputCost;
+            double output = Human.output;
+            float speed = Human.speed;
+
+            Human.upgradeOutput(2);
+            Human.upgradeSpeed(1);
+
+            Assert.Equal(3, Human.outputLevel);
+            Assert.True(Human.outputCost > cost);
+            Assert.True(Human.output > output);
+            Assert.True(Human.speed < speed);
+            Assert.False(Human.isOutputMaxLevel);
+
+            Human.upgradeSpeed(Human.config.speedMaxLevel);
+            Assert.Equal(Human.config.speedMaxLevel, Human.speedLevel);
+            Assert.True(Human.isSpeedMaxLevel);
+        }
+
+        [Fact]
+        public void ASaveComesBackAfterARestart()
+        {
+            ModuleManager modules = Load();
+            Human.upgradeOutput(2);
+            Human.upgradeExtraCount(1);
+            House(2).unlock();
+            Resource(2).ReloadCount(55);
+            SaveAll(modules);
+
+            Restart();
+            Load();
+            Assert.Equal(3, Human.outputLevel);
+            Assert.Equal(1, Human.speedLevel);
+            Assert.Equal(2, Human.extraCountLevel);
+            Assert.Equal(HouseStatus.Unlock, House(2).status);
+            Assert.Equal(HouseStatus.Lock, House(3).status);
+            Assert.Equal(55, Resource(2).count);
+            Assert.Equal(Enumerable.Range(0, 16), DataHandler<AdFreeUpgradeDataHandler>.Instance.moreOtherList.Keys.OrderBy(id => id));
+        }
+
+        [Fact]
+        public void RebirthClearsTheHumansButTheHousesAndResourcesStay()
+        {
+            ModuleManager modules = Load();
+            Human.upgradeOutput(2);
+            House(2).unlock();
+            Resource(2).ReloadCount(55);
+            SaveAll(modules);
+
+            foreach (IDataHandler module in modules.moduleDatas.Values)
+            {
+                module.ClearGameDataByPrefix();
+            }
+            Restart();
+            Load();
+
+            Assert.Equal(1, Human.outputLevel);
+            Assert.Equal(HouseStatus.Unlock, House(2).status);
+            Assert.Equal(55, Resource(2).count);
+        }
+    }
+}
