@@ -24,9 +24,16 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         moduleDatas["userBase"] = DataHandler<UserBaseDataHandler>.Instance;
         moduleDatas[EduModule.User] = DataHandler<UserDataHandler>.Instance;
         moduleDatas[EduModule.UnlockSystem] = DataHandler<UnlockSystemDataHandler>.Instance;
+        moduleDatas[EduModule.Resource] = DataHandler<ResourceDataHandler>.Instance;
         moduleDatas[EduModule.Event] = DataHandler<EventDataHandler>.Instance;
         moduleDatas[EduModule.Rank] = DataHandler<RankDataHandler>.Instance;
+        moduleDatas[EduModule.Human] = DataHandler<HumanDataHandler>.Instance;
         moduleDatas[EduModule.Disaster] = DataHandler<DisasterDataHandler>.Instance;
+        moduleDatas[EduModule.House] = DataHandler<HouseDataHandler>.Instance;
+        moduleDatas[EduModule.AdFreeUpgrade] = DataHandler<AdFreeUpgradeDataHandler>.Instance;
+        moduleDatas[EduModule.AdProp] = DataHandler<AdPropDataHandler>.Instance;
+        moduleDatas[EduModule.Offline] = DataHandler<OfflineDataHandler>.Instance;
+        moduleDatas[EduModule.AdTapHouse] = DataHandler<AdTapHouseDataHandler>.Instance;
         moduleDatas[EduModule.Earn] = DataHandler<EarnDataHandler>.Instance;
         moduleDatas[EduModule.Task] = DataHandler<TaskDataHandler>.Instance;
         moduleDatas[EduModule.Sign] = DataHandler<SignDataHandler>.Instance;
