@@ -1,4 +1,5 @@
 using System.IO;
+using FairyGUI;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +18,33 @@ public class Global
                 _instance = new Global();
             }
             return _instance;
+        }
+    }
+
+    public GlobalControlType controlType { get; set; }
+
+    /// <summary>
+    /// Keeps every guide from triggering.
+    /// </summary>
+    public bool DontTriggerGuide;
+
+    /// <summary>
+    /// The kind of scene on screen; the main game's is SceneTypeEdu.
+    /// </summary>
+    public GlobalSceneType sceneType;
+
+    private GComponent _guideLayerNode;
+
+    public bool IsEduScene()
+    {
+        return sceneType == GlobalSceneType.SceneTypeEdu;
+    }
+
+    public void HiddenGuideLayerNode()
+    {
+        if (_guideLayerNode != null)
+        {
+            _guideLayerNode.visible = false;
         }
     }
 

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using FairyGUI;
+
+/// <summary>
+/// The popup windows on screen, bottom to top, and the queues of windows and animations that wait
+/// until no popup is on top. Queued options open in bit order.
+/// </summary>
+public sealed class PopupManager : SingletonData<PopupManager>
+{
+    private readonly List<IPopupWindow> _windows = new List<IPopupWindow>();
+    private PopupNodeOption _popupOptions;
+    private AnimationOption _animationOptions;
+
+    public void ShowWindow<T>() where T : Window, new()
+    {
+        ShowWindow(new T());
+    }
+
+    /// <summary>
+    /// A popup leaves the stack as it leaves the stage, before its own handlers run.
+    /// </summary>
+    public void ShowWindow(Window window)
+    {
+        IPopupWindow popup = window as IPopupWindow;
+        if (popup != null && !_windows.Contains(popup))
+        {
+            _windows.Add(popup);
+            EventCallback0 removed = null;
+            removed = () =>
+            {
+                _windows.Remove(popup);
+                window.onRemovedFromStage.Remove(removed);
+            };
+            window.onRemovedFromStage.Add(removed);
+        }
+        GRoot.inst.ShowWindow(window);
+    }
+
+    public IPopupWindow GetTopWindow()
+    {
+        return _windows.Count == 0 ? null : _windows[_windows.Count - 1];
+    }
+
+    public IPopupWindow GetSecondWindow()
+    {
+        return _windows.Count < 2 ? null : _windows[_windows.Count - 2];
+    }
+
+    public void HideAllWindow(object arg = null)
+    {
+        foreach (IPopupWindow popup in _windows.ToArray())
+        {
+            (popup as Window)?.Hide();
+        }
+    }
+
+    public void AddPopupOption(PopupNodeOption option)
+    {
+        _popupOptions |= option;
+    }
+
+    /// <summary>
+    /// Opens the first queued option that has a window, when no popup is on top and no guide is
+    /// running (unless the guide itself asks for it).
+    /// </summary>
+    public void TriggerPopupOption(bool checkTopWindow, bool byGuide = false)
+    {
+        if (checkTopWindow && GetTopWindow() != null)
+        {
+            return;
+        }
+        if (DataHandler<GuideDataHandler>.Instance.IsGuiding && !byGuide)
+        {
+            return;
+        }
+        foreach (PopupNodeOption option in Enum.GetValues(typeof(PopupNodeOption)))
+        {
+            if (option == PopupNodeOption.None || (_popupOptions & option) == 0)
+            {
+                continue;
+            }
+            _popupOptions &= ~option;
+            Window window = createOptionWindow(option);
+            if (window != null)
+            {
+                ShowWindow(window);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The window of each option; an option without one is dropped.
+    /// </summary>
+    private Window createOptionWindow(PopupNodeOption option)
+    {
+        switch (option)
+        {
+            default:
+                return null;
+        }
+    }
+
+    public void AddAnimation(AnimationOption option)
+    {
+        _animationOptions |= option;
+    }
+
+    /// <summary>
+    /// Plays the queued animations once no popup is on top.
+    /// </summary>
+    public void TriggerAniOption()
+    {
+        if (GetTopWindow() != null || _animationOptions == AnimationOption.None)
+        {
+            return;
+        }
+        _animationOptions = AnimationOption.None;
+    }
+}
