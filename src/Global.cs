@@ -21,6 +21,14 @@ public class Global
         }
     }
 
+    public event OnApplicationFocusDelegate OnFocus;
+    public event OnApplicationPauseDelegate OnPause;
+
+    /// <summary>
+    /// The smoothed frame time: each frame moves it a tenth of the way to the frame's own.
+    /// </summary>
+    public float fpsDeltaTime { get; private set; }
+
     public GlobalControlType controlType { get; set; }
 
     /// <summary>
@@ -34,6 +42,46 @@ public class Global
     public GlobalSceneType sceneType;
 
     private GComponent _guideLayerNode;
+
+    /// <summary>
+    /// The controller lives for the whole run, so its Update keeps driving this.
+    /// </summary>
+    public void Awake()
+    {
+        Object.DontDestroyOnLoad(Object.FindObjectOfType<GlobalController>());
+    }
+
+    /// <summary>
+    /// Loads every data module, starts the day clock on the device's time, then opens the game
+    /// scene.
+    /// </summary>
+    public void Start()
+    {
+        ConfigHandler<ModuleManager>.Instance.LoadModules();
+        NTPManger.Instance.ServerTime = DataTimeConvert.greenwichTimestamp(System.DateTime.UtcNow);
+        Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
+    }
+
+    public void Update()
+    {
+        fpsDeltaTime += (Time.unscaledDeltaTime - fpsDeltaTime) * 0.1f;
+    }
+
+    public void OnDestroy()
+    {
+    }
+
+    public void OnApplicationPause(bool pauseStatus)
+    {
+        if (OnPause != null)
+            OnPause(pauseStatus);
+    }
+
+    public void OnApplicationFocus(bool focusStatus)
+    {
+        if (OnFocus != null)
+            OnFocus(focusStatus);
+    }
 
     public bool IsEduScene()
     {

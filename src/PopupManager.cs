@@ -11,6 +11,7 @@ public sealed class PopupManager : SingletonData<PopupManager>
     private readonly List<IPopupWindow> _windows = new List<IPopupWindow>();
     private PopupNodeOption _popupOptions;
     private AnimationOption _animationOptions;
+    private string _urlScheme;
 
     public void ShowWindow<T>() where T : Window, new()
     {
@@ -53,6 +54,15 @@ public sealed class PopupManager : SingletonData<PopupManager>
         {
             (popup as Window)?.Hide();
         }
+    }
+
+    /// <summary>
+    /// The app was opened through a link; it is handled with the queued options.
+    /// </summary>
+    public void AddURLScheme(string param)
+    {
+        _urlScheme = param;
+        AddPopupOption(PopupNodeOption.URLScheme);
     }
 
     public void AddPopupOption(PopupNodeOption option)
