@@ -31,6 +31,13 @@ public class Global
 
     public GlobalControlType controlType { get; set; }
 
+    public Vector2 GRootWH
+    {
+        get { return GRoot.inst.size; }
+    }
+
+    public bool isIPhoneX { get; private set; }
+
     /// <summary>
     /// Keeps every guide from triggering.
     /// </summary>
@@ -49,17 +56,20 @@ public class Global
     public void Awake()
     {
         Object.DontDestroyOnLoad(Object.FindObjectOfType<GlobalController>());
+        isIPhoneX = Common.CheckIsIPhone10();
+        LoadingUI.LoadingUIBinder.BindAll();
+        CommonUI.CommonUIBinder.BindAll();
     }
 
     /// <summary>
-    /// Loads every data module, starts the day clock on the device's time, then opens the game
-    /// scene.
+    /// Loads every data module, starts the day clock on the device's time, then enters the area
+    /// the player was in.
     /// </summary>
     public void Start()
     {
         ConfigHandler<ModuleManager>.Instance.LoadModules();
         NTPManger.Instance.ServerTime = DataTimeConvert.greenwichTimestamp(System.DateTime.UtcNow);
-        Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
+        SingletonData<PopupManager>.Instance.ReloadEducationScene(SingletonData<SettingManager>.Instance.currentSceneName);
     }
 
     public void Update()

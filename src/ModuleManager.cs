@@ -59,6 +59,21 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         }
     }
 
+    /// <summary>
+    /// After an area switch: the per-area configs and tables are read for the new area.
+    /// </summary>
+    public void ReloadModulesByPrefix()
+    {
+        foreach (IDataHandler module in moduleDatas.Values)
+        {
+            module.ReloadConfigByPrefix();
+        }
+        foreach (IDataHandler module in moduleDatas.Values)
+        {
+            module.ReloadUserDataByPrefix();
+        }
+    }
+
     public override void ChangeLanguage()
     {
         foreach (IConfigHandler config in _configs)

@@ -19,3 +19,4 @@ namespace GoogleProtobuf { }
 namespace Assets.Script.Proto { }
 namespace Ixladex { }
 namespace AssemblyCSharp { }
+namespace EducationUI.Earn { }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using FairyGUI;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The popup windows on screen, bottom to top, and the queues of windows and animations that wait
@@ -12,6 +15,7 @@ public sealed class PopupManager : SingletonData<PopupManager>
     private PopupNodeOption _popupOptions;
     private AnimationOption _animationOptions;
     private string _urlScheme;
+    private LoadingWindow _loadingWindow;
 
     public void ShowWindow<T>() where T : Window, new()
     {
@@ -36,6 +40,34 @@ public sealed class PopupManager : SingletonData<PopupManager>
             window.onRemovedFromStage.Add(removed);
         }
         GRoot.inst.ShowWindow(window);
+    }
+
+    /// <summary>
+    /// Enters the area sceneKey (already stored as "currentSceneName"): the loading window
+    /// covers the screen while the game scene loads again. Once the old scene is gone, the
+    /// per-area data is read for that area; the new scene's main screen then closes the window.
+    /// </summary>
+    public void ReloadEducationScene(string sceneKey)
+    {
+        Debug.Log("ReloadEducationScene: " + sceneKey);
+        if (_loadingWindow == null)
+        {
+            _loadingWindow = new LoadingWindow();
+            GRoot.inst.ShowWindow(_loadingWindow);
+        }
+        UnityAction<Scene> reloadModules = null;
+        reloadModules = scene =>
+        {
+            SceneManager.sceneUnloaded -= reloadModules;
+            ConfigHandler<ModuleManager>.Instance.ReloadModulesByPrefix();
+        };
+        SceneManager.sceneUnloaded += reloadModules;
+        UnityEngine.Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
+    }
+
+    public void CloseLoadingWindow()
+    {
+        _loadingWindow = null;
     }
 
     public IPopupWindow GetTopWindow()

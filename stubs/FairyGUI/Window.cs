@@ -77,7 +77,7 @@ namespace FairyGUI
                 Init();
                 return;
             }
-            foreach (IUISource source in pending)
+            foreach (IUISource source in pending.ToArray())
             {
                 source.Load(() =>
                 {

@@ -1,0 +1,52 @@
+using FairyGUI;
+
+/// <summary>
+/// The FairyGUI packages a window needs, loaded from Resources/UI before the window builds itself
+/// and removed when it is disposed.
+/// </summary>
+public class BaseUISource : IUISource
+{
+    public const string PackageFolder = "UI/";
+
+    private readonly string[] _packageNames;
+
+    public string fileName { get; set; }
+
+    public bool loaded { get; private set; }
+
+    public BaseUISource(bool fromResources, params string[] packageNames)
+    {
+        _packageNames = packageNames;
+        fileName = packageNames[0];
+    }
+
+    public void Load(UILoadCallback callback)
+    {
+        foreach (string packageName in _packageNames)
+        {
+            UIPackage.AddPackage(PackageFolder + packageName);
+        }
+        loaded = true;
+        callback();
+    }
+
+    public void Cancel()
+    {
+    }
+
+    public void RemovePackage()
+    {
+        if (!loaded)
+        {
+            return;
+        }
+        foreach (string packageName in _packageNames)
+        {
+            if (UIPackage.GetByName(packageName) != null)
+            {
+                UIPackage.RemovePackage(packageName);
+            }
+        }
+        loaded = false;
+    }
+}
