@@ -59,6 +59,23 @@ public class Global
         isIPhoneX = Common.CheckIsIPhone10();
         LoadingUI.LoadingUIBinder.BindAll();
         CommonUI.CommonUIBinder.BindAll();
+        ButtonUI.ButtonUIBinder.BindAll();
+        AdAutoUI.AdAutoUIBinder.BindAll();
+        AdDisasterUI.AdDisasterUIBinder.BindAll();
+        AdFreeUpgradePropUI.AdFreeUpgradePropUIBinder.BindAll();
+        AdHumExplosionUI.AdHumExplosionUIBinder.BindAll();
+        AdSpaceSkillUI.AdSpaceSkillUIBinder.BindAll();
+        AdUnlockHouseUI.AdUnlockHouseUIBinder.BindAll();
+        ComingSoonUI.ComingSoonUIBinder.BindAll();
+        EventAlibabaUI.EventAlibabaUIBinder.BindAll();
+        EventRebirthUI.EventRebirthUIBinder.BindAll();
+        LevelUpInfoUI.LevelUpInfoUIBinder.BindAll();
+        LevelUpUI.LevelUpUIBinder.BindAll();
+        RankUI.RankUIBinder.BindAll();
+        RateUI.RateUIBinder.BindAll();
+        RebirthUI.RebirthUIBinder.BindAll();
+        SettingUI.SettingUIBinder.BindAll();
+        ShopProductUI.ShopProductUIBinder.BindAll();
     }
 
     /// <summary>

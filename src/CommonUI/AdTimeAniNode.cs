@@ -29,6 +29,9 @@ namespace CommonUI
         public static void BindAll()
         {
             UIObjectFactory.SetPackageItemExtension(AdTimeAniNode.URL, typeof(AdTimeAniNode));
+            UIObjectFactory.SetPackageItemExtension(SimpleAlertMainNode.URL, typeof(SimpleAlertMainNode));
+            UIObjectFactory.SetPackageItemExtension(SimpleAlertAdapterNode.URL, typeof(SimpleAlertAdapterNode));
+            UIObjectFactory.SetPackageItemExtension(SimpleAlertNode.URL, typeof(SimpleAlertNode));
         }
     }
 }

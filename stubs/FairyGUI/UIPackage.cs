@@ -8,6 +8,7 @@
 //     <controller name="c1" pages="a,b" selected="0"/>
 //     <image name="bg"/>  <text name="levelLabel" text="1" xy="10,0" size="80,40"/>
 //     <component name="goldNode" src="GoldNode" pkg="CommonUI"/>  (src: item id or name)
+//     <component name="tab1" src="TabBtn" controller="c1" page="b"/>  (a tap selects page b of c1)
 //     <list name="list" defaultItem="ui://EducationUI/MenuCellNode"/>
 //     <transition name="t0" duration="0.5" labels="boomEvent:0.2"/>
 //   </component>
@@ -157,6 +158,7 @@ namespace FairyGUI
                 "ProgressBar" => typeof(GProgressBar),
                 "Slider" => typeof(GSlider),
                 "ScrollBar" => typeof(GScrollBar),
+                "ComboBox" => typeof(GComboBox),
                 _ => typeof(GComponent),
             };
         }
@@ -190,6 +192,11 @@ namespace FairyGUI
                 }
                 GObject child = CreateChild(kind, el, pkg);
                 Apply(child, el);
+                if (child is GButton tab && el.Attribute("controller") != null)
+                {
+                    tab.relatedController = com.GetController(el.Attribute("controller").Value);
+                    tab.relatedPageId = el.Attribute("page")?.Value;
+                }
                 com.AddChild(child);
             }
             if (com is GButton button)

@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI's widgets (FairyGUI): text, images, loaders, movie clips, graphs, groups,
-// buttons, labels, progress bars and lists. Art is blank; texts, pages and values are kept.
+// buttons, labels, combo boxes, progress bars and lists. Art is blank; texts, pages and values are
+// kept.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -196,6 +197,10 @@ namespace FairyGUI
             onClick.Add(ClickState);
         }
 
+        /// <summary>The controller whose page a tap selects (a tab or radio button), as set in the layout.</summary>
+        public Controller relatedController { get; set; }
+        public string relatedPageId { get; set; }
+
         public bool selected
         {
             get => _selected;
@@ -210,6 +215,7 @@ namespace FairyGUI
 
         private void ClickState()
         {
+            if (relatedController != null) relatedController.selectedPage = relatedPageId;
             if (!changeStateOnClick || mode == ButtonMode.Common) return;
             if (mode == ButtonMode.Check || !_selected)
             {
@@ -217,6 +223,33 @@ namespace FairyGUI
                 onChanged.Call();
             }
         }
+    }
+
+    /// <summary>A drop-down list: value is the entry of values at the selected index of items.</summary>
+    public class GComboBox : GComponent
+    {
+        private int _selectedIndex = -1;
+        public string[] items { get; set; } = new string[0];
+        public string[] values { get; set; } = new string[0];
+        public EventListener onChanged { get; }
+
+        public GComboBox()
+        {
+            onChanged = new EventListener(this, "onChanged");
+        }
+
+        public int selectedIndex
+        {
+            get => _selectedIndex;
+            set
+            {
+                _selectedIndex = value;
+                GObject t = GetChild("title");
+                if (t != null) t.text = value >= 0 && value < items.Length ? items[value] : string.Empty;
+            }
+        }
+
+        public string value => _selectedIndex >= 0 && _selectedIndex < values.Length ? values[_selectedIndex] : null;
     }
 
     public enum ProgressTitleType { Percent, ValueAndMax, Value, Max }
