@@ -1,6 +1,7 @@
 // The example that plays the engine's part: it lists the scenes as the build settings would, loads
 // the first one, runs the frame loop and turns typed lines into input for the stand-ins:
-//   tap <name>                  tap the visible object of that name (a.b.c for a path)
+//   tap <name>                  tap the visible object of that name (a.b.c for a path, a.2 for a
+//                               component's child by index, e.g. cellList.2)
 //   touch <x> <y>               touch and release at a point of the screen
 //   drag <x1> <y1> <x2> <y2>    touch at the first point, move to the second, release
 //   type <name> <text>          type text into the input field of that name
@@ -117,7 +118,11 @@ namespace Host
         {
             string[] parts = path.Split('.');
             GObject found = FindName(root, parts[0]);
-            foreach (string part in parts.Skip(1)) found = found is GComponent c ? FindName(c, part) : null;
+            foreach (string part in parts.Skip(1))
+            {
+                GComponent c = found as GComponent;
+                found = c == null ? null : int.TryParse(part, out int i) ? (i < c.numChildren ? c.GetChildAt(i) : null) : FindName(c, part);
+            }
             return found;
         }
 
@@ -126,7 +131,7 @@ namespace Host
             for (int i = com.numChildren - 1; i >= 0; i--)
             {
                 GObject child = com.GetChildAt(i);
-                if (!child.visible) continue;
+                if (!child.internalVisible) continue;
                 if (child.name == name) return child;
                 if (child is GComponent c && FindName(c, name) is GObject deeper) return deeper;
             }
@@ -143,7 +148,7 @@ namespace Host
 
         private static void Print(GObject obj, int depth, StringBuilder sb)
         {
-            if (!obj.visible || obj.name == "modalLayer") return;
+            if (!obj.internalVisible || obj.name == "modalLayer") return;
             sb.Append(' ', depth * 2).Append(obj.GetType().Name).Append(' ').Append(obj.name);
             if (obj is GTextField || obj is GLabel) AppendValue(sb, "text", obj.text);
             if (obj is GProgressBar bar) sb.Append($" value={bar.value:0.##}/{bar.max:0.##}");

@@ -131,6 +131,21 @@ namespace FairyGUI
 
         public bool visible { get => _visible; set => _visible = value; }
 
+        // The display gear of the layout: shown only on these pages of the parent's controller.
+        internal string gearController;
+        internal string[] gearPages;
+
+        /// <summary>Visible, and shown on the current page of its display gear.</summary>
+        public bool internalVisible
+        {
+            get
+            {
+                if (!_visible) return false;
+                Controller c = gearController == null ? null : parent?.GetController(gearController);
+                return c == null || System.Array.IndexOf(gearPages, c.selectedPage) >= 0;
+            }
+        }
+
         public bool enabled { get => !grayed && touchable; set { grayed = !value; touchable = value; } }
 
         public bool onStage => this is GRoot || (parent != null && parent.onStage);

@@ -9,7 +9,8 @@
 //     <image name="bg"/>  <text name="levelLabel" text="1" xy="10,0" size="80,40"/>
 //     <component name="goldNode" src="GoldNode" pkg="CommonUI"/>  (src: item id or name)
 //     <component name="tab1" src="TabBtn" controller="c1" page="b"/>  (a tap selects page b of c1)
-//     <list name="list" defaultItem="ui://EducationUI/MenuCellNode"/>
+//     <list name="list" defaultItem="ui://EducationUI/MenuCellNode" layout="row"/>  (column if none)
+//     <image name="tick" gear="status:tick,done"/>  (shown only on those pages of controller status)
 //     <transition name="t0" duration="0.5" labels="boomEvent:0.2"/>
 //   </component>
 // </package>
@@ -223,7 +224,7 @@ namespace FairyGUI
                 case "movieclip": return new GMovieClip { frameCount = (int)Float(el, "frames", 1) };
                 case "graph": return new GGraph();
                 case "group": return new GGroup();
-                case "list": return new GList { defaultItem = el.Attribute("defaultItem")?.Value };
+                case "list": return new GList { defaultItem = el.Attribute("defaultItem")?.Value, layout = el.Attribute("layout")?.Value == "row" ? ListLayoutType.SingleRow : ListLayoutType.SingleColumn };
                 case "component":
                     string src = el.Attribute("src")?.Value;
                     if (src == null)
@@ -249,6 +250,12 @@ namespace FairyGUI
             if (el.Attribute("size") != null) obj.size = Pair(el.Attribute("size").Value);
             if (el.Attribute("pivot") != null) obj.pivot = Pair(el.Attribute("pivot").Value);
             if (el.Attribute("visible") != null) obj.visible = el.Attribute("visible").Value != "false";
+            if (el.Attribute("gear") != null)
+            {
+                string[] gear = el.Attribute("gear").Value.Split(':');
+                obj.gearController = gear[0];
+                obj.gearPages = gear[1].Split(',');
+            }
             if (el.Attribute("touchable") != null) obj.touchable = el.Attribute("touchable").Value != "false";
             if (el.Attribute("alpha") != null) obj.alpha = Float(el, "alpha", 1);
             if (el.Attribute("draggable") != null) obj.draggable = el.Attribute("draggable").Value == "true";

@@ -17,31 +17,48 @@ namespace FairyGUI
 
     public class GRichTextField : GTextField { }
 
+    /// <summary>The editable text of an input field.</summary>
+    public class InputTextField : DisplayObject
+    {
+        public EventListener onSubmit { get; internal set; }
+    }
+
     public class GTextInput : GTextField
     {
         public EventListener onChanged { get; }
-        public EventListener onSubmit { get; }
         public EventListener onFocusIn { get; }
         public EventListener onFocusOut { get; }
+        public InputTextField inputTextField { get; }
+        public EventListener onSubmit => inputTextField.onSubmit;
         public string promptText { get; set; }
         public int maxLength { get; set; }
+        public int caretPosition { get; set; }
         public bool editable { get; set; } = true;
+        public bool focused { get; private set; }
 
         public GTextInput()
         {
             onChanged = new EventListener(this, "onChanged");
-            onSubmit = new EventListener(this, "onSubmit");
             onFocusIn = new EventListener(this, "onFocusIn");
             onFocusOut = new EventListener(this, "onFocusOut");
+            inputTextField = new InputTextField { gOwner = this, onSubmit = new EventListener(this, "onSubmit") };
+        }
+
+        public void RequestFocus()
+        {
+            focused = true;
+            onFocusIn.Call();
         }
 
         /// <summary>What a player typing into the field does: change the text, submit, leave.</summary>
         public void Type(string value)
         {
-            onFocusIn.Call();
+            if (!focused) RequestFocus();
             text = value;
+            caretPosition = value.Length;
             onChanged.Call();
             onSubmit.Call();
+            focused = false;
             onFocusOut.Call();
         }
     }
@@ -299,6 +316,8 @@ namespace FairyGUI
 
     public enum ListSelectionMode { Single, Multiple, Multiple_SingleClick, None }
 
+    public enum ListLayoutType { SingleColumn, SingleRow }
+
     /// <summary>A list of items made from its default item or the provider, rendered by index.</summary>
     public class GList : GComponent
     {
@@ -309,6 +328,7 @@ namespace FairyGUI
         public ListItemRenderer itemRenderer { get; set; }
         public ListItemProvider itemProvider { get; set; }
         public ListSelectionMode selectionMode { get; set; }
+        public ListLayoutType layout { get; set; }
         public bool isVirtual { get; private set; }
         public EventListener onClickItem { get; }
 
@@ -339,6 +359,12 @@ namespace FairyGUI
                     }
                 }
                 for (int i = 0; i < value; i++) itemRenderer?.Invoke(i, GetChildAt(i));
+                float offset = 0;
+                foreach (GObject item in GetChildren())
+                {
+                    item.xy = layout == ListLayoutType.SingleRow ? new Vector2(offset, 0) : new Vector2(0, offset);
+                    offset += layout == ListLayoutType.SingleRow ? item.width : item.height;
+                }
             }
         }
 

@@ -249,7 +249,7 @@ namespace FairyGUI
 
         private static GObject HitTest(GObject obj, Vector2 global)
         {
-            if (!obj.visible || !obj.touchable) return null;
+            if (!obj.internalVisible || !obj.touchable) return null;
             Vector2 local = obj.GlobalToLocal(global);
             bool inside = local.x >= 0 && local.y >= 0 && local.x < obj.width && local.y < obj.height;
             if (obj is GComponent com)
