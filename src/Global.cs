@@ -32,6 +32,19 @@ public class Global
     public GlobalControlType controlType { get; set; }
 
     /// <summary>
+    /// A notched screen, whose windows keep to the safe area.
+    /// </summary>
+    public bool isIPhoneX
+    {
+        get { return Common.CheckIsIPhone10(); }
+    }
+
+    public Vector2 GRootWH
+    {
+        get { return GRoot.inst.size; }
+    }
+
+    /// <summary>
     /// Keeps every guide from triggering.
     /// </summary>
     public bool DontTriggerGuide;
@@ -52,11 +65,12 @@ public class Global
     }
 
     /// <summary>
-    /// Loads every data module, starts the day clock on the device's time, then opens the game
-    /// scene.
+    /// Starts the tracker, loads every data module, starts the day clock on the device's time,
+    /// then opens the game scene.
     /// </summary>
     public void Start()
     {
+        TTrackerSDKManager.InitManager();
         ConfigHandler<ModuleManager>.Instance.LoadModules();
         NTPManger.Instance.ServerTime = DataTimeConvert.greenwichTimestamp(System.DateTime.UtcNow);
         Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
@@ -94,6 +108,18 @@ public class Global
         {
             _guideLayerNode.visible = false;
         }
+    }
+
+    /// <summary>
+    /// Flies one icon of the object from start to end (both in GRoot coordinates) over duration,
+    /// then removes it. The two switches and the locus name are unused: the flight is straight.
+    /// </summary>
+    public void SetLocusAnimation(Vector2 start, Vector2 end, ObjectConfig objectConfig, bool flag1, bool flag2, float duration, string locus)
+    {
+        var icon = new GLoader { name = "locusIcon", url = objectConfig.ShowUrl, touchable = false };
+        icon.xy = start;
+        GRoot.inst.AddChild(icon);
+        icon.TweenMove(end, duration).OnComplete(() => icon.Dispose());
     }
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace EnumUtils { }
 namespace Data { }
 namespace DefaultNamespace.GameBase { }
 namespace GameBase { }
+namespace SkillUI { }
 namespace EducationObject { }
 namespace EducationLib.Data { }
 namespace Task { }

@@ -112,6 +112,54 @@ public sealed class PopupManager : SingletonData<PopupManager>
         }
     }
 
+    /// <summary>
+    /// A window closed: nothing queues options then, so the queue is left to TriggerPopupOption.
+    /// </summary>
+    public void CheckPopupOption()
+    {
+    }
+
+    /// <summary>
+    /// The main screen is hidden while an opaque popup (one without a see-through background)
+    /// covers it; closing is the window about to go, null after a show.
+    /// </summary>
+    public void CheckWindowOcclusionCulling(IPopupWindow closing)
+    {
+        bool covered = _windows.Exists(w => w != closing && !w.HasBackgroundAlphaChannel);
+        if (EducationUI.EducationNode.Instance != null)
+        {
+            EducationUI.EducationNode.Instance.visible = !covered;
+        }
+    }
+
+    /// <summary>
+    /// Enters the area sceneKey, whose key the caller has stored as the current scene name. The
+    /// popups close and, once the caller is done, the old main screen stops, every per-area module
+    /// reads the new area's config and save, and the game scene loads again to build the new one.
+    /// </summary>
+    public void ReloadEducationScene(string sceneKey)
+    {
+        HideAllWindow();
+        Timers.inst.CallLater(loadEducationScene);
+    }
+
+    private void loadEducationScene(object param)
+    {
+        if (EducationUI.EducationNode.Instance != null)
+        {
+            EducationUI.EducationNode.Instance.OnDestroy();
+        }
+        foreach (IDataHandler module in ConfigHandler<ModuleManager>.Instance.moduleDatas.Values)
+        {
+            module.ReloadConfigByPrefix();
+        }
+        foreach (IDataHandler module in ConfigHandler<ModuleManager>.Instance.moduleDatas.Values)
+        {
+            module.ReloadUserDataByPrefix();
+        }
+        UnityEngine.Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
+    }
+
     public void AddAnimation(AnimationOption option)
     {
         _animationOptions |= option;

@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): tweens of a value through getter and setter, and sequences
-// of tweens, intervals and callbacks, advanced by the frame loop.
+// of tweens, intervals and callbacks, advanced by the frame loop. As in DOTween's safe mode, an
+// error inside a callback is logged, not thrown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,7 +40,7 @@ namespace DG.Tweening
             float t = elapsed - delay;
             if (t < 0) return;
             Goto(Math.Min(t, Duration()));
-            onUpdate?.Invoke();
+            SafeInvoke(onUpdate);
             if (t >= Duration()) Complete();
         }
 
@@ -47,7 +48,20 @@ namespace DG.Tweening
         {
             isComplete = true;
             active = false;
-            onComplete?.Invoke();
+            SafeInvoke(onComplete);
+        }
+
+        /// <summary>As DOTween's safe mode: an error inside a tween callback is logged, not thrown.</summary>
+        internal static void SafeInvoke(TweenCallback callback)
+        {
+            try
+            {
+                callback?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("DOTween: an error inside a tween callback was silently taken care of: " + e.Message);
+            }
         }
 
         public void Kill(bool complete = false)
@@ -130,7 +144,7 @@ namespace DG.Tweening
             }
             foreach (var (at, callback) in _callbacks)
             {
-                if (at > from && at <= time) callback?.Invoke();
+                if (at > from && at <= time) SafeInvoke(callback);
             }
         }
     }

@@ -12,6 +12,7 @@ namespace FairyGUI
         private readonly List<GObject> _children = new List<GObject>();
         internal readonly List<Controller> _controllers = new List<Controller>();
         internal readonly List<Transition> _transitions = new List<Transition>();
+        private readonly List<(GObject child, string controller, string[] pages)> _gearDisplays = new List<(GObject, string, string[])>();
 
         public bool opaque { get; set; }
         public ScrollPane scrollPane { get; internal set; }
@@ -96,6 +97,17 @@ namespace FairyGUI
             _controllers.Add(controller);
         }
 
+        /// <summary>A child shown only while a controller of this component is on one of the pages.</summary>
+        internal void AddGearDisplay(GObject child, string controller, string[] pages) => _gearDisplays.Add((child, controller, pages));
+
+        internal void ApplyGearDisplay(Controller c)
+        {
+            foreach (var (child, controller, pages) in _gearDisplays)
+            {
+                if (controller == c.name) child.visible = Array.IndexOf(pages, c.selectedPage) >= 0;
+            }
+        }
+
         public Transition GetTransition(string name) => _transitions.Find(t => t.name == name);
 
         public Transition GetTransitionAt(int index) => _transitions[index];
@@ -152,6 +164,7 @@ namespace FairyGUI
                 if (_selectedIndex == value) return;
                 previsousIndex = _selectedIndex;
                 _selectedIndex = value;
+                parent?.ApplyGearDisplay(this);
                 onChanged.Call();
             }
         }

@@ -26,7 +26,7 @@ namespace FairyGUI
         public object data { get; set; }
         public GComponent parent { get; internal set; }
         public PackageItem packageItem { get; internal set; }
-        public DisplayObject displayObject { get; }
+        public DisplayObject displayObject { get; internal set; }
         public bool isDisposed { get; private set; }
         public float scaleX { get; set; } = 1f;
         public float scaleY { get; set; } = 1f;
@@ -36,6 +36,8 @@ namespace FairyGUI
         public bool touchable { get; set; } = true;
         public bool grayed { get; set; }
         public int sortingOrder { get; set; }
+        public float initWidth { get; internal set; }
+        public float initHeight { get; internal set; }
         public float sourceWidth { get; internal set; }
         public float sourceHeight { get; internal set; }
 

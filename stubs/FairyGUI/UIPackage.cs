@@ -10,6 +10,7 @@
 //     <component name="goldNode" src="GoldNode" pkg="CommonUI"/>  (src: item id or name)
 //     <list name="list" defaultItem="ui://EducationUI/MenuCellNode"/>
 //     <transition name="t0" duration="0.5" labels="boomEvent:0.2"/>
+//     <image name="lockIcon"><gearDisplay controller="c1" pages="b"/></image>  (shown on those pages)
 //   </component>
 // </package>
 using System;
@@ -188,10 +189,14 @@ namespace FairyGUI
                     com._transitions.Add(t);
                     continue;
                 }
+                if (kind == "gearDisplay") continue;
                 GObject child = CreateChild(kind, el, pkg);
                 Apply(child, el);
                 com.AddChild(child);
+                XElement gear = el.Element("gearDisplay");
+                if (gear != null) com.AddGearDisplay(child, gear.Attribute("controller").Value, gear.Attribute("pages").Value.Split(','));
             }
+            foreach (Controller c in com._controllers) com.ApplyGearDisplay(c);
             if (com is GButton button)
             {
                 button.mode = Enum.TryParse(xml.Attribute("mode")?.Value, out ButtonMode mode) ? mode : ButtonMode.Common;
@@ -239,7 +244,12 @@ namespace FairyGUI
         {
             if (el.Attribute("name") != null) obj.name = el.Attribute("name").Value;
             if (el.Attribute("xy") != null) obj.xy = Pair(el.Attribute("xy").Value);
-            if (el.Attribute("size") != null) obj.size = Pair(el.Attribute("size").Value);
+            if (el.Attribute("size") != null)
+            {
+                obj.size = Pair(el.Attribute("size").Value);
+                obj.initWidth = obj.width;
+                obj.initHeight = obj.height;
+            }
             if (el.Attribute("pivot") != null) obj.pivot = Pair(el.Attribute("pivot").Value);
             if (el.Attribute("visible") != null) obj.visible = el.Attribute("visible").Value != "false";
             if (el.Attribute("touchable") != null) obj.touchable = el.Attribute("touchable").Value != "false";

@@ -145,7 +145,13 @@ namespace FairyGUI
         public Color color { get; set; } = Color.white;
         public DisplayObject nativeObject { get; private set; }
 
-        public void SetNativeObject(DisplayObject obj) { nativeObject = obj; }
+        /// <summary>The object shown in the graph, e.g. a skeleton's wrapper; it becomes the displayObject.</summary>
+        public void SetNativeObject(DisplayObject obj)
+        {
+            nativeObject = obj;
+            obj.gOwner = this;
+            displayObject = obj;
+        }
 
         public void DrawRect(float aWidth, float aHeight, int lineSize, Color lineColor, Color fillColor)
         {
@@ -257,6 +263,7 @@ namespace FairyGUI
         public float posX { get; set; }
         public float posY { get; set; }
         public void ScrollTop() => posY = 0;
+        public void SetPosX(float value, bool ani) => posX = value;
         public void ScrollBottom() { }
         public void SetPercY(float value, bool ani) { }
     }

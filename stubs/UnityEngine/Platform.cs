@@ -184,7 +184,10 @@ namespace UnityEngine
         public static void Label(Rect position, string text, GUIStyle style) { }
     }
 
-    /// <summary>The Android bridge: this machine is no Android device, so no Java object exists.</summary>
+    /// <summary>
+    /// The Android bridge: this machine is no Android device, so a Java object is a stand-in
+    /// whose calls do nothing.
+    /// </summary>
     public class AndroidJavaObject : IDisposable
     {
         public void CallStatic(string methodName, params object[] args)
@@ -192,7 +195,7 @@ namespace UnityEngine
             Debug.Log("[device] java " + methodName + " skipped: no Android runtime");
         }
 
-        public FieldType GetStatic<FieldType>(string fieldName) => default;
+        public FieldType GetStatic<FieldType>(string fieldName) => typeof(FieldType) == typeof(AndroidJavaObject) ? (FieldType)(object)new AndroidJavaObject() : default;
 
         public void Dispose() { }
     }

@@ -1,0 +1,455 @@
+using System.Collections.Generic;
+using FairyGUI;
+using FairyGUI.Utils;
+using UnityEngine;
+
+namespace EducationUI
+{
+	/// <summary>
+	/// The main screen of an area: the world (houses, humans, disasters) under the top bar and the
+	/// bottom menu. Building it starts the area: its EducationData loads (preload), the top bar,
+	/// the menu and the world start, then the data finishes its start (preloadOver, checkPopup).
+	/// Every frame it runs the data and the world, and it turns touches on the world into the
+	/// boxes the units' skills take. There is one at a time (Instance); OnDestroy ends it.
+	/// </summary>
+	public class EducationNode : GComponent
+	{
+		/// <summary>
+		/// A touch on the world reaches the units as a box this wide around the point.
+		/// </summary>
+		private const float TouchSize = 20f;
+
+		/// <summary>
+		/// A touch that moved less than this far is also a tap (clickEnd).
+		/// </summary>
+		private const float ClickDistance = 20f;
+
+		public static EducationNode Instance { get; private set; }
+
+		public EducationWorldNode worldNode;
+		public EducationAdapterNode adapterNode;
+		public UFONode ufoNode;
+		public const string URL = "ui://i5c3g3lsgwnt0";
+
+		private readonly Stack<GoldDropNode> _goldDropNodes = new Stack<GoldDropNode>();
+		private Vector2 _touchBeginXY;
+		private bool _calculateVelocity = true;
+
+		public EducationData mainData { get; private set; }
+
+		public UnitManager unitMgr { get; private set; }
+
+		public TopNode topNode
+		{
+			get { return adapterNode.topNode; }
+		}
+
+		public BottomNode bottomNode
+		{
+			get { return adapterNode.bottomNode; }
+		}
+
+		/// <summary>
+		/// World units per game metre: walking speed, skill ranges and grid cells are in metres.
+		/// </summary>
+		public float meter = 100f;
+
+		/// <summary>
+		/// What the new-disaster card shows: the disaster bought, the menu row it was bought from
+		/// and how much the output rose.
+		/// </summary>
+		public DisasterData getNewDisasterData;
+		public MenuCellNode getNewMenuNode;
+		public float disasterOutputAddition = 1f;
+
+		/// <summary>
+		/// Set while a level-up popup is queued or shown, so it is queued once.
+		/// </summary>
+		public bool popupLevelupWindow;
+
+		/// <summary>
+		/// While set, the gem label keeps its value (the shop shows its own).
+		/// </summary>
+		public bool StopReloadResourceGemUI;
+
+		public static EducationNode CreateInstance()
+		{
+			return (EducationNode)UIPackage.CreateObject("EducationUI", "EducationNode");
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+
+			worldNode = (EducationWorldNode)GetChildAt(0);
+			adapterNode = (EducationAdapterNode)GetChildAt(1);
+			ufoNode = (UFONode)GetChildAt(2);
+		}
+
+		/// <summary>
+		/// The order matters: the data's handlers are attached before preloadOver, which may already
+		/// unlock systems; the world is built before the data's timers finish their start, which
+		/// may already start the space skill.
+		/// </summary>
+		public override void ConstructFromResource()
+		{
+			base.ConstructFromResource();
+
+			Instance = this;
+			mainData = new EducationData();
+			mainData.mainNode = this;
+			mainData.preload();
+
+			mainData.changeUserDataEvent += updateLevelUI;
+			mainData.expChangeEvent += expChangeEvent;
+			mainData.changeResourceEvent += changeResourceEvent;
+			mainData.multipleOutputEvent += updateOutputUI;
+			mainData.expireChangeEvent += expireEvent;
+			mainData.expireOverEvent += expireEvent;
+			mainData.updateDisasterBuffEvent += updateDisasterBuffEvent;
+			mainData.updateDisasterAdEvent += updateDisasterAdEvent;
+			mainData.unlockAdTapHouseAction += updateMenuUI;
+			mainData.unlockAdDisasterAction += updateMenuUI;
+			mainData.unlockEarnAction += updateButtonsUI;
+			mainData.unlockSignTaskAction += updateButtonsUI;
+			mainData.unlockRankAction += updateButtonsUI;
+			mainData.unlockHonorAction += updateButtonsUI;
+			mainData.completeTrialAction += completeTrialAction;
+
+			worldNode.eventStatus.selectedIndex = mainData.currentEventData.id;
+			topNode.start(mainData);
+			bottomNode.startUI(mainData);
+
+			unitMgr = new UnitManager(this, mainData);
+			unitMgr.start();
+			HouseBtn[] houseBtns = { worldNode.houseBtn1, worldNode.houseBtn2, worldNode.houseBtn3, worldNode.houseBtn4, worldNode.houseBtn5 };
+			for (int i = 0; i < mainData.houseDatas.Length; i++)
+			{
+				houseBtns[i].reloadData(mainData.houseDatas[i], mainData, (HouseNode)unitMgr.units[UnitManager.GroupHouse][i].node);
+			}
+			worldNode.onTouchBegin.Add(touchBegin);
+			worldNode.onTouchMove.Add(touchMove);
+			worldNode.onTouchEnd.Add(touchEnd);
+
+			mainData.preloadOver(mainData.FirstOpen);
+			mainData.checkPopup();
+
+			updateLevelUI();
+			updateResourceGoldUI();
+			updateResourceGemUI();
+			updateButtonsUI();
+			topNode.trialNode.reloadView();
+
+			Timers.inst.AddUpdate(update);
+			SingletonData<PopupManager>.Instance.TriggerPopupOption(true);
+		}
+
+		/// <summary>
+		/// The world stops before the data, since finishing humans give their data back to it.
+		/// </summary>
+		public void OnDestroy()
+		{
+			Timers.inst.Remove(update);
+			worldNode.onTouchBegin.Remove(touchBegin);
+			worldNode.onTouchMove.Remove(touchMove);
+			worldNode.onTouchEnd.Remove(touchEnd);
+			unitMgr.stop();
+			bottomNode.stopUI();
+			mainData.stop();
+			Instance = null;
+			Dispose();
+		}
+
+		private void update(object param)
+		{
+			float dt = Time.deltaTime;
+			mainData.update(dt);
+			unitMgr.update(dt);
+			mainData.lateUpdate(dt);
+		}
+
+		#region Touch
+		private Rect touchBox(EventContext context)
+		{
+			Vector2 xy = worldNode.GlobalToLocal(context.inputEvent.position);
+			return new Rect(xy.x - TouchSize * 0.5f, xy.y - TouchSize * 0.5f, TouchSize, TouchSize);
+		}
+
+		private void touchBegin(EventContext context)
+		{
+			Rect box = touchBox(context);
+			_touchBeginXY = box.center;
+			unitMgr.swipBegin(box);
+		}
+
+		private void touchMove(EventContext context)
+		{
+			unitMgr.swipMove(touchBox(context));
+		}
+
+		private void touchEnd(EventContext context)
+		{
+			Rect box = touchBox(context);
+			unitMgr.swipEnd(box);
+			if (Vector2.Distance(box.center, _touchBeginXY) < ClickDistance)
+			{
+				unitMgr.clickEnd(box);
+			}
+		}
+		#endregion
+
+		#region Top bar
+		private void updateLevelUI()
+		{
+			topNode.levelNode.levelLabel.text = mainData.userData.userLevel.ToString();
+			updateExpUI();
+		}
+
+		private void expChangeEvent(double exp)
+		{
+			updateExpUI();
+		}
+
+		private void updateExpUI()
+		{
+			topNode.expBarNode.max = mainData.getNeedExp(mainData.userData.userLevel + 1);
+			topNode.expBarNode.value = mainData.userData.exp;
+			topNode.playLevelUpAni(mainData.userData.needUpgradeLevel);
+		}
+
+		private void changeResourceEvent(int id)
+		{
+			if (id == (int)EduObjectHandler.CommonObject.resourceGold)
+			{
+				updateResourceGoldUI();
+			}
+			else if (id == (int)EduObjectHandler.CommonObject.resourceGem && !StopReloadResourceGemUI)
+			{
+				updateResourceGemUI();
+			}
+		}
+
+		/// <summary>
+		/// The gold shown is the data's getTotalGold, which grows as the gold pop-ups land.
+		/// </summary>
+		private void updateResourceGoldUI()
+		{
+			if (!_calculateVelocity)
+			{
+				return;
+			}
+			topNode.goldNode.countLabel.text = ObjectConvert.toMPString(mainData.getTotalGold);
+		}
+
+		public void updateResourceGemUI()
+		{
+			double gem = mainData.getTotalGem;
+			topNode.gemNode.countLabel.text = ObjectConvert.toMPString(gem);
+			topNode.hadGem.selectedIndex = gem > 0 ? 1 : 0;
+		}
+
+		/// <summary>
+		/// A popup that covers the top bar stops the gold label; closing it brings the label back
+		/// up to date.
+		/// </summary>
+		public void CloseCalculateVelocity()
+		{
+			_calculateVelocity = false;
+		}
+
+		public void ReloadCalculateVelocity()
+		{
+			_calculateVelocity = true;
+			updateResourceGoldUI();
+		}
+
+		/// <summary>
+		/// The systems' buttons show once their system is unlocked.
+		/// </summary>
+		private void updateButtonsUI()
+		{
+			topNode.earnBtn.visible = mainData.unlockEarn;
+			topNode.signTaskBtn.visible = mainData.unlockSignTask;
+			topNode.rankBtn.visible = mainData.unlockRank;
+			topNode.rebirthBtn.visible = mainData.isEventRebirthAppear;
+		}
+
+		/// <summary>
+		/// The countdowns of the two prop buttons follow the human explosion and space skill timers.
+		/// </summary>
+		private void expireEvent(ResourceMultipleData data)
+		{
+			if (data.type == (int)EduObjectHandler.EventResourceMultipleType.humanExplosion)
+			{
+				topNode.outputingShowView(!data.isExpired);
+			}
+			else if (data.type == (int)EduObjectHandler.EventResourceMultipleType.spaceSkill)
+			{
+				topNode.spaceSkilltingShowView(!data.isExpired);
+			}
+		}
+
+		private void completeTrialAction(TrialData trialData)
+		{
+			topNode.trialNode.getRewardAni(trialData.config.gem);
+			topNode.trialNode.reloadView();
+		}
+
+		/// <summary>
+		/// count coins fly from around the centre of the screen to the gold label.
+		/// </summary>
+		public void runGoldAnimation(float count = 10f)
+		{
+			ObjectConfig goldConfig = ConfigHandler<ObjectDataHandler>.Instance.GetObjectConfig(mainData.currentGoldObjectKey);
+			GGraph iconNode = topNode.goldNode.iconNode;
+			Vector2 end = iconNode.parent.TransformPoint(iconNode.xy + iconNode.size * 0.5f, GRoot.inst);
+			Vector2 centre = GRoot.inst.size * 0.5f;
+			for (int i = 0; i < count; i++)
+			{
+				Vector2 start = centre + new Vector2(FloatConvert.toCCRandomMINUS11(100f), FloatConvert.toCCRandomMINUS11(100f));
+				Global.Instance.SetLocusAnimation(start, end, goldConfig, true, false, 1f, "locus2");
+			}
+		}
+
+		public GoldDropNode popGoldDropNode()
+		{
+			return _goldDropNodes.Count > 0 ? _goldDropNodes.Pop() : GoldDropNode.CreateInstance();
+		}
+
+		public void pushGoldDropNode(GoldDropNode node)
+		{
+			_goldDropNodes.Push(node);
+		}
+		#endregion
+
+		#region Level
+		/// <summary>
+		/// A level-up is due on a popup level: the level-up button lights, and with popup the
+		/// level-up window is queued, once until it closes.
+		/// </summary>
+		public void levelupEvent(bool popup)
+		{
+			topNode.playLevelUpAni(true);
+			if (popupLevelupWindow || !popup)
+			{
+				return;
+			}
+			popupLevelupWindow = true;
+			SingletonData<PopupManager>.Instance.AddPopupOption(PopupNodeOption.LevelupShow);
+			SingletonData<PopupManager>.Instance.TriggerPopupOption(true);
+		}
+
+		/// <summary>
+		/// A level passed without a popup: the top bar plays its level-up animation. Returns the
+		/// exp the new level starts with on top of what is left over, none.
+		/// </summary>
+		public double autoLevelUpAni()
+		{
+			topNode.levelUpAni.Play();
+			return 0;
+		}
+		#endregion
+
+		#region Menu and world
+		public void updateMenuUI()
+		{
+			bottomNode.lateUpdateMenuUI();
+		}
+
+		/// <summary>
+		/// The menu rows show output with the multipliers, so they are drawn again.
+		/// </summary>
+		public void updateOutputUI()
+		{
+			updateMenuUI();
+		}
+
+		private void updateDisasterAdEvent(DisasterData disasterData)
+		{
+			updateMenuUI();
+		}
+
+		public void updateBuoyShow(bool show)
+		{
+			foreach (Unit unit in unitMgr.disasters)
+			{
+				unit.node.visible = show;
+			}
+		}
+
+		/// <summary>
+		/// The disasters of that kind show the ad boost running on them, if any.
+		/// </summary>
+		public void updateDisasterBuffEvent(DisasterData disasterData)
+		{
+			BuffType type = BuffType.None;
+			if (!disasterData.ad.multipleData.isExpired)
+			{
+				type = disasterData.ad.type == DisasterAdType.Speedup ? BuffType.Speed : BuffType.Auto;
+			}
+			foreach (Unit unit in unitMgr.disasters)
+			{
+				Disaster disaster = (Disaster)unit;
+				if (disaster.disasterData == disasterData)
+				{
+					disaster.iDisasterNode.UpdateBuffUI(type);
+				}
+			}
+		}
+		#endregion
+
+		#region Ads and gems
+		/// <summary>
+		/// The boost timers stand still while the ad plays (the data resumes them when it ends). A
+		/// watched ad counts for the watch-ads task.
+		/// </summary>
+		public void playRewardedVideoAd(string adScene, string adClickButton, OnPlayAdEndResult callback)
+		{
+			mainData.pauseMultipTime(true);
+			SingletonData<AdsManager>.Instance.playRewardedVideoAd(adScene, adClickButton, (bool rewarded) =>
+			{
+				if (rewarded)
+				{
+					mainData.statWatchAdsTask();
+				}
+				if (callback != null)
+					callback(rewarded);
+			});
+		}
+
+		/// <summary>
+		/// None once the player bought the removal of ads.
+		/// </summary>
+		public void playInterstitialAd()
+		{
+			if (DataHandler<ShopDataHandler>.Instance.adsRemoved)
+			{
+				return;
+			}
+			SingletonData<AdsManager>.Instance.playInterstitialAd();
+		}
+
+		/// <summary>
+		/// Whether there are enough gems; nothing is spent.
+		/// </summary>
+		public bool checkGemEnoughAndMessage(double gem)
+		{
+			return mainData.checkGemEnough(gem);
+		}
+
+		/// <summary>
+		/// Spends the gems and returns true when there are enough; otherwise nothing happens and it
+		/// returns false.
+		/// </summary>
+		public bool costGem(double gem)
+		{
+			if (!mainData.checkGemEnough(gem))
+			{
+				return false;
+			}
+			mainData.costGem(gem);
+			return true;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Values are implicit from zero, so inserting a member shifts every number after it.
+/// </summary>
+public enum SpaceSkill5Status {
+    None = 0,
+    Prepare,
+    Stay,
+    Over
+}
