@@ -57,6 +57,12 @@ namespace Host
                 {
                     Console.WriteLine("? " + line);
                 }
+                catch (Exception e)
+                {
+                    // As the engine's console would: the error of the input's handler is logged
+                    // and the game goes on.
+                    Console.Error.WriteLine("Error: " + e);
+                }
             }
             Engine.Quit();
             return 0;

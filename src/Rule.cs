@@ -6,8 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public class Rule
 {
-    protected Dictionary<string, object> _parameters;
-
     public EducationUI.EducationNode mainNode
     {
         get { return EducationUI.EducationNode.Instance; }
@@ -23,9 +21,11 @@ public class Rule
         get { return mainNode.unitMgr; }
     }
 
+    /// <summary>
+    /// The rules here take nothing from parameters.
+    /// </summary>
     public Rule(Dictionary<string, object> parameters)
     {
-        _parameters = parameters;
     }
 
     public virtual void start()

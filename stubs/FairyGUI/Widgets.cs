@@ -273,7 +273,8 @@ namespace FairyGUI
 
     public enum ListSelectionMode { Single, Multiple, Multiple_SingleClick, None }
 
-    /// <summary>A list of items made from its default item or the provider, rendered by index.</summary>
+    /// <summary>A list of items made from its default item or the provider, rendered by index and
+    /// laid out in one column.</summary>
     public class GList : GComponent
     {
         private readonly Dictionary<string, Stack<GObject>> _pool = new Dictionary<string, Stack<GObject>>();
@@ -313,6 +314,12 @@ namespace FairyGUI
                     }
                 }
                 for (int i = 0; i < value; i++) itemRenderer?.Invoke(i, GetChildAt(i));
+                float y = 0;
+                foreach (GObject item in GetChildren())
+                {
+                    item.y = y;
+                    y += item.height;
+                }
             }
         }
 
