@@ -19,3 +19,4 @@ namespace UnityEngine.UI { internal class UsingOnly { } }
 namespace UnityEngine.Networking { internal class UsingOnly { } }
 namespace UnityEngine.SocialPlatforms.Impl { internal class UsingOnly { } }
 namespace DG.Tweening.Plugins.Options { internal class UsingOnly { } }
+namespace DG.Tweening.Plugins.Core.PathCore { internal class UsingOnly { } }
