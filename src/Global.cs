@@ -79,11 +79,12 @@ public class Global
     }
 
     /// <summary>
-    /// Loads every data module, starts the day clock on the device's time, then enters the area
-    /// the player was in.
+    /// Starts the tracker, loads every data module, starts the day clock on the device's time,
+    /// then enters the area the player was in.
     /// </summary>
     public void Start()
     {
+        TTrackerSDKManager.InitManager();
         ConfigHandler<ModuleManager>.Instance.LoadModules();
         NTPManger.Instance.ServerTime = DataTimeConvert.greenwichTimestamp(System.DateTime.UtcNow);
         SingletonData<PopupManager>.Instance.ReloadEducationScene(SingletonData<SettingManager>.Instance.currentSceneName);
@@ -121,6 +122,18 @@ public class Global
         {
             _guideLayerNode.visible = false;
         }
+    }
+
+    /// <summary>
+    /// Flies one icon of the object from start to end (both in GRoot coordinates) over duration,
+    /// then removes it. The two switches and the locus name are unused: the flight is straight.
+    /// </summary>
+    public void SetLocusAnimation(Vector2 start, Vector2 end, ObjectConfig objectConfig, bool flag1, bool flag2, float duration, string locus)
+    {
+        var icon = new GLoader { name = "locusIcon", url = objectConfig.ShowUrl, touchable = false };
+        icon.xy = start;
+        GRoot.inst.AddChild(icon);
+        icon.TweenMove(end, duration).OnComplete(() => icon.Dispose());
     }
 
     /// <summary>

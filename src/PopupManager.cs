@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using FairyGUI;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The popup windows on screen, bottom to top, and the queues of windows and animations that wait
@@ -40,29 +38,6 @@ public sealed class PopupManager : SingletonData<PopupManager>
             window.onRemovedFromStage.Add(removed);
         }
         GRoot.inst.ShowWindow(window);
-    }
-
-    /// <summary>
-    /// Enters the area sceneKey (already stored as "currentSceneName"): the loading window
-    /// covers the screen while the game scene loads again. Once the old scene is gone, the
-    /// per-area data is read for that area; the new scene's main screen then closes the window.
-    /// </summary>
-    public void ReloadEducationScene(string sceneKey)
-    {
-        Debug.Log("ReloadEducationScene: " + sceneKey);
-        if (_loadingWindow == null)
-        {
-            _loadingWindow = new LoadingWindow();
-            GRoot.inst.ShowWindow(_loadingWindow);
-        }
-        UnityAction<Scene> reloadModules = null;
-        reloadModules = scene =>
-        {
-            SceneManager.sceneUnloaded -= reloadModules;
-            ConfigHandler<ModuleManager>.Instance.ReloadModulesByPrefix();
-        };
-        SceneManager.sceneUnloaded += reloadModules;
-        UnityEngine.Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
     }
 
     public void CloseLoadingWindow()
@@ -142,6 +117,54 @@ public sealed class PopupManager : SingletonData<PopupManager>
             default:
                 return null;
         }
+    }
+
+    /// <summary>
+    /// A window closed: nothing queues options then, so the queue is left to TriggerPopupOption.
+    /// </summary>
+    public void CheckPopupOption()
+    {
+    }
+
+    /// <summary>
+    /// The main screen is hidden while an opaque popup (one without a see-through background)
+    /// covers it; closing is the window about to go, null after a show.
+    /// </summary>
+    public void CheckWindowOcclusionCulling(IPopupWindow closing)
+    {
+        bool covered = _windows.Exists(w => w != closing && !w.HasBackgroundAlphaChannel);
+        if (EducationUI.EducationNode.Instance != null)
+        {
+            EducationUI.EducationNode.Instance.visible = !covered;
+        }
+    }
+
+    /// <summary>
+    /// Enters the area sceneKey, whose key the caller has stored as the current scene name. The
+    /// popups close and the loading window covers the screen; once the caller is done, the old
+    /// main screen stops, every per-area module reads the new area's config and save, and the game
+    /// scene loads again to build the new one, which closes the loading window.
+    /// </summary>
+    public void ReloadEducationScene(string sceneKey)
+    {
+        Debug.Log("ReloadEducationScene: " + sceneKey);
+        HideAllWindow();
+        if (_loadingWindow == null)
+        {
+            _loadingWindow = new LoadingWindow();
+            GRoot.inst.ShowWindow(_loadingWindow);
+        }
+        Timers.inst.CallLater(loadEducationScene);
+    }
+
+    private void loadEducationScene(object param)
+    {
+        if (EducationUI.EducationNode.Instance != null)
+        {
+            EducationUI.EducationNode.Instance.OnDestroy();
+        }
+        ConfigHandler<ModuleManager>.Instance.ReloadModulesByPrefix();
+        UnityEngine.Object.FindObjectOfType<GlobalController>().LoadNewScene(SceneName.BlackScene);
     }
 
     public void AddAnimation(AnimationOption option)

@@ -96,6 +96,7 @@ namespace FairyGUI
             _controllers.Add(controller);
         }
 
+        /// <summary>A child shown only while a controller of this component is on one of the pages.</summary>
         public Transition GetTransition(string name) => _transitions.Find(t => t.name == name);
 
         public Transition GetTransitionAt(int index) => _transitions[index];

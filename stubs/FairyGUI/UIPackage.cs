@@ -247,7 +247,12 @@ namespace FairyGUI
         {
             if (el.Attribute("name") != null) obj.name = el.Attribute("name").Value;
             if (el.Attribute("xy") != null) obj.xy = Pair(el.Attribute("xy").Value);
-            if (el.Attribute("size") != null) obj.size = Pair(el.Attribute("size").Value);
+            if (el.Attribute("size") != null)
+            {
+                obj.size = Pair(el.Attribute("size").Value);
+                obj.initWidth = obj.width;
+                obj.initHeight = obj.height;
+            }
             if (el.Attribute("pivot") != null) obj.pivot = Pair(el.Attribute("pivot").Value);
             if (el.Attribute("visible") != null) obj.visible = el.Attribute("visible").Value != "false";
             if (el.Attribute("gear") != null)
