@@ -116,6 +116,29 @@ public class Global
         return sceneType == GlobalSceneType.SceneTypeEdu;
     }
 
+    /// <summary>
+    /// The guide overlay over the main screen, hidden until a guide shows it.
+    /// </summary>
+    public void CreateGuideLayerNode()
+    {
+        if (_guideLayerNode != null)
+        {
+            return;
+        }
+        _guideLayerNode = EducationUI.EducationGuideNode.CreateInstance();
+        _guideLayerNode.visible = false;
+        GRoot.inst.AddChild(_guideLayerNode);
+    }
+
+    public void RemoveGuideLayerNode()
+    {
+        if (_guideLayerNode != null)
+        {
+            _guideLayerNode.Dispose();
+            _guideLayerNode = null;
+        }
+    }
+
     public void HiddenGuideLayerNode()
     {
         if (_guideLayerNode != null)

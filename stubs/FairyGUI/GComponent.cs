@@ -194,6 +194,11 @@ namespace FairyGUI
 
         public void SetHook(string label, TransitionHook callback) => _hooks[label] = callback;
 
+        /// <summary>The values of the labelled keyframe; nothing is drawn, so they are only kept.</summary>
+        public void SetValue(string label, params object[] values) => _values[label] = values;
+
+        private readonly Dictionary<string, object[]> _values = new Dictionary<string, object[]>();
+
         public void ClearHooks() => _hooks.Clear();
 
         public void Play() => Play(1, 0, null);
