@@ -48,7 +48,7 @@ public class Global
     /// </summary>
     public GlobalSceneType sceneType;
 
-    private GComponent _guideLayerNode;
+    private EducationUI.EducationGuideNode _guideLayerNode;
 
     /// <summary>
     /// The controller lives for the whole run, so its Update keeps driving this.
@@ -117,7 +117,8 @@ public class Global
     }
 
     /// <summary>
-    /// The guide overlay over the main screen, hidden until a guide shows it.
+    /// The guide overlay over the main screen, hidden until a guide shows it. A tap on it is posted
+    /// for the step that waits for one.
     /// </summary>
     public void CreateGuideLayerNode()
     {
@@ -127,6 +128,7 @@ public class Global
         }
         _guideLayerNode = EducationUI.EducationGuideNode.CreateInstance();
         _guideLayerNode.visible = false;
+        _guideLayerNode.onClick.Add(() => GuideDataHandler.PostNotification(GuideNotification.TouchGuideLayerMaskNotification));
         GRoot.inst.AddChild(_guideLayerNode);
     }
 
@@ -144,6 +146,30 @@ public class Global
         if (_guideLayerNode != null)
         {
             _guideLayerNode.visible = false;
+        }
+    }
+
+    /// <summary>
+    /// Shows a guide step on top of everything, popups included: the NPC's text (child 1). A
+    /// blocking layer takes every touch; a normal one lets them all through to the screen.
+    /// </summary>
+    public void ShowGuideLayerNode(string text, GuideNodeLayerTouchStatus touchStatus)
+    {
+        GRoot.inst.AddChild(_guideLayerNode);
+        _guideLayerNode.visible = true;
+        _guideLayerNode.touchable = touchStatus == GuideNodeLayerTouchStatus.Block;
+        _guideLayerNode.GetChildAt(1).text = text;
+    }
+
+    /// <summary>
+    /// The guide hand points at the centre of the target; with none it hides.
+    /// </summary>
+    public void UpdateGuideLayerNode(GObject target)
+    {
+        _guideLayerNode.guideSa.visible = target != null;
+        if (target != null)
+        {
+            _guideLayerNode.guideSa.xy = _guideLayerNode.GlobalToLocal(target.LocalToGlobal(target.size * 0.5f));
         }
     }
 

@@ -25,19 +25,22 @@ public static partial class GuideReflection {
           "CgtndWlkZS5wcm90byJ8Cg9HdWlkZUNvbmZpZ1Jvb3QSLAoGQ29uZmlnGAEg",
           "AygLMhwuR3VpZGVDb25maWdSb290LkNvbmZpZ0VudHJ5GjsKC0NvbmZpZ0Vu",
           "dHJ5EgsKA2tleRgBIAEoBRIbCgV2YWx1ZRgCIAEoCzIMLkd1aWRlQ29uZmln",
-          "OgI4ASLtAQoLR3VpZGVDb25maWcSCgoCSWQYASABKAUSDQoFT3JkZXIYAiAB",
+          "OgI4ASL6AQoLR3VpZGVDb25maWcSCgoCSWQYASABKAUSDQoFT3JkZXIYAiAB",
           "KAUSDwoHRGlzY2FyZBgDIAEoCBIPCgdOb3RTYXZlGAQgASgIEhQKDFJlbGV2",
           "YW5jZUlkcxgFIAMoBRIVCg1Db21wbGV0ZUxpbWl0GAYgASgFEhkKEVRyaWdn",
           "ZXJUb1NhdmVEYXRhGAcgASgIEh8KF0NoZWNrTGFzdFN0ZXBUb1NhdmVEYXRh",
           "GAggASgIEiQKB1RyaWdnZXIYCSABKAsyEy5HdWlkZVRyaWdnZXJDb25maWcS",
-          "EgoKTGFzdFN0ZXBJZBgKIAEoBSJMChJHdWlkZVRyaWdnZXJDb25maWcSDQoF",
-          "TGltaXQYASABKAUSFAoMUmVzb3VyY2VOYW1lGAIgASgJEhEKCUNsYXNzTmFt",
-          "ZRgDIAEoCWIGcHJvdG8z"));
+          "HwoFU3RlcHMYCiADKAsyEC5HdWlkZVN0ZXBDb25maWciRQoPR3VpZGVTdGVw",
+          "Q29uZmlnEgwKBFRleHQYASABKAkSDgoGVGFyZ2V0GAIgASgJEhQKDE5vdGlm",
+          "aWNhdGlvbhgDIAEoCSJMChJHdWlkZVRyaWdnZXJDb25maWcSDQoFTGltaXQY",
+          "ASABKAUSFAoMUmVzb3VyY2VOYW1lGAIgASgJEhEKCUNsYXNzTmFtZRgDIAEo",
+          "CWIGcHJvdG8z"));
     descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
         new pbr::FileDescriptor[] { },
         new pbr::GeneratedClrTypeInfo(null, null, new pbr::GeneratedClrTypeInfo[] {
           new pbr::GeneratedClrTypeInfo(typeof(global::GuideConfigRoot), global::GuideConfigRoot.Parser, new[]{ "Config" }, null, null, null, new pbr::GeneratedClrTypeInfo[] { null, }),
-          new pbr::GeneratedClrTypeInfo(typeof(global::GuideConfig), global::GuideConfig.Parser, new[]{ "Id", "Order", "Discard", "NotSave", "RelevanceIds", "CompleteLimit", "TriggerToSaveData", "CheckLastStepToSaveData", "Trigger", "LastStepId" }, null, null, null, null),
+          new pbr::GeneratedClrTypeInfo(typeof(global::GuideConfig), global::GuideConfig.Parser, new[]{ "Id", "Order", "Discard", "NotSave", "RelevanceIds", "CompleteLimit", "TriggerToSaveData", "CheckLastStepToSaveData", "Trigger", "Steps" }, null, null, null, null),
+          new pbr::GeneratedClrTypeInfo(typeof(global::GuideStepConfig), global::GuideStepConfig.Parser, new[]{ "Text", "Target", "Notification" }, null, null, null, null),
           new pbr::GeneratedClrTypeInfo(typeof(global::GuideTriggerConfig), global::GuideTriggerConfig.Parser, new[]{ "Limit", "ResourceName", "ClassName" }, null, null, null, null)
         }));
   }
@@ -237,7 +240,7 @@ public sealed partial class GuideConfigRoot : pb::IMessage<GuideConfigRoot>
 
 /// <summary>
 /// A guide: it counts as complete after CompleteLimit runs, or when one of RelevanceIds is
-/// complete. Its steps are numbered from 1 to LastStepId.
+/// complete. Its steps run in order; the record keeps the number of the last one done (stepId).
 /// </summary>
 [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
 public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
@@ -283,7 +286,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
     triggerToSaveData_ = other.triggerToSaveData_;
     checkLastStepToSaveData_ = other.checkLastStepToSaveData_;
     trigger_ = other.trigger_ != null ? other.trigger_.Clone() : null;
-    lastStepId_ = other.lastStepId_;
+    steps_ = other.steps_.Clone();
     _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
   }
 
@@ -400,16 +403,15 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
     }
   }
 
-  /// <summary>Field number for the "LastStepId" field.</summary>
-  public const int LastStepIdFieldNumber = 10;
-  private int lastStepId_;
+  /// <summary>Field number for the "Steps" field.</summary>
+  public const int StepsFieldNumber = 10;
+  private static readonly pb::FieldCodec<global::GuideStepConfig> _repeated_steps_codec
+      = pb::FieldCodec.ForMessage(82, global::GuideStepConfig.Parser);
+  private readonly pbc::RepeatedField<global::GuideStepConfig> steps_ = new pbc::RepeatedField<global::GuideStepConfig>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-  public int LastStepId {
-    get { return lastStepId_; }
-    set {
-      lastStepId_ = value;
-    }
+  public pbc::RepeatedField<global::GuideStepConfig> Steps {
+    get { return steps_; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -436,7 +438,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
     if (TriggerToSaveData != other.TriggerToSaveData) return false;
     if (CheckLastStepToSaveData != other.CheckLastStepToSaveData) return false;
     if (!object.Equals(Trigger, other.Trigger)) return false;
-    if (LastStepId != other.LastStepId) return false;
+    if(!steps_.Equals(other.steps_)) return false;
     return Equals(_unknownFields, other._unknownFields);
   }
 
@@ -453,7 +455,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
     if (TriggerToSaveData != false) hash ^= TriggerToSaveData.GetHashCode();
     if (CheckLastStepToSaveData != false) hash ^= CheckLastStepToSaveData.GetHashCode();
     if (trigger_ != null) hash ^= Trigger.GetHashCode();
-    if (LastStepId != 0) hash ^= LastStepId.GetHashCode();
+    hash ^= steps_.GetHashCode();
     if (_unknownFields != null) {
       hash ^= _unknownFields.GetHashCode();
     }
@@ -505,10 +507,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
       output.WriteRawTag(74);
       output.WriteMessage(Trigger);
     }
-    if (LastStepId != 0) {
-      output.WriteRawTag(80);
-      output.WriteInt32(LastStepId);
-    }
+    steps_.WriteTo(output, _repeated_steps_codec);
     if (_unknownFields != null) {
       _unknownFields.WriteTo(output);
     }
@@ -552,10 +551,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
       output.WriteRawTag(74);
       output.WriteMessage(Trigger);
     }
-    if (LastStepId != 0) {
-      output.WriteRawTag(80);
-      output.WriteInt32(LastStepId);
-    }
+    steps_.WriteTo(ref output, _repeated_steps_codec);
     if (_unknownFields != null) {
       _unknownFields.WriteTo(ref output);
     }
@@ -591,9 +587,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
     if (trigger_ != null) {
       size += 1 + pb::CodedOutputStream.ComputeMessageSize(Trigger);
     }
-    if (LastStepId != 0) {
-      size += 1 + pb::CodedOutputStream.ComputeInt32Size(LastStepId);
-    }
+    size += steps_.CalculateSize(_repeated_steps_codec);
     if (_unknownFields != null) {
       size += _unknownFields.CalculateSize();
     }
@@ -634,9 +628,7 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
       }
       Trigger.MergeFrom(other.Trigger);
     }
-    if (other.LastStepId != 0) {
-      LastStepId = other.LastStepId;
-    }
+    steps_.Add(other.steps_);
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
   }
 
@@ -696,8 +688,8 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
           input.ReadMessage(Trigger);
           break;
         }
-        case 80: {
-          LastStepId = input.ReadInt32();
+        case 82: {
+          steps_.AddEntriesFrom(input, _repeated_steps_codec);
           break;
         }
       }
@@ -759,8 +751,285 @@ public sealed partial class GuideConfig : pb::IMessage<GuideConfig>
           input.ReadMessage(Trigger);
           break;
         }
-        case 80: {
-          LastStepId = input.ReadInt32();
+        case 82: {
+          steps_.AddEntriesFrom(ref input, _repeated_steps_codec);
+          break;
+        }
+      }
+    }
+  }
+  #endif
+
+}
+
+/// <summary>
+/// A step: the NPC says Text (a localisation key), the hand points at Target (a path of the main
+/// screen's children, "" = none), and the step is done when Notification is posted; with
+/// "TouchGuideLayerMaskNotification" the layer takes every touch and a tap goes on.
+/// </summary>
+[global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
+public sealed partial class GuideStepConfig : pb::IMessage<GuideStepConfig>
+#if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    , pb::IBufferMessage
+#endif
+{
+  private static readonly pb::MessageParser<GuideStepConfig> _parser = new pb::MessageParser<GuideStepConfig>(() => new GuideStepConfig());
+  private pb::UnknownFieldSet _unknownFields;
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public static pb::MessageParser<GuideStepConfig> Parser { get { return _parser; } }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public static pbr::MessageDescriptor Descriptor {
+    get { return global::GuideReflection.Descriptor.MessageTypes[2]; }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  pbr::MessageDescriptor pb::IMessage.Descriptor {
+    get { return Descriptor; }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public GuideStepConfig() {
+    OnConstruction();
+  }
+
+  partial void OnConstruction();
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public GuideStepConfig(GuideStepConfig other) : this() {
+    text_ = other.text_;
+    target_ = other.target_;
+    notification_ = other.notification_;
+    _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public GuideStepConfig Clone() {
+    return new GuideStepConfig(this);
+  }
+
+  /// <summary>Field number for the "Text" field.</summary>
+  public const int TextFieldNumber = 1;
+  private string text_ = "";
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public string Text {
+    get { return text_; }
+    set {
+      text_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+    }
+  }
+
+  /// <summary>Field number for the "Target" field.</summary>
+  public const int TargetFieldNumber = 2;
+  private string target_ = "";
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public string Target {
+    get { return target_; }
+    set {
+      target_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+    }
+  }
+
+  /// <summary>Field number for the "Notification" field.</summary>
+  public const int NotificationFieldNumber = 3;
+  private string notification_ = "";
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public string Notification {
+    get { return notification_; }
+    set {
+      notification_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public override bool Equals(object other) {
+    return Equals(other as GuideStepConfig);
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public bool Equals(GuideStepConfig other) {
+    if (ReferenceEquals(other, null)) {
+      return false;
+    }
+    if (ReferenceEquals(other, this)) {
+      return true;
+    }
+    if (Text != other.Text) return false;
+    if (Target != other.Target) return false;
+    if (Notification != other.Notification) return false;
+    return Equals(_unknownFields, other._unknownFields);
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public override int GetHashCode() {
+    int hash = 1;
+    if (Text.Length != 0) hash ^= Text.GetHashCode();
+    if (Target.Length != 0) hash ^= Target.GetHashCode();
+    if (Notification.Length != 0) hash ^= Notification.GetHashCode();
+    if (_unknownFields != null) {
+      hash ^= _unknownFields.GetHashCode();
+    }
+    return hash;
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public override string ToString() {
+    return pb::JsonFormatter.ToDiagnosticString(this);
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public void WriteTo(pb::CodedOutputStream output) {
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    output.WriteRawMessage(this);
+  #else
+    if (Text.Length != 0) {
+      output.WriteRawTag(10);
+      output.WriteString(Text);
+    }
+    if (Target.Length != 0) {
+      output.WriteRawTag(18);
+      output.WriteString(Target);
+    }
+    if (Notification.Length != 0) {
+      output.WriteRawTag(26);
+      output.WriteString(Notification);
+    }
+    if (_unknownFields != null) {
+      _unknownFields.WriteTo(output);
+    }
+  #endif
+  }
+
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
+    if (Text.Length != 0) {
+      output.WriteRawTag(10);
+      output.WriteString(Text);
+    }
+    if (Target.Length != 0) {
+      output.WriteRawTag(18);
+      output.WriteString(Target);
+    }
+    if (Notification.Length != 0) {
+      output.WriteRawTag(26);
+      output.WriteString(Notification);
+    }
+    if (_unknownFields != null) {
+      _unknownFields.WriteTo(ref output);
+    }
+  }
+  #endif
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public int CalculateSize() {
+    int size = 0;
+    if (Text.Length != 0) {
+      size += 1 + pb::CodedOutputStream.ComputeStringSize(Text);
+    }
+    if (Target.Length != 0) {
+      size += 1 + pb::CodedOutputStream.ComputeStringSize(Target);
+    }
+    if (Notification.Length != 0) {
+      size += 1 + pb::CodedOutputStream.ComputeStringSize(Notification);
+    }
+    if (_unknownFields != null) {
+      size += _unknownFields.CalculateSize();
+    }
+    return size;
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public void MergeFrom(GuideStepConfig other) {
+    if (other == null) {
+      return;
+    }
+    if (other.Text.Length != 0) {
+      Text = other.Text;
+    }
+    if (other.Target.Length != 0) {
+      Target = other.Target;
+    }
+    if (other.Notification.Length != 0) {
+      Notification = other.Notification;
+    }
+    _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  public void MergeFrom(pb::CodedInputStream input) {
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    input.ReadRawMessage(this);
+  #else
+    uint tag;
+    while ((tag = input.ReadTag()) != 0) {
+    if ((tag & 7) == 4) {
+      // Abort on any end group tag.
+      return;
+    }
+    switch(tag) {
+        default:
+          _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, input);
+          break;
+        case 10: {
+          Text = input.ReadString();
+          break;
+        }
+        case 18: {
+          Target = input.ReadString();
+          break;
+        }
+        case 26: {
+          Notification = input.ReadString();
+          break;
+        }
+      }
+    }
+  #endif
+  }
+
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+  [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+  void pb::IBufferMessage.InternalMergeFrom(ref pb::ParseContext input) {
+    uint tag;
+    while ((tag = input.ReadTag()) != 0) {
+    if ((tag & 7) == 4) {
+      // Abort on any end group tag.
+      return;
+    }
+    switch(tag) {
+        default:
+          _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
+          break;
+        case 10: {
+          Text = input.ReadString();
+          break;
+        }
+        case 18: {
+          Target = input.ReadString();
+          break;
+        }
+        case 26: {
+          Notification = input.ReadString();
           break;
         }
       }
@@ -789,7 +1058,7 @@ public sealed partial class GuideTriggerConfig : pb::IMessage<GuideTriggerConfig
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::GuideReflection.Descriptor.MessageTypes[2]; }
+    get { return global::GuideReflection.Descriptor.MessageTypes[3]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -384,6 +384,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         // A guide that saved at trigger is not counted a second time. Otherwise it is counted on
         // stop, or, with CheckLastStepToSaveData, only when it stops on its last step.
         if(CurrentGuideData == null) return;
+        CurrentGuideData.StepEnd();
         Global.Instance.HiddenGuideLayerNode();
 
         if (!CurrentGuideData.GuideConfig.TriggerToSaveData)

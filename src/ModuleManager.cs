@@ -41,6 +41,7 @@ public sealed class ModuleManager : ConfigHandler<ModuleManager>
         moduleDatas[EduModule.Honor] = DataHandler<HonorDataHandler>.Instance;
         moduleDatas[EduModule.Shop] = DataHandler<ShopDataHandler>.Instance;
         moduleDatas["space"] = DataHandler<SpaceDataHandler>.Instance;
+        moduleDatas[EduModule.Guide] = DataHandler<GuideDataHandler>.Instance;
     }
 
     public void LoadModules()

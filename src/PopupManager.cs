@@ -21,7 +21,8 @@ public sealed class PopupManager : SingletonData<PopupManager>
     }
 
     /// <summary>
-    /// A popup leaves the stack as it leaves the stage, before its own handlers run.
+    /// A popup leaves the stack as it leaves the stage, before its own handlers run; when none is
+    /// left, the guides that start back home are checked.
     /// </summary>
     public void ShowWindow(Window window)
     {
@@ -34,6 +35,10 @@ public sealed class PopupManager : SingletonData<PopupManager>
             {
                 _windows.Remove(popup);
                 window.onRemovedFromStage.Remove(removed);
+                if (_windows.Count == 0)
+                {
+                    GameLib.NotificationCenter.NotificationCenter.Default.Post(GuideNotification.BackHomeGuideCheckNotification);
+                }
             };
             window.onRemovedFromStage.Add(removed);
         }

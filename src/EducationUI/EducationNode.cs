@@ -35,6 +35,12 @@ namespace EducationUI
 		private Vector2 _touchBeginXY;
 		private bool _calculateVelocity = true;
 
+		/// <summary>
+		/// The guides that wait on the main screen's state: 5 (auto tap unlocked), 6 (rebirth
+		/// shown), 7, 8 and 9 (a human upgrade, a disaster upgrade, a new disaster affordable).
+		/// </summary>
+		private readonly EducationGuideObject[] _guideObjects = { new EducationGuideObject(), new EducationGuideObject(), new EducationGuideObject(), new EducationGuideObject(), new EducationGuideObject() };
+
 		public EducationData mainData { get; private set; }
 
 		public UnitManager unitMgr { get; private set; }
@@ -140,16 +146,31 @@ namespace EducationUI
 			updateButtonsUI();
 			topNode.trialNode.reloadView();
 
+			Global.Instance.CreateGuideLayerNode();
+			_guideObjects[0].start(GuideId.GuideId5, GuideNotification.Guide5CheckNotification, (ref bool result) => result = mainData.unlockAdTapHouse);
+			_guideObjects[1].start(GuideId.GuideId6, GuideNotification.Guide6CheckNotification, (ref bool result) => result = mainData.isEventRebirthAppear);
+			_guideObjects[2].start(GuideId.GuideId7, GuideNotification.Guide7CheckNotification, (ref bool result) => result = bottomNode.tabBtn2.tipsNode.visible);
+			_guideObjects[3].start(GuideId.GuideId8, GuideNotification.Guide8CheckNotification, (ref bool result) => result = bottomNode.tabBtn3.tipsNode.visible);
+			_guideObjects[4].start(GuideId.GuideId9, GuideNotification.Guide9CheckNotification, (ref bool result) => result = bottomNode.tabBtn4.newNode.visible);
+
 			Timers.inst.AddUpdate(update);
 			SingletonData<PopupManager>.Instance.TriggerPopupOption(true);
+			GameLib.NotificationCenter.NotificationCenter.Default.Post(GuideNotification.BackHomeGuideCheckNotification);
 		}
 
 		/// <summary>
-		/// The world stops before the data, since finishing humans give their data back to it.
+		/// The world stops before the data, since finishing humans give their data back to it. A
+		/// guide still running stops with the screen.
 		/// </summary>
 		public void OnDestroy()
 		{
 			Timers.inst.Remove(update);
+			foreach (EducationGuideObject guideObject in _guideObjects)
+			{
+				guideObject.stop();
+			}
+			DataHandler<GuideDataHandler>.Instance.StopGuideData();
+			Global.Instance.RemoveGuideLayerNode();
 			worldNode.onTouchBegin.Remove(touchBegin);
 			worldNode.onTouchMove.Remove(touchMove);
 			worldNode.onTouchEnd.Remove(touchEnd);
@@ -166,6 +187,11 @@ namespace EducationUI
 			mainData.update(dt);
 			unitMgr.update(dt);
 			mainData.lateUpdate(dt);
+			foreach (EducationGuideObject guideObject in _guideObjects)
+			{
+				guideObject.update(dt);
+			}
+			DataHandler<GuideDataHandler>.Instance.UpdateGuideStepStatus();
 		}
 
 		#region Touch

@@ -42,6 +42,9 @@ namespace Game.Tests
                 }
             }
             typeof(Global).GetField("_instance", Static).SetValue(null, null);
+            // A fresh player's first guide would hold the popups and house unlocks of every test:
+            // guides stay off unless a test turns them on (GuideTests).
+            Global.Instance.DontTriggerGuide = true;
             ((System.Collections.IDictionary)typeof(NotificationCenter).GetField("_observers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NotificationCenter.Default)).Clear();
         }
 

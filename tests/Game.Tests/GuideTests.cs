@@ -1,0 +1,72 @@
+using FairyGUI;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The tutorial guides of a new player: a guide triggers on the main screen, shows its step on
+    /// the guide layer, goes on by the player's action and is saved as complete.
+    /// </summary>
+    public class GuideTests : GameRun
+    {
+        private static string Dialogue
+        {
+            get { return Program.Find(GRoot.inst, "dialogueLabel")?.text; }
+        }
+
+        private static void Tap(string name)
+        {
+            Program.Execute(new[] { "tap", name });
+        }
+
+        private static void StartWithGuides()
+        {
+            Global.Instance.DontTriggerGuide = false;
+            Program.Start();
+            Program.Run(0.5f);
+        }
+
+        [Fact]
+        public void AFreshPlayersFirstGuideGoesOnByTheirTapsAndStaysCompleteAfterARestart()
+        {
+            StartWithGuides();
+            Assert.Equal("Tap the house to send humans out!", Dialogue);
+            GObject house = EducationUI.EducationNode.Instance.worldNode.houseBtn1;
+            Vector2 hand = Program.Find(GRoot.inst, "guideSa").LocalToGlobal(Vector2.zero);
+            Assert.True(Vector2.Distance(house.LocalToGlobal(house.size * 0.5f), hand) < 0.01f);
+
+            Tap("DisasterNode");
+            Assert.Equal("Tap the house to send humans out!", Dialogue);
+            Tap("houseNode1");
+            Assert.Equal("Now tap your disaster to use its skill!", Dialogue);
+            Tap("DisasterNode");
+            Assert.Null(Dialogue);
+
+            Restart();
+            StartWithGuides();
+            Assert.Null(Dialogue);
+        }
+
+        [Fact]
+        public void ACompletedGuideDoesNotTriggerAgain()
+        {
+            StartWithGuides();
+            Tap("houseNode1");
+            Tap("DisasterNode");
+            EducationUI.EducationNode.Instance.mainData.addGold(150);
+            Program.Run(1f);
+            Assert.Equal("Your disaster can be upgraded. Open its tab.", Dialogue);
+            Tap("tabBtn3");
+            Assert.Equal("Tap an upgrade to make it stronger.", Dialogue);
+            Tap("cellList.1");
+            Assert.Null(Dialogue);
+
+            Tap("tabBtn2");
+            Program.Run(2f);
+            Assert.True(EducationUI.EducationNode.Instance.bottomNode.tabBtn3.tipsNode.visible);
+            Assert.Null(Dialogue);
+        }
+    }
+}
