@@ -10,10 +10,15 @@ public static class Common
 
     /// <summary>
     /// The text of key in the current language; a key with no text gives itself, since many keys
-    /// are literal format strings. The cache flag is accepted for callers that warm the strings.
+    /// are literal format strings. With cache the text is kept (CacheManager) until the language
+    /// changes.
     /// </summary>
     public static string LocalizedStringForKey(string key, bool cache = false)
     {
+        if (cache)
+        {
+            return SingletonData<CacheManager>.Instance.LocalizedString(key);
+        }
         return ConfigHandler<LocalizableDataHandler>.Instance.GetString(key);
     }
 

@@ -6,4 +6,14 @@ public static class CommonConfig
     public static bool DataHandlerCanUseTimer = true;
 
     public static bool canShowFPS = false;
+
+    /// <summary>
+    /// The game's page in the app store, where a review is written.
+    /// </summary>
+    public const string ReviewUrl = "itms-apps://itunes.apple.com/app/idYOUR_APP_ID?action=write-review";
+
+    public static string GetReviewUrl()
+    {
+        return ReviewUrl;
+    }
 }

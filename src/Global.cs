@@ -1,4 +1,8 @@
 using System.IO;
+using cn.bmob.api;
+using cn.bmob.exception;
+using cn.bmob.io;
+using cn.bmob.response;
 using FairyGUI;
 using UnityEngine;
 
@@ -51,6 +55,16 @@ public class Global
     private GComponent _guideLayerNode;
 
     /// <summary>
+    /// The rank server: a table per area and day or week, "IOSRank{Day|Week}Pro{area}{index}".
+    /// </summary>
+    public BmobUnity bmobUnity = new BmobUnity();
+
+    /// <summary>
+    /// How many rows of a rank table are read, best first.
+    /// </summary>
+    private const int RankReadCount = 50;
+
+    /// <summary>
     /// The controller lives for the whole run, so its Update keeps driving this.
     /// </summary>
     public void Awake()
@@ -76,6 +90,9 @@ public class Global
         RebirthUI.RebirthUIBinder.BindAll();
         SettingUI.SettingUIBinder.BindAll();
         ShopProductUI.ShopProductUIBinder.BindAll();
+        SignTaskUI.SignTaskUIBinder.BindAll();
+        TestUI.TestUIBinder.BindAll();
+        SingletonData<SettingManager>.Instance.AddCommonPackage();
     }
 
     /// <summary>
@@ -165,5 +182,123 @@ public class Global
     public string GetPlatformAvatarPath(string platformIdKey, string platformId)
     {
         return Path.Combine(Application.persistentDataPath, "avatar", platformIdKey + "_" + platformId + ".png");
+    }
+
+    /// <summary>
+    /// Sends the player's rank rows that changed since they were last sent, then reads every
+    /// area's day and week tables of today: each rank entry keeps its table's rows, best first.
+    /// </summary>
+    public void readRank()
+    {
+        foreach (RankData data in DataHandler<RankDataHandler>.Instance.dayRankDatas.Values)
+        {
+            readRank(data, rankTableName("Day", data));
+        }
+        foreach (RankData data in DataHandler<RankDataHandler>.Instance.weekRankDatas.Values)
+        {
+            readRank(data, rankTableName("Week", data));
+        }
+    }
+
+    /// <summary>
+    /// Sends every rank row of the player now, changed or not.
+    /// </summary>
+    public void testWriteRank()
+    {
+        foreach (RankData data in DataHandler<RankDataHandler>.Instance.dayRankDatas.Values)
+        {
+            writeRank(data, rankTableName("Day", data), null);
+        }
+        foreach (RankData data in DataHandler<RankDataHandler>.Instance.weekRankDatas.Values)
+        {
+            writeRank(data, rankTableName("Week", data), null);
+        }
+    }
+
+    /// <summary>
+    /// The table of the day (1 to 366) or the week (0 to 52) of the year on the server's clock.
+    /// </summary>
+    private string rankTableName(string rankType, RankData data)
+    {
+        int dayOfYear = NTPManger.Instance.ServerNowTime.DayOfYear;
+        return string.Format("IOSRank{0}Pro{1}{2}", rankType, data.id, rankType == "Day" ? dayOfYear : (dayOfYear - 1) / 7);
+    }
+
+    private void readRank(RankData data, string tableName)
+    {
+        if (data.writeRankDirty)
+        {
+            writeRank(data, tableName, () => queryRank(data, tableName));
+        }
+        else
+        {
+            queryRank(data, tableName);
+        }
+    }
+
+    private void queryRank(RankData data, string tableName)
+    {
+        BmobQuery query = new BmobQuery();
+        query.OrderByDescending("count");
+        query.Limit(RankReadCount);
+        bmobUnity.Find<BmobRank>(tableName, query, (QueryCallbackData<BmobRank> resp, BmobException exception) =>
+        {
+            if (exception != null)
+            {
+                Debug.LogError("rank read failed: " + exception.Message);
+                return;
+            }
+            data.updateRankList(resp.results);
+        });
+    }
+
+    /// <summary>
+    /// The player has one row a table (userId and rankKey): it is updated when the table holds
+    /// it, created otherwise. done runs once the row is written.
+    /// </summary>
+    private void writeRank(RankData data, string tableName, System.Action done)
+    {
+        BmobRank rank = data.bmobRank;
+        rank.userId = DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId;
+        rank.name = DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.showName;
+        rank.rankKey = "Pro";
+        BmobQuery query = new BmobQuery();
+        query.WhereEqualTo("userId", rank.userId);
+        query.WhereEqualTo("rankKey", rank.rankKey);
+        bmobUnity.Find<BmobRank>(tableName, query, (QueryCallbackData<BmobRank> resp, BmobException exception) =>
+        {
+            if (exception != null)
+            {
+                rankWritten(data, exception, done);
+                return;
+            }
+            if (resp.results.Count > 0)
+            {
+                bmobUnity.Update(tableName, resp.results[0].objectId, rank, (UpdateCallbackData updated, BmobException e) => rankWritten(data, e, done));
+            }
+            else
+            {
+                bmobUnity.Create(tableName, rank, (CreateCallbackData created, BmobException e) => rankWritten(data, e, done));
+            }
+        });
+    }
+
+    /// <summary>
+    /// A row that could not be written stays changed, to be sent again with the next read.
+    /// </summary>
+    private void rankWritten(RankData data, BmobException exception, System.Action done)
+    {
+        if (exception != null)
+        {
+            Debug.LogError("rank write failed: " + exception.Message);
+        }
+        else
+        {
+            data.writeRankDirty = false;
+        }
+        if (done != null)
+        {
+            done();
+        }
     }
 }

@@ -27,10 +27,17 @@ public class RankData : UnitSimpleData<EventConfig>
     public BmobRank bmobRank { get; private set; }
     public bool writeRankDirty;
 
+    /// <summary>
+    /// The rows of the area's table as the rank server last returned them, best first.
+    /// </summary>
+    public List<BmobRank> rankList { get; private set; }
+    public event OnRankUpdate rankUpdateEvent;
+
     public override void initialize()
     {
         base.initialize();
         bmobRank = new BmobRank();
+        rankList = new List<BmobRank>();
     }
 
     protected override void reloadDataByData(Dictionary<string, object> parameters)
@@ -43,6 +50,13 @@ public class RankData : UnitSimpleData<EventConfig>
     {
         base.updateValue();
         id = config.Id;
+    }
+
+    public void updateRankList(List<BmobRank> list)
+    {
+        rankList = list;
+        if (rankUpdateEvent != null)
+            rankUpdateEvent();
     }
 
     public void setHumanCount(int count)

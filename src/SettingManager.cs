@@ -1,3 +1,5 @@
+using FairyGUI;
+
 public sealed class SettingManager : SingletonData<SettingManager>
 {
     public const string MainSceneName = "main";
@@ -8,5 +10,37 @@ public sealed class SettingManager : SingletonData<SettingManager>
     public string currentSceneName
     {
         get { return Common.StringFromUserDefaults("currentSceneName") ?? MainSceneName; }
+    }
+
+    /// <summary>
+    /// The packages every window may use (the shared buttons and effects), loaded for the whole run.
+    /// </summary>
+    public void AddCommonPackage()
+    {
+        UIPackage.AddPackage("UI/ButtonUI");
+        UIPackage.AddPackage("UI/CommonUI");
+    }
+
+    /// <summary>
+    /// Only while the language changes, so that they build again in the new one.
+    /// </summary>
+    public void RemoveCommonPackage()
+    {
+        UIPackage.RemovePackage("ButtonUI");
+        UIPackage.RemovePackage("CommonUI");
+    }
+
+    /// <summary>
+    /// Texts use the font of the language (its Font in localizable.json).
+    /// </summary>
+    public static void SetDefaultFont(string languageFileName)
+    {
+        foreach (LocalizableConfig config in ConfigHandler<LocalizableDataHandler>.Instance.GetLanguageList())
+        {
+            if (config.FileName == languageFileName)
+            {
+                UIConfig.defaultFont = config.Font;
+            }
+        }
     }
 }

@@ -50,6 +50,34 @@ namespace EducationUI
 		}
 
 		/// <summary>
+		/// The top bar's buttons that the debug panel hides and shows.
+		/// </summary>
+		public GButton testButton
+		{
+			get { return topNode.testButton; }
+		}
+
+		public GButton rebirthBtn
+		{
+			get { return topNode.rebirthBtn; }
+		}
+
+		public GButton signTaskBtn
+		{
+			get { return topNode.signTaskBtn; }
+		}
+
+		public GButton earnBtn
+		{
+			get { return topNode.earnBtn; }
+		}
+
+		public GButton rankBtn
+		{
+			get { return topNode.rankBtn; }
+		}
+
+		/// <summary>
 		/// World units per game metre: walking speed, skill ranges and grid cells are in metres.
 		/// </summary>
 		public float meter = 100f;
@@ -139,6 +167,7 @@ namespace EducationUI
 			updateResourceGemUI();
 			updateButtonsUI();
 			topNode.trialNode.reloadView();
+			startTopButtons();
 
 			Timers.inst.AddUpdate(update);
 			SingletonData<PopupManager>.Instance.TriggerPopupOption(true);
@@ -150,6 +179,7 @@ namespace EducationUI
 		public void OnDestroy()
 		{
 			Timers.inst.Remove(update);
+			stopTopButtons();
 			worldNode.onTouchBegin.Remove(touchBegin);
 			worldNode.onTouchMove.Remove(touchMove);
 			worldNode.onTouchEnd.Remove(touchEnd);
@@ -311,6 +341,32 @@ namespace EducationUI
 			}
 		}
 
+		/// <summary>
+		/// Gems fly from around the object (the centre of the screen without one) to the gem label,
+		/// which then shows the gems again.
+		/// </summary>
+		public void runGemAnimation(GObject from)
+		{
+			ObjectConfig gemConfig = ConfigHandler<ObjectDataHandler>.Instance.GetObjectConfig("resource", (int)EduObjectHandler.CommonObject.resourceGem);
+			GGraph iconNode = topNode.gemNode.iconNode;
+			Vector2 end = iconNode.parent.TransformPoint(iconNode.xy + iconNode.size * 0.5f, GRoot.inst);
+			Vector2 centre = from == null ? GRoot.inst.size * 0.5f : from.LocalToGlobal(from.size * 0.5f);
+			for (int i = 0; i < 10; i++)
+			{
+				Vector2 start = centre + new Vector2(FloatConvert.toCCRandomMINUS11(100f), FloatConvert.toCCRandomMINUS11(100f));
+				Global.Instance.SetLocusAnimation(start, end, gemConfig, true, false, 1f, "locus2");
+			}
+			updateResourceGemUI();
+		}
+
+		/// <summary>
+		/// The player's name shows in the settings, which hear of a new one from the data.
+		/// </summary>
+		public void updateUserNameUI()
+		{
+			mainData.laterUpdateUserName();
+		}
+
 		public GoldDropNode popGoldDropNode()
 		{
 			return _goldDropNodes.Count > 0 ? _goldDropNodes.Pop() : GoldDropNode.CreateInstance();
@@ -319,6 +375,102 @@ namespace EducationUI
 		public void pushGoldDropNode(GoldDropNode node)
 		{
 			_goldDropNodes.Push(node);
+		}
+		#endregion
+
+		#region Top bar buttons
+		/// <summary>
+		/// The settings, the gem shop, the rank, the sign-in and tasks, and the debug panel open from
+		/// the top bar. The sign-in button's badge shows while a day, a task or an achievement can
+		/// be claimed.
+		/// </summary>
+		private void startTopButtons()
+		{
+			topNode.settingBtn.onClick.Add(settingBtnEvent);
+			topNode.gemNode.addBtn.onClick.Add(gemAddBtnEvent);
+			topNode.rankBtn.onClick.Add(rankBtnEvent);
+			topNode.signTaskBtn.onClick.Add(signTaskBtnEvent);
+			topNode.testButton.onClick.Add(testButtonEvent);
+
+			mainData.unlockSignTaskAction += updateSignTaskBadge;
+			mainData.claimSignAction += (SignData data) => updateSignTaskBadge();
+			mainData.claimTaskAction += (TaskData data) => updateSignTaskBadge();
+			mainData.claimHonorAction += (HonorData data) => updateSignTaskBadge();
+			mainData.taskGroup.onTaskCompleteEvent += taskCompleteEvent;
+			mainData.honorGroup.onHonorCompleteEvent += honorCompleteEvent;
+			updateSignTaskBadge();
+		}
+
+		/// <summary>
+		/// The data's own events end with it; the task and honor groups outlive this screen.
+		/// </summary>
+		private void stopTopButtons()
+		{
+			mainData.taskGroup.onTaskCompleteEvent -= taskCompleteEvent;
+			mainData.honorGroup.onHonorCompleteEvent -= honorCompleteEvent;
+		}
+
+		private void settingBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow<SettingWindow>();
+		}
+
+		private void gemAddBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow<ShopProductWindow>();
+		}
+
+		private void rankBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow<RankWindow>();
+		}
+
+		private void signTaskBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow<SignTaskWindow>();
+		}
+
+		private void testButtonEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow<TestWindow>();
+		}
+
+		private void taskCompleteEvent(TaskData data)
+		{
+			updateSignTaskBadge();
+		}
+
+		private void honorCompleteEvent(HonorData data)
+		{
+			updateSignTaskBadge();
+		}
+
+		private void updateSignTaskBadge()
+		{
+			topNode.signTaskBtn.newIcon.visible = mainData.canClaimSign || mainData.canClaimTask || mainData.canClaimHonor;
+		}
+		#endregion
+
+		#region Notice
+		/// <summary>
+		/// A message floats over everything, windows included, while its animation plays.
+		/// </summary>
+		public void showNoticeInformationNodeByString(string text, bool flag)
+		{
+			NoticeInformationNode node = NoticeInformationNode.CreateInstance();
+			node.infoNode.titleLabel.text = text;
+			node.touchable = false;
+			node.xy = (GRoot.inst.size - node.size) * 0.5f;
+			GRoot.inst.AddChild(node);
+			node.playAni.Play(() => node.Dispose());
+		}
+
+		/// <summary>
+		/// The message of a code is the localized text of its name.
+		/// </summary>
+		public void showNoticeInformationNodeByErrorCode(ServerErrorCode code, bool flag)
+		{
+			showNoticeInformationNodeByString(Common.LocalizedStringForKey(code.ToString()), flag);
 		}
 		#endregion
 

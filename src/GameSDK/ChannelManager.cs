@@ -20,6 +20,11 @@ namespace GameSDK
             Debug.Log("ChannelManager: click " + button + " in area " + eventId);
         }
 
+        public void TrackingPopupWindow(string userId, string windowName)
+        {
+            Debug.Log("ChannelManager: popup " + windowName);
+        }
+
         public void TrackingScene(string userId, string scene)
         {
             Debug.Log("ChannelManager: scene " + scene);

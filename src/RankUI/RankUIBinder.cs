@@ -10,6 +10,7 @@ namespace RankUI
         public static void BindAll()
         {
             UIObjectFactory.SetPackageItemExtension(RankAdapterNode.URL, typeof(RankAdapterNode));
+            UIObjectFactory.SetPackageItemExtension(RankCellNode.URL, typeof(RankCellNode));
             UIObjectFactory.SetPackageItemExtension(RankJoinedNode.URL, typeof(RankJoinedNode));
             UIObjectFactory.SetPackageItemExtension(RankMainNode.URL, typeof(RankMainNode));
             UIObjectFactory.SetPackageItemExtension(RankNode.URL, typeof(RankNode));

@@ -30,6 +30,10 @@ namespace FairyGUI.Utils
 
         public XML(XElement element) { _element = element; }
 
+        public XML(string text) { _element = XElement.Parse(text); }
+
+        public string text => _element.Value;
+
         public string name => _element.Name.LocalName;
 
         public string GetAttribute(string attrName, string defValue = null) => _element.Attribute(attrName)?.Value ?? defValue;
@@ -66,6 +70,21 @@ namespace FairyGUI
         public string id { get; private set; }
         public string name { get; private set; }
         public string assetPath { get; private set; }
+
+        private static readonly Dictionary<string, string> _strings = new Dictionary<string, string>();
+
+        /// <summary>
+        /// The translated texts of the layouts, &lt;string name="componentId-childName"&gt;; a text
+        /// with no translation stays as the layout holds it. Objects built later use them.
+        /// </summary>
+        public static void SetStringsSource(XML source)
+        {
+            _strings.Clear();
+            foreach (XML el in source.Elements())
+            {
+                _strings[el.GetAttribute("name")] = el.text;
+            }
+        }
 
         /// <summary>Adds the package whose layout file is Resources/assetPath (.xml), once.</summary>
         public static UIPackage AddPackage(string assetPath)
@@ -193,6 +212,10 @@ namespace FairyGUI
                 }
                 GObject child = CreateChild(kind, el, pkg);
                 Apply(child, el);
+                if (el.Attribute("text") != null && _strings.TryGetValue(xml.Attribute("id")?.Value + "-" + child.name, out string translated))
+                {
+                    child.text = translated;
+                }
                 if (child is GButton tab && el.Attribute("controller") != null)
                 {
                     tab.relatedController = com.GetController(el.Attribute("controller").Value);

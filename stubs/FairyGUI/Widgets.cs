@@ -248,7 +248,9 @@ namespace FairyGUI
         }
     }
 
-    /// <summary>A drop-down list: value is the entry of values at the selected index of items.</summary>
+    /// <summary>A drop-down list: value is the entry of values at the selected index of items. A tap
+    /// drops the items down over everything ("dropdown", a button named by each item); a tap on one
+    /// selects it and calls onChanged.</summary>
     public class GComboBox : GComponent
     {
         private int _selectedIndex = -1;
@@ -259,6 +261,29 @@ namespace FairyGUI
         public GComboBox()
         {
             onChanged = new EventListener(this, "onChanged");
+            onClick.Add(ShowDropdown);
+        }
+
+        private void ShowDropdown()
+        {
+            var dropdown = new GComponent { name = "dropdown" };
+            for (int i = 0; i < items.Length; i++)
+            {
+                int index = i;
+                var item = new GButton { name = items[i] };
+                item.SetSize(width, height);
+                item.y = i * height;
+                item.onClick.Add(() =>
+                {
+                    dropdown.Dispose();
+                    selectedIndex = index;
+                    onChanged.Call();
+                });
+                dropdown.AddChild(item);
+            }
+            dropdown.SetSize(width, height * items.Length);
+            dropdown.xy = LocalToGlobal(new Vector2(0, height));
+            GRoot.inst.AddChild(dropdown);
         }
 
         public int selectedIndex

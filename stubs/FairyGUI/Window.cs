@@ -8,6 +8,12 @@ namespace FairyGUI
 {
     public delegate void UILoadCallback();
 
+    /// <summary>The UI's global settings: the font of texts that name none.</summary>
+    public static class UIConfig
+    {
+        public static string defaultFont = string.Empty;
+    }
+
     public interface IUISource
     {
         string fileName { get; set; }
