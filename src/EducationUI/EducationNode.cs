@@ -398,16 +398,18 @@ namespace EducationUI
 			mainData.claimHonorAction += (HonorData data) => updateSignTaskBadge();
 			mainData.taskGroup.onTaskCompleteEvent += taskCompleteEvent;
 			mainData.honorGroup.onHonorCompleteEvent += honorCompleteEvent;
+			mainData.signGroup.onSignGroupStartEvent += updateSignTaskBadge;
 			updateSignTaskBadge();
 		}
 
 		/// <summary>
-		/// The data's own events end with it; the task and honor groups outlive this screen.
+		/// The data's own events end with it; the task, honor and sign groups outlive this screen.
 		/// </summary>
 		private void stopTopButtons()
 		{
 			mainData.taskGroup.onTaskCompleteEvent -= taskCompleteEvent;
 			mainData.honorGroup.onHonorCompleteEvent -= honorCompleteEvent;
+			mainData.signGroup.onSignGroupStartEvent -= updateSignTaskBadge;
 		}
 
 		private void settingBtnEvent()
