@@ -2,13 +2,15 @@ using FairyGUI;
 
 /// <summary>
 /// The FairyGUI packages a window needs, loaded from Resources/UI before the window builds itself
-/// and removed when it is disposed.
+/// and removed when it is disposed. A package that was already loaded (a common one, or another
+/// window's) stays.
 /// </summary>
 public class BaseUISource : IUISource
 {
     public const string PackageFolder = "UI/";
 
     private readonly string[] _packageNames;
+    private readonly System.Collections.Generic.List<string> _addedPackageNames = new System.Collections.Generic.List<string>();
 
     public string fileName { get; set; }
 
@@ -24,6 +26,10 @@ public class BaseUISource : IUISource
     {
         foreach (string packageName in _packageNames)
         {
+            if (UIPackage.GetByName(packageName) == null)
+            {
+                _addedPackageNames.Add(packageName);
+            }
             UIPackage.AddPackage(PackageFolder + packageName);
         }
         loaded = true;
@@ -40,13 +46,14 @@ public class BaseUISource : IUISource
         {
             return;
         }
-        foreach (string packageName in _packageNames)
+        foreach (string packageName in _addedPackageNames)
         {
             if (UIPackage.GetByName(packageName) != null)
             {
                 UIPackage.RemovePackage(packageName);
             }
         }
+        _addedPackageNames.Clear();
         loaded = false;
     }
 }

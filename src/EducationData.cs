@@ -204,8 +204,9 @@ public class EducationData : ITrialGroupListener
 	}
 
 	/// <summary>
-	/// Losing focus flushes pending saves at once instead of waiting for the next lateUpdate.
-	/// Gaining focus checks for an offline reward. The timers are refreshed in both cases.
+	/// Losing focus marks the time the player left the area and flushes pending saves at once
+	/// instead of waiting for the next lateUpdate. Gaining focus checks for an offline reward. The
+	/// timers are refreshed in both cases.
 	/// </summary>
 	void OnApplicationFocus(bool focusStatus)
 	{
@@ -219,6 +220,7 @@ public class EducationData : ITrialGroupListener
 		}
 		else
 		{
+			DataHandler<EventDataHandler>.Instance.updateLastOfflineTime(currentEventData);
 			lateUpdateCacheData(0);
 		}
 

@@ -67,15 +67,18 @@ public class Global
         AdSpaceSkillUI.AdSpaceSkillUIBinder.BindAll();
         AdUnlockHouseUI.AdUnlockHouseUIBinder.BindAll();
         ComingSoonUI.ComingSoonUIBinder.BindAll();
+        EarnUI.EarnUIBinder.BindAll();
         EventAlibabaUI.EventAlibabaUIBinder.BindAll();
         EventRebirthUI.EventRebirthUIBinder.BindAll();
         LevelUpInfoUI.LevelUpInfoUIBinder.BindAll();
         LevelUpUI.LevelUpUIBinder.BindAll();
+        OfflineRewardUI.OfflineRewardUIBinder.BindAll();
         RankUI.RankUIBinder.BindAll();
         RateUI.RateUIBinder.BindAll();
         RebirthUI.RebirthUIBinder.BindAll();
         SettingUI.SettingUIBinder.BindAll();
         ShopProductUI.ShopProductUIBinder.BindAll();
+        SingletonData<SettingManager>.Instance.AddCommonPackage();
     }
 
     /// <summary>

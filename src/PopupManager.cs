@@ -78,11 +78,16 @@ public sealed class PopupManager : SingletonData<PopupManager>
     }
 
     /// <summary>
-    /// Opens the first queued option that has a window, when no popup is on top and no guide is
-    /// running (unless the guide itself asks for it).
+    /// Opens the first queued option that has a window, when a main screen is up, no popup is on
+    /// top and no guide is running (unless the guide itself asks for it). During an area's reload
+    /// the options wait for its new main screen.
     /// </summary>
     public void TriggerPopupOption(bool checkTopWindow, bool byGuide = false)
     {
+        if (EducationUI.EducationNode.Instance == null)
+        {
+            return;
+        }
         if (checkTopWindow && GetTopWindow() != null)
         {
             return;
@@ -108,12 +113,34 @@ public sealed class PopupManager : SingletonData<PopupManager>
     }
 
     /// <summary>
-    /// The window of each option; an option without one is dropped.
+    /// The window of each option; an option without one is dropped. The free upgrade opens for
+    /// the menu row stored in freeUpgradeMenuUIData: a disaster ad row extends its boost, a human
+    /// or disaster row upgrades several levels.
     /// </summary>
     private Window createOptionWindow(PopupNodeOption option)
     {
         switch (option)
         {
+            case PopupNodeOption.OfflineRewardNode:
+                OfflineDataHandler offline = DataHandler<OfflineDataHandler>.Instance;
+                return new OfflineRewardWindow(offline.originOfflineAddGold, offline.offlineAddGold, offline.resourceGoldKey);
+            case PopupNodeOption.DisasterGetNew:
+                return new DisasterGetNewWindow();
+            case PopupNodeOption.FreeUgradeWindow:
+                EducationUI.MenuUIData uiData = EducationUI.EducationNode.Instance.mainData.freeUpgradeMenuUIData;
+                if (uiData.type == EducationUI.MenuCellNodeType.DisasterAd)
+                {
+                    return new AdDisasterWindow(uiData.disasterData);
+                }
+                if (uiData.humanData != null)
+                {
+                    return new AdFreeUpgradeWindow(uiData.type, uiData.humanData);
+                }
+                return new AdFreeUpgradeWindow(uiData.type, uiData.disasterData);
+            case PopupNodeOption.LevelupShow:
+                return new LevelUpWindow();
+            case PopupNodeOption.EventRebirthWindow:
+                return new EventRebirthWindow();
             default:
                 return null;
         }

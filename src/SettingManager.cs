@@ -1,3 +1,5 @@
+using FairyGUI;
+
 public sealed class SettingManager : SingletonData<SettingManager>
 {
     public const string MainSceneName = "main";
@@ -8,5 +10,14 @@ public sealed class SettingManager : SingletonData<SettingManager>
     public string currentSceneName
     {
         get { return Common.StringFromUserDefaults("currentSceneName") ?? MainSceneName; }
+    }
+
+    /// <summary>
+    /// The packages every window may use (the shared buttons and effects), loaded for the whole run.
+    /// </summary>
+    public void AddCommonPackage()
+    {
+        UIPackage.AddPackage("UI/ButtonUI");
+        UIPackage.AddPackage("UI/CommonUI");
     }
 }

@@ -115,9 +115,14 @@ namespace EducationUI
 			mainData.unlockRankAction += updateButtonsUI;
 			mainData.unlockHonorAction += updateButtonsUI;
 			mainData.completeTrialAction += completeTrialAction;
+			mainData.completeEventTaskEvent += completeEventTaskEvent;
+			mainData.changeLevelEvent += changeLevelEvent;
 
 			worldNode.eventStatus.selectedIndex = mainData.currentEventData.id;
 			topNode.start(mainData);
+			topNode.levelUpBtn.onClick.Add(levelUpBtnEvent);
+			topNode.rebirthBtn.onClick.Add(rebirthBtnEvent);
+			topNode.earnBtn.onClick.Add(earnBtnEvent);
 			bottomNode.startUI(mainData);
 
 			unitMgr = new UnitManager(this, mainData);
@@ -275,6 +280,14 @@ namespace EducationUI
 		}
 
 		/// <summary>
+		/// The rebirth button shows once the area has reached its level.
+		/// </summary>
+		private void changeLevelEvent(int level)
+		{
+			updateButtonsUI();
+		}
+
+		/// <summary>
 		/// The countdowns of the two prop buttons follow the human explosion and space skill timers.
 		/// </summary>
 		private void expireEvent(ResourceMultipleData data)
@@ -287,6 +300,14 @@ namespace EducationUI
 			{
 				topNode.spaceSkilltingShowView(!data.isExpired);
 			}
+		}
+
+		/// <summary>
+		/// The area task was done again: its reward window extends the task's boost.
+		/// </summary>
+		private void completeEventTaskEvent(EventTaskData taskData)
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EventAlibabaWindow());
 		}
 
 		private void completeTrialAction(TrialData trialData)
@@ -309,6 +330,52 @@ namespace EducationUI
 				Vector2 start = centre + new Vector2(FloatConvert.toCCRandomMINUS11(100f), FloatConvert.toCCRandomMINUS11(100f));
 				Global.Instance.SetLocusAnimation(start, end, goldConfig, true, false, 1f, "locus2");
 			}
+		}
+
+		/// <summary>
+		/// Gems fly from around the centre of the screen to the gem label (no caller gives a source).
+		/// </summary>
+		public void runGemAnimation(GObject from = null)
+		{
+			ObjectConfig gemConfig = ConfigHandler<ObjectDataHandler>.Instance.GetObjectConfig("resourceGem");
+			GGraph iconNode = topNode.gemNode.iconNode;
+			Vector2 end = iconNode.parent.TransformPoint(iconNode.xy + iconNode.size * 0.5f, GRoot.inst);
+			Vector2 centre = GRoot.inst.size * 0.5f;
+			for (int i = 0; i < 10; i++)
+			{
+				Vector2 start = centre + new Vector2(FloatConvert.toCCRandomMINUS11(100f), FloatConvert.toCCRandomMINUS11(100f));
+				Global.Instance.SetLocusAnimation(start, end, gemConfig, true, false, 1f, "locus2");
+			}
+		}
+
+		/// <summary>
+		/// A notice shows over the screen for the length of its animation. The switch is unused:
+		/// every caller passes false.
+		/// </summary>
+		public void showNoticeInformationNodeByString(string text, bool flag)
+		{
+			NoticeInformationNode notice = NoticeInformationNode.CreateInstance();
+			notice.touchable = false;
+			notice.infoNode.titleLabel.text = text;
+			notice.Center();
+			GRoot.inst.AddChild(notice);
+			notice.playAni.Play(() => notice.Dispose());
+		}
+
+		private void levelUpBtnEvent()
+		{
+			popupLevelupWindow = true;
+			SingletonData<PopupManager>.Instance.ShowWindow(new LevelUpWindow());
+		}
+
+		private void rebirthBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EventRebirthWindow());
+		}
+
+		private void earnBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EarnWindow());
 		}
 
 		public GoldDropNode popGoldDropNode()
@@ -430,20 +497,25 @@ namespace EducationUI
 		}
 
 		/// <summary>
-		/// Whether there are enough gems; nothing is spent.
+		/// Whether there are enough gems; nothing is spent. When short, a notice says so.
 		/// </summary>
 		public bool checkGemEnoughAndMessage(double gem)
 		{
-			return mainData.checkGemEnough(gem);
+			if (!mainData.checkGemEnough(gem))
+			{
+				showNoticeInformationNodeByString(Common.LocalizedStringForKey("宝石不足"), false);
+				return false;
+			}
+			return true;
 		}
 
 		/// <summary>
-		/// Spends the gems and returns true when there are enough; otherwise nothing happens and it
-		/// returns false.
+		/// Spends the gems and returns true when there are enough; otherwise only the notice shows
+		/// and it returns false.
 		/// </summary>
 		public bool costGem(double gem)
 		{
-			if (!mainData.checkGemEnough(gem))
+			if (!checkGemEnoughAndMessage(gem))
 			{
 				return false;
 			}

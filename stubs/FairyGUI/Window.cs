@@ -151,11 +151,13 @@ namespace FairyGUI
 
         public bool hasModalWindow => _modalLayer != null && _modalLayer.parent != null;
 
+        /// <summary>As in FairyGUI, the window builds itself (OnInit, which may make it modal) as it
+        /// is added, before the modal layer is placed.</summary>
         public void ShowWindow(Window win)
         {
             AddChild(win);
-            AdjustModalLayer();
             win.Shown();
+            AdjustModalLayer();
         }
 
         public void HideWindow(Window win) => win.Hide();
@@ -326,9 +328,17 @@ namespace FairyGUI
             Bubble(target, "onClick", l => l.onClick);
         }
 
-        /// <summary>A tap: touch begin and end on the object, at its centre.</summary>
+        /// <summary>A tap: touch begin and end on the object, at its centre. An object that is not
+        /// touchable, or inside one that is not, or under the modal layer, takes no touch.</summary>
         public void Tap(GObject target)
         {
+            GObject top = target;
+            for (GObject o = target; o != null; o = o.parent)
+            {
+                if (!o.touchable) return;
+                if (o.parent == GRoot.inst) top = o;
+            }
+            if (GRoot.inst.hasModalWindow && GRoot.inst.GetChildIndex(top) < GRoot.inst.GetChildIndex(GRoot.inst.modalLayer)) return;
             Vector2 centre = target.LocalToGlobal(new Vector2(target.width / 2, target.height / 2));
             TouchBegin(centre, target);
             TouchEnd(centre);

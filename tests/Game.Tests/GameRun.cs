@@ -24,7 +24,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// What quitting and starting the program again does: only the saved preferences stay.
+        /// What quitting and starting the program again does: only the saved preferences stay, and
+        /// the screen is empty.
         /// </summary>
         protected static void Restart()
         {
@@ -42,6 +43,7 @@ namespace Game.Tests
                 }
             }
             typeof(Global).GetField("_instance", Static).SetValue(null, null);
+            FairyGUI.GRoot.inst.RemoveChildren(0, -1, true);
             ((System.Collections.IDictionary)typeof(NotificationCenter).GetField("_observers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NotificationCenter.Default)).Clear();
         }
 
