@@ -205,8 +205,8 @@ public class EducationData : ITrialGroupListener
 
 	/// <summary>
 	/// Losing focus marks the time the player left the area and flushes pending saves at once
-	/// instead of waiting for the next lateUpdate. Gaining focus checks for an offline reward. The
-	/// timers are refreshed in both cases.
+	/// instead of waiting for the next lateUpdate. Gaining focus checks for an offline reward and
+	/// opens it. The timers are refreshed in both cases.
 	/// </summary>
 	void OnApplicationFocus(bool focusStatus)
 	{
@@ -217,6 +217,7 @@ public class EducationData : ITrialGroupListener
 		if (focusStatus)
 		{
 			checkPopup();
+			SingletonData<PopupManager>.Instance.TriggerPopupOption(true);
 		}
 		else
 		{

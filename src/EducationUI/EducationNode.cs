@@ -33,7 +33,6 @@ namespace EducationUI
 
 		private readonly Stack<GoldDropNode> _goldDropNodes = new Stack<GoldDropNode>();
 		private Vector2 _touchBeginXY;
-		private bool _calculateVelocity = true;
 
 		public EducationData mainData { get; private set; }
 
@@ -239,10 +238,6 @@ namespace EducationUI
 		/// </summary>
 		private void updateResourceGoldUI()
 		{
-			if (!_calculateVelocity)
-			{
-				return;
-			}
 			topNode.goldNode.countLabel.text = ObjectConvert.toMPString(mainData.getTotalGold);
 		}
 
@@ -254,17 +249,15 @@ namespace EducationUI
 		}
 
 		/// <summary>
-		/// A popup that covers the top bar stops the gold label; closing it brings the label back
-		/// up to date.
+		/// Every popup calls this as it shows and as it closes (no window lets the top bar show
+		/// through), so it cannot stop the gold label for good: the label keeps following the data.
 		/// </summary>
 		public void CloseCalculateVelocity()
 		{
-			_calculateVelocity = false;
 		}
 
 		public void ReloadCalculateVelocity()
 		{
-			_calculateVelocity = true;
 			updateResourceGoldUI();
 		}
 

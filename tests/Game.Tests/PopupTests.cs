@@ -106,7 +106,8 @@ namespace Game.Tests
 
             TapAndWait("closeButton");
             Assert.Null(Top);
-            Assert.Contains(Main.unitMgr.units[UnitManager.GroupHuman], u => ((Human)u).enable);
+            Program.Run(1f);
+            Assert.True(Main.unitMgr.units[UnitManager.GroupHuman].Count(u => ((Human)u).enable) > 2);
         }
 
         [Fact]
@@ -322,7 +323,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnAbsenceWithTheAppClosedIsPaidOnceWhenItStartsAgain()
+        public void AnAbsenceIsPaidOnceWhenTheAppStartsAgainOrComesBack()
         {
             StartGame();
             // The player leaves an hour before now.
@@ -337,11 +338,17 @@ namespace Game.Tests
             TapAndWait("getBtn");
             Assert.Null(Top);
             Assert.Equal(reward, Data.getRealGold);
+            Assert.Equal(ObjectConvert.toMPString(reward), Main.topNode.goldNode.countLabel.text);
 
             Restart();
             StartGame();
             Assert.Null(Top);
             Assert.Equal(reward, Data.getRealGold);
+
+            UnityEngine.Engine.SetFocus(false);
+            NTPManger.Instance.ServerTime = NTPManger.Instance.doubleTime + 3600;
+            UnityEngine.Engine.SetFocus(true);
+            Assert.IsType<OfflineRewardWindow>(Top);
         }
     }
 }
