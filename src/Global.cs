@@ -81,10 +81,12 @@ public class Global
         AdSpaceSkillUI.AdSpaceSkillUIBinder.BindAll();
         AdUnlockHouseUI.AdUnlockHouseUIBinder.BindAll();
         ComingSoonUI.ComingSoonUIBinder.BindAll();
+        EarnUI.EarnUIBinder.BindAll();
         EventAlibabaUI.EventAlibabaUIBinder.BindAll();
         EventRebirthUI.EventRebirthUIBinder.BindAll();
         LevelUpInfoUI.LevelUpInfoUIBinder.BindAll();
         LevelUpUI.LevelUpUIBinder.BindAll();
+        OfflineRewardUI.OfflineRewardUIBinder.BindAll();
         RankUI.RankUIBinder.BindAll();
         RateUI.RateUIBinder.BindAll();
         RebirthUI.RebirthUIBinder.BindAll();

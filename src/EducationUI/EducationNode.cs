@@ -33,7 +33,6 @@ namespace EducationUI
 
 		private readonly Stack<GoldDropNode> _goldDropNodes = new Stack<GoldDropNode>();
 		private Vector2 _touchBeginXY;
-		private bool _calculateVelocity = true;
 
 		/// <summary>
 		/// The guides that wait on the main screen's state: 5 (auto tap unlocked), 6 (rebirth
@@ -149,9 +148,14 @@ namespace EducationUI
 			mainData.unlockRankAction += updateButtonsUI;
 			mainData.unlockHonorAction += updateButtonsUI;
 			mainData.completeTrialAction += completeTrialAction;
+			mainData.completeEventTaskEvent += completeEventTaskEvent;
+			mainData.changeLevelEvent += changeLevelEvent;
 
 			worldNode.eventStatus.selectedIndex = mainData.currentEventData.id;
 			topNode.start(mainData);
+			topNode.levelUpBtn.onClick.Add(levelUpBtnEvent);
+			topNode.rebirthBtn.onClick.Add(rebirthBtnEvent);
+			topNode.earnBtn.onClick.Add(earnBtnEvent);
 			bottomNode.startUI(mainData);
 
 			unitMgr = new UnitManager(this, mainData);
@@ -290,10 +294,6 @@ namespace EducationUI
 		/// </summary>
 		private void updateResourceGoldUI()
 		{
-			if (!_calculateVelocity)
-			{
-				return;
-			}
 			topNode.goldNode.countLabel.text = ObjectConvert.toMPString(mainData.getTotalGold);
 		}
 
@@ -305,17 +305,15 @@ namespace EducationUI
 		}
 
 		/// <summary>
-		/// A popup that covers the top bar stops the gold label; closing it brings the label back
-		/// up to date.
+		/// Every popup calls this as it shows and as it closes (no window lets the top bar show
+		/// through), so it cannot stop the gold label for good: the label keeps following the data.
 		/// </summary>
 		public void CloseCalculateVelocity()
 		{
-			_calculateVelocity = false;
 		}
 
 		public void ReloadCalculateVelocity()
 		{
-			_calculateVelocity = true;
 			updateResourceGoldUI();
 		}
 
@@ -331,6 +329,14 @@ namespace EducationUI
 		}
 
 		/// <summary>
+		/// The rebirth button shows once the area has reached its level.
+		/// </summary>
+		private void changeLevelEvent(int level)
+		{
+			updateButtonsUI();
+		}
+
+		/// <summary>
 		/// The countdowns of the two prop buttons follow the human explosion and space skill timers.
 		/// </summary>
 		private void expireEvent(ResourceMultipleData data)
@@ -343,6 +349,14 @@ namespace EducationUI
 			{
 				topNode.spaceSkilltingShowView(!data.isExpired);
 			}
+		}
+
+		/// <summary>
+		/// The area task was done again: its reward window extends the task's boost.
+		/// </summary>
+		private void completeEventTaskEvent(EventTaskData taskData)
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EventAlibabaWindow());
 		}
 
 		private void completeTrialAction(TrialData trialData)
@@ -391,6 +405,22 @@ namespace EducationUI
 		public void updateUserNameUI()
 		{
 			mainData.laterUpdateUserName();
+		}
+
+		private void levelUpBtnEvent()
+		{
+			popupLevelupWindow = true;
+			SingletonData<PopupManager>.Instance.ShowWindow(new LevelUpWindow());
+		}
+
+		private void rebirthBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EventRebirthWindow());
+		}
+
+		private void earnBtnEvent()
+		{
+			SingletonData<PopupManager>.Instance.ShowWindow(new EarnWindow());
 		}
 
 		public GoldDropNode popGoldDropNode()
@@ -610,20 +640,25 @@ namespace EducationUI
 		}
 
 		/// <summary>
-		/// Whether there are enough gems; nothing is spent.
+		/// Whether there are enough gems; nothing is spent. When short, a notice says so.
 		/// </summary>
 		public bool checkGemEnoughAndMessage(double gem)
 		{
-			return mainData.checkGemEnough(gem);
+			if (!mainData.checkGemEnough(gem))
+			{
+				showNoticeInformationNodeByString(Common.LocalizedStringForKey("宝石不足"), false);
+				return false;
+			}
+			return true;
 		}
 
 		/// <summary>
-		/// Spends the gems and returns true when there are enough; otherwise nothing happens and it
-		/// returns false.
+		/// Spends the gems and returns true when there are enough; otherwise only the notice shows
+		/// and it returns false.
 		/// </summary>
 		public bool costGem(double gem)
 		{
-			if (!mainData.checkGemEnough(gem))
+			if (!checkGemEnoughAndMessage(gem))
 			{
 				return false;
 			}

@@ -24,7 +24,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// What quitting and starting the program again does: only the saved preferences stay.
+        /// What quitting and starting the program again does: only the saved preferences stay, and
+        /// the screen is empty.
         /// </summary>
         protected static void Restart()
         {
@@ -42,6 +43,7 @@ namespace Game.Tests
                 }
             }
             typeof(Global).GetField("_instance", Static).SetValue(null, null);
+            FairyGUI.GRoot.inst.RemoveChildren();
             // A fresh player's first guide would hold the popups and house unlocks of every test:
             // guides stay off unless a test turns them on (GuideTests).
             Global.Instance.DontTriggerGuide = true;
