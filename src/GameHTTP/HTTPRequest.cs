@@ -1,3 +1,4 @@
+// Stand-in for the game server's HTTP requests: this build plays offline, so every request fails.
 using System;
 
 namespace GameHTTP
