@@ -29,6 +29,7 @@ public sealed class SignDataHandler : DataHandler<SignDataHandler>
         // Without a save the first day starts at once.
         signGroup = new SignGroupData();
         signGroup.reloadData(_userData.dictionaryValue("sign"), _signGroupConfig);
+        SingletonData<TimerManager>.Instance.Add(1f, 0, updateByNtpTime);
         _userData["sign"] = signGroup.toCacheData();
     }
 
@@ -36,5 +37,16 @@ public sealed class SignDataHandler : DataHandler<SignDataHandler>
     {
         signGroup.toCacheData();
         base.SaveCacheData();
+    }
+
+    /// <summary>
+    /// The new day (midnight) is checked every second; when it comes the days move on and are saved.
+    /// </summary>
+    private void updateByNtpTime(object param)
+    {
+        if (signGroup.updateByNtpTime(NTPManger.Instance.time))
+        {
+            SaveCacheData();
+        }
     }
 }

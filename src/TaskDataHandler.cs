@@ -29,6 +29,7 @@ public sealed class TaskDataHandler : DataHandler<TaskDataHandler>
         // Without a save the first round starts at once.
         taskGroup = new TaskGroupData();
         taskGroup.reloadData(_userData.dictionaryValue("task"), _taskGroupConfig);
+        SingletonData<TimerManager>.Instance.Add(1f, 0, updateByNtpTime);
         _userData["task"] = taskGroup.toCacheData();
     }
 
@@ -36,5 +37,16 @@ public sealed class TaskDataHandler : DataHandler<TaskDataHandler>
     {
         taskGroup.toCacheData();
         base.SaveCacheData();
+    }
+
+    /// <summary>
+    /// The new day (midnight) is checked every second; when it comes a new round starts and is saved.
+    /// </summary>
+    private void updateByNtpTime(object param)
+    {
+        if (taskGroup.updateByNtpTime(NTPManger.Instance.time))
+        {
+            SaveCacheData();
+        }
     }
 }

@@ -31,6 +31,7 @@ public sealed class TrialDataHandler : DataHandler<TrialDataHandler>
 
         trialGroup = new TrialGroupData();
         trialGroup.reloadData(_userData.dictionaryValue("trial"), _trialGroupConfig);
+        SingletonData<TimerManager>.Instance.Add(1f, 0, updateByNtpTime);
     }
 
     /// <summary>
@@ -40,5 +41,16 @@ public sealed class TrialDataHandler : DataHandler<TrialDataHandler>
     {
         _userData["trial"] = trialGroup.toCacheData();
         base.SaveCacheData();
+    }
+
+    /// <summary>
+    /// The cooldown is counted every second; when it ends the next trial starts and is saved.
+    /// </summary>
+    private void updateByNtpTime(object param)
+    {
+        if (trialGroup.updateByNtpTime(NTPManger.Instance.time))
+        {
+            SaveCacheData();
+        }
     }
 }

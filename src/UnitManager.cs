@@ -64,7 +64,8 @@ public class UnitManager
 
     /// <summary>
     /// The space first (the others read its boxes), then a House for each house of the area on the
-    /// area's house nodes, then each owned disaster, count times, entering from outside.
+    /// area's house nodes, then each owned disaster, as many as it counts with the ones bought in
+    /// the earn shop, entering from outside.
     /// </summary>
     public void start()
     {
@@ -93,7 +94,9 @@ public class UnitManager
 
         foreach (DisasterData disasterData in mainData.disasterDatas)
         {
-            for (int i = 0; i < disasterData.count; i++)
+            // The disasters bought in the earn shop come on top of the owned ones.
+            int count = disasterData.count + mainData.earnData.getCountByDisasterCount(disasterData.id);
+            for (int i = 0; i < count; i++)
             {
                 var config = new Dictionary<string, object>();
                 config["data"] = disasterData;

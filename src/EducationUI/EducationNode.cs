@@ -148,6 +148,10 @@ namespace EducationUI
 			mainData.unlockRankAction += updateButtonsUI;
 			mainData.unlockHonorAction += updateButtonsUI;
 			mainData.completeTrialAction += completeTrialAction;
+			mainData.upgradeEarnDisasterCountAction += upgradeEarnDisasterCountAction;
+			mainData.trialGroup.onTrialGroupStartEvent += topNode.trialNode.reloadView;
+			mainData.trialGroup.onTrialGroupUpdateEvent += topNode.trialNode.reloadView;
+			mainData.trialGroup.onTrialGroupStatEvent += trialStatEvent;
 			mainData.completeEventTaskEvent += completeEventTaskEvent;
 			mainData.changeLevelEvent += changeLevelEvent;
 
@@ -198,6 +202,9 @@ namespace EducationUI
 		public void OnDestroy()
 		{
 			Timers.inst.Remove(update);
+			mainData.trialGroup.onTrialGroupStartEvent -= topNode.trialNode.reloadView;
+			mainData.trialGroup.onTrialGroupUpdateEvent -= topNode.trialNode.reloadView;
+			mainData.trialGroup.onTrialGroupStatEvent -= trialStatEvent;
 			foreach (EducationGuideObject guideObject in _guideObjects)
 			{
 				guideObject.stop();
@@ -363,6 +370,27 @@ namespace EducationUI
 		{
 			topNode.trialNode.getRewardAni(trialData.config.gem);
 			topNode.trialNode.reloadView();
+		}
+
+		private void trialStatEvent(TrialData trialData)
+		{
+			topNode.trialNode.reloadView();
+		}
+
+		/// <summary>
+		/// Disasters bought in the earn shop join the world at once, when they belong to this area.
+		/// </summary>
+		private void upgradeEarnDisasterCountAction(EarnDisasterCountConfig config)
+		{
+			DisasterData disasterData;
+			if (!DataHandler<DisasterDataHandler>.Instance.disasterDatas.TryGetValue(config.disasterId, out disasterData))
+			{
+				return;
+			}
+			for (int i = 0; i < config.count; i++)
+			{
+				unitMgr.createDisasterByPosition(disasterData, worldNode.size * 0.5f);
+			}
 		}
 
 		/// <summary>

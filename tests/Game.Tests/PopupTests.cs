@@ -302,6 +302,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADisasterBoughtInTheEarnShopJoinsTheWorldAndStaysAfterARestart()
+        {
+            StartGame();
+            Data.addGem(100);
+            int disasters = Main.unitMgr.disasters.Count();
+
+            Data.triggerEarnDisaster(Data.earnData.config.disasterCount.First(c => c.disasterId == 1));
+            Assert.Equal(disasters + 1, Main.unitMgr.disasters.Count());
+
+            Program.Run(0.5f);
+            Restart();
+            StartGame();
+            Assert.Equal(disasters + 1, Main.unitMgr.disasters.Count());
+        }
+
+        [Fact]
+        public void TheTrialPanelFollowsTheKillsAndTheNextTrialOpensAfterItsCooldown()
+        {
+            StartGame();
+            TrialGroupData trial = Data.trialGroup;
+            Data.statKillHumanTrial();
+            Assert.Contains("(1/", Main.topNode.trialNode.descNode.descLabel2.text);
+
+            while (trial.status == 0)
+            {
+                Data.statKillHumanTrial();
+            }
+            Assert.Equal(1, Main.topNode.trialNode.status.selectedIndex);
+
+            NTPManger.Instance.ServerTime = NTPManger.Instance.doubleTime + trial.remainTime + 1;
+            Program.Run(1.5f);
+            Assert.Equal(0, trial.status);
+            Assert.Equal(0, Main.topNode.trialNode.status.selectedIndex);
+        }
+
+        [Fact]
         public void EachCompletedAreaTaskOffersItsBoostLongerForAnAd()
         {
             Common.SetStringToUserDefaults("event1", "currentSceneName");
