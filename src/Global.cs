@@ -244,12 +244,12 @@ public class Global
     }
 
     /// <summary>
-    /// The table of the day (1 to 366) or the week (0 to 52) of the year on the server's clock.
+    /// The table of the rank's day (1 to 366) or week (0 to 52) of the year.
     /// </summary>
     private string rankTableName(string rankType, RankData data)
     {
-        int dayOfYear = NTPManger.Instance.ServerNowTime.DayOfYear;
-        return string.Format("IOSRank{0}Pro{1}{2}", rankType, data.id, rankType == "Day" ? dayOfYear : (dayOfYear - 1) / 7);
+        DataHandler<RankDataHandler>.Instance.updatePeriod();
+        return string.Format("IOSRank{0}Pro{1}{2}", rankType, data.id, data.period);
     }
 
     private void readRank(RankData data, string tableName)

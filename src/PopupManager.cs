@@ -12,7 +12,6 @@ public sealed class PopupManager : SingletonData<PopupManager>
     private readonly List<IPopupWindow> _windows = new List<IPopupWindow>();
     private PopupNodeOption _popupOptions;
     private AnimationOption _animationOptions;
-    private string _urlScheme;
     private LoadingWindow _loadingWindow;
 
     public void ShowWindow<T>() where T : Window, new()
@@ -37,6 +36,11 @@ public sealed class PopupManager : SingletonData<PopupManager>
                 window.onRemovedFromStage.Remove(removed);
                 if (_windows.Count == 0)
                 {
+                    // The top bar is uncovered again: its gold label follows the data again.
+                    if (EducationUI.EducationNode.Instance != null)
+                    {
+                        EducationUI.EducationNode.Instance.ReloadCalculateVelocity();
+                    }
                     GameLib.NotificationCenter.NotificationCenter.Default.Post(GuideNotification.BackHomeGuideCheckNotification);
                 }
             };
@@ -69,11 +73,11 @@ public sealed class PopupManager : SingletonData<PopupManager>
     }
 
     /// <summary>
-    /// The app was opened through a link; it is handled with the queued options.
+    /// The app was opened through a link; it is queued with the options, and no window of this
+    /// version opens for it.
     /// </summary>
     public void AddURLScheme(string param)
     {
-        _urlScheme = param;
         AddPopupOption(PopupNodeOption.URLScheme);
     }
 
@@ -184,6 +188,7 @@ public sealed class PopupManager : SingletonData<PopupManager>
         if (_loadingWindow == null)
         {
             _loadingWindow = new LoadingWindow();
+            _loadingWindow.onRemovedFromStage.Add(() => _loadingWindow = null);
             GRoot.inst.ShowWindow(_loadingWindow);
         }
         Timers.inst.CallLater(loadEducationScene);
@@ -205,7 +210,8 @@ public sealed class PopupManager : SingletonData<PopupManager>
     }
 
     /// <summary>
-    /// Plays the queued animations once no popup is on top.
+    /// Takes the queued animations once no popup is on top. No animation of this version has
+    /// anything to play, so the queue is only emptied.
     /// </summary>
     public void TriggerAniOption()
     {

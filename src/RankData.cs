@@ -28,6 +28,11 @@ public class RankData : UnitSimpleData<EventConfig>
     public bool writeRankDirty;
 
     /// <summary>
+    /// The day or week of the year the count belongs to.
+    /// </summary>
+    public int period { get; private set; }
+
+    /// <summary>
     /// The rows of the area's table as the rank server last returned them, best first.
     /// </summary>
     public List<BmobRank> rankList { get; private set; }
@@ -44,6 +49,7 @@ public class RankData : UnitSimpleData<EventConfig>
     {
         base.reloadDataByData(parameters);
         bmobRank.count = parameters.doubleValue("count");
+        period = parameters.intValue("period");
     }
 
     protected override void updateValue()
@@ -59,6 +65,18 @@ public class RankData : UnitSimpleData<EventConfig>
             rankUpdateEvent();
     }
 
+    /// <summary>
+    /// A new day or week counts from zero.
+    /// </summary>
+    public void checkPeriod(int current)
+    {
+        if (period != current)
+        {
+            period = current;
+            bmobRank.count = 0;
+        }
+    }
+
     public void setHumanCount(int count)
     {
         bmobRank.count += count;
@@ -69,6 +87,7 @@ public class RankData : UnitSimpleData<EventConfig>
     {
         cacheData["id"] = id;
         cacheData["count"] = bmobRank.count;
+        cacheData["period"] = period;
         return base.toCacheData();
     }
 }

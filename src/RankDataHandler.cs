@@ -17,6 +17,23 @@ public sealed class RankDataHandler : DataHandler<RankDataHandler>
         _tableName = "rank";
 		weekRankDatas = new Dictionary<int, RankData>();
 		dayRankDatas = new Dictionary<int, RankData>();
+		GameLib.NotificationCenter.NotificationCenter.Default.Register("PassZeroTimeNotification", this, msg => updatePeriod());
+	}
+
+	/// <summary>
+	/// The day's and the week's counts start again when the day or the week of the year changes.
+	/// </summary>
+	public void updatePeriod()
+	{
+		int day = NTPManger.Instance.ServerNowTime.DayOfYear;
+		foreach (RankData data in dayRankDataArray)
+		{
+			data.checkPeriod(day);
+		}
+		foreach (RankData data in weekRankDataArray)
+		{
+			data.checkPeriod((day - 1) / 7);
+		}
 	}
 
 	protected override void OnLoadConfig(TextAsset textAsset)
@@ -46,6 +63,7 @@ public sealed class RankDataHandler : DataHandler<RankDataHandler>
 
 		// Defaults to 0 when nothing is saved, and is written back in SaveCacheData.
 		popupRankCount = _userData.intValue("popupRankCount", 0);
+		updatePeriod();
 	}
 	
 	public override void SaveCacheData()

@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The products of shop.bytes and the player's purchases (table "shop", one entry per product id,
-/// and "verifiedIAP": the ids of store purchases verified but not yet followed up).
+/// The products of shop.bytes and the player's purchases (table "shop", one entry per product id).
 /// </summary>
 public sealed class ShopDataHandler : DataHandler<ShopDataHandler>
 {
 	private ShopConfigRoot _configRoot;
-	private List<object> _verifiedIAPDatas;
 
 	public Dictionary<int, ShopProductData> shopProductDatas { get; private set; }
 
@@ -47,9 +45,6 @@ public sealed class ShopDataHandler : DataHandler<ShopDataHandler>
 			_userData[key] = data.toCacheData();
 			shopProductDatas[config.ProductId] = data;
 		}
-
-		_verifiedIAPDatas = _userData.listValue("verifiedIAP", new List<object>());
-		_userData["verifiedIAP"] = _verifiedIAPDatas;
 	}
 
 	public override void SaveCacheData()
@@ -78,11 +73,10 @@ public sealed class ShopDataHandler : DataHandler<ShopDataHandler>
 	}
 
 	/// <summary>
-	/// The purchase has been rewarded and followed up.
+	/// The purchase has been rewarded and followed up: its count is saved.
 	/// </summary>
 	public void removeVerifiedIAPData(int productId)
 	{
-		_verifiedIAPDatas.RemoveAll(id => id.toInt() == productId);
 		SaveCacheData();
 	}
 }

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The skills of one unit, in the order they were triggered. Skills are made by class name; a
-/// class missing from the game is logged and skipped, so the unit lives on without it. Every call
-/// is passed on to each skill; a skill that reports isDone is stopped and dropped.
+/// The skills of one unit, in the order they were triggered. Skills are made by class name. Every
+/// call is passed on to each skill; a skill that reports isDone is stopped and dropped.
 /// </summary>
 public class SkillManager
 {
@@ -32,14 +31,7 @@ public class SkillManager
             return;
         }
 
-        Type type = typeof(SkillInterval).Assembly.GetType(className);
-        if (type == null || !typeof(SkillInterval).IsAssignableFrom(type))
-        {
-            Debug.LogError("SkillManager: no skill class " + className);
-            return;
-        }
-
-        skill = (SkillInterval)Activator.CreateInstance(type);
+        skill = (SkillInterval)Activator.CreateInstance(typeof(SkillInterval).Assembly.GetType(className, true));
         skill.initialize(parameters);
         skill.startWithUnit(_unit);
         _skills.Add(skill);

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A pool of interned strings, emptied with the other static caches when assets are unloaded.
+/// The pool of interned strings, emptied with the other static caches when assets are unloaded;
+/// nothing of this version interns a string.
 /// </summary>
 public static class UniqueString
 {

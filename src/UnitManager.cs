@@ -204,25 +204,24 @@ public class UnitManager
     /// </summary>
     public void checkContactByBoxWithDisaster(Rect box, Disaster disaster)
     {
-        foreach (Unit unit in getHumansInBox(box))
-        {
-            unit.skillManager.checkContactHumanByBox(box, disaster, false);
-        }
+        checkContactByBox(box, disaster, false);
     }
 
     public void checkContactByBoxWithDisasterSkill(Rect box, Disaster disaster)
     {
-        foreach (Unit unit in getHumansInBox(box))
-        {
-            unit.skillManager.checkContactHumanByBox(box, disaster, true);
-        }
+        checkContactByBox(box, disaster, true);
     }
 
     public void checkContactByBoxWithSpaceSkill(Rect box)
     {
+        checkContactByBox(box, null, true);
+    }
+
+    private void checkContactByBox(Rect box, Disaster disaster, bool bySkill)
+    {
         foreach (Unit unit in getHumansInBox(box))
         {
-            unit.skillManager.checkContactHumanByBox(box, null, true);
+            unit.skillManager.checkContactHumanByBox(box, disaster, bySkill);
         }
     }
 

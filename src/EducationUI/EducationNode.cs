@@ -33,6 +33,7 @@ namespace EducationUI
 
 		private readonly Stack<GoldDropNode> _goldDropNodes = new Stack<GoldDropNode>();
 		private Vector2 _touchBeginXY;
+		private bool _calculateVelocity = true;
 
 		/// <summary>
 		/// The guides that wait on the main screen's state: 5 (auto tap unlocked), 6 (rebirth
@@ -301,6 +302,10 @@ namespace EducationUI
 		/// </summary>
 		private void updateResourceGoldUI()
 		{
+			if (!_calculateVelocity)
+			{
+				return;
+			}
 			topNode.goldNode.countLabel.text = ObjectConvert.toMPString(mainData.getTotalGold);
 		}
 
@@ -312,15 +317,17 @@ namespace EducationUI
 		}
 
 		/// <summary>
-		/// Every popup calls this as it shows and as it closes (no window lets the top bar show
-		/// through), so it cannot stop the gold label for good: the label keeps following the data.
+		/// A popup that covers the top bar stops the gold label; when no popup covers it any more
+		/// (the last one closed, PopupManager), the label comes back up to date.
 		/// </summary>
 		public void CloseCalculateVelocity()
 		{
+			_calculateVelocity = false;
 		}
 
 		public void ReloadCalculateVelocity()
 		{
+			_calculateVelocity = true;
 			updateResourceGoldUI();
 		}
 

@@ -60,8 +60,8 @@ namespace GamePurchasing
         }
 
         /// <summary>
-        /// Asks the store for the earlier purchases, which come back as purchases; the callback
-        /// learns whether the store answered.
+        /// The store stand-in keeps no earlier purchases to send again: the callback only learns
+        /// whether the store is open.
         /// </summary>
         public void RestorePurchasedProducts(Action<bool> callback)
         {

@@ -24,7 +24,7 @@ namespace OfflineRewardUI
         {
             base.ConstructFromXML(xml);
 
-            // doubleBtn is a ButtonUI AdButton instance; the window casts it.
+            // doubleBtn is a ButtonUI AdButton instance.
             titleLabel = (GTextField)GetChildAt(1);
             descLabel = (GTextField)GetChildAt(2);
             goldLabel = (GTextField)GetChildAt(3);

@@ -156,6 +156,13 @@ namespace FairyGUI
         public GoWrapper(GameObject go) { SetWrapTarget(go, false); }
 
         public void SetWrapTarget(GameObject target, bool cloneMaterial) { wrapTarget = target; }
+
+        /// <summary>As in FairyGUI, the wrapped object goes with its wrapper.</summary>
+        internal void Dispose()
+        {
+            if (wrapTarget != null) Object.Destroy(wrapTarget);
+            wrapTarget = null;
+        }
     }
 
     public class GGraph : GObject
@@ -175,6 +182,12 @@ namespace FairyGUI
         {
             SetSize(aWidth, aHeight);
             color = fillColor;
+        }
+
+        public override void Dispose()
+        {
+            (nativeObject as GoWrapper)?.Dispose();
+            base.Dispose();
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Crosstales Bad Word Filter (Crosstales.BWF.Manager): tells whether a text holds a
-// word of its list, whole words and case ignored.
+// word of its list at the start of one of its words, case ignored.
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -32,6 +32,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADayRankCountsFromZeroOnTheNextDay()
+        {
+            ModuleManager modules = Load();
+            DataHandler<RankDataHandler>.Instance.dayRankDatas[0].setHumanCount(5);
+            modules.moduleDatas[EduModule.Rank].SaveCacheData();
+
+            double now = NTPManger.Instance.doubleTime;
+            NTPManger.Instance.ServerTime = now + TimeConfig.SECONDS_OF_DAY;
+            Restart();
+            Load();
+            NTPManger.Instance.ServerTime = now;
+            Assert.Equal(0, DataHandler<RankDataHandler>.Instance.dayRankDatas[0].bmobRank.count);
+        }
+
+        [Fact]
         public void AnAreaChangesStatusOnceAndKeepsItAfterARestart()
         {
             ModuleManager modules = Load();
