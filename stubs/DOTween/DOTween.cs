@@ -63,17 +63,6 @@ namespace DG.Tweening
                 Debug.LogWarning("DOTween: an error inside a tween callback was silently taken care of: " + e.Message);
             }
         }
-
-        public void Kill(bool complete = false)
-        {
-            if (!active) return;
-            if (complete)
-            {
-                Goto(Duration());
-                Complete();
-            }
-            active = false;
-        }
     }
 
     public class Tweener : Tween
@@ -163,12 +152,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            t.delay = delay;
-            return t;
-        }
-
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
             t.isIndependentUpdate = isIndependentUpdate;
@@ -203,18 +186,6 @@ namespace DG.Tweening
         {
             Vector2 start = getter();
             return Add(new Tweener(duration, t => setter(start + (endValue - start) * t)));
-        }
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int count = 0;
-            foreach (Tween t in _running.ToArray())
-            {
-                if (t.target != targetOrId || !t.active) continue;
-                t.Kill(complete);
-                count++;
-            }
-            return count;
         }
 
         private static T Add<T>(T tween) where T : Tween

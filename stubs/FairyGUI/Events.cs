@@ -11,9 +11,6 @@ namespace FairyGUI
     public class InputEvent
     {
         public Vector2 position { get; internal set; }
-        public float x => position.x;
-        public float y => position.y;
-        public int touchId => 0;
         public bool isDoubleClick { get; internal set; }
     }
 
@@ -25,12 +22,8 @@ namespace FairyGUI
         public object data;
         public InputEvent inputEvent { get; internal set; }
         internal bool stopped;
-        internal bool captured;
 
-        public void StopPropagation() { stopped = true; }
-        public void PreventDefault() { isDefaultPrevented = true; }
         public bool isDefaultPrevented { get; private set; }
-        public void CaptureTouch() { captured = true; }
     }
 
     public class EventDispatcher
@@ -49,26 +42,10 @@ namespace FairyGUI
             this.type = type;
         }
 
-        public bool isEmpty => _callbacks.Count == 0;
-
         public void Add(EventCallback1 callback) => AddCallback(callback);
         public void Add(EventCallback0 callback) => AddCallback(callback);
         public void Remove(EventCallback1 callback) => _callbacks.Remove(callback);
         public void Remove(EventCallback0 callback) => _callbacks.Remove(callback);
-
-        public void Set(EventCallback1 callback)
-        {
-            _callbacks.Clear();
-            AddCallback(callback);
-        }
-
-        public void Set(EventCallback0 callback)
-        {
-            _callbacks.Clear();
-            AddCallback(callback);
-        }
-
-        public void Clear() => _callbacks.Clear();
 
         private void AddCallback(Delegate callback)
         {
@@ -145,11 +122,7 @@ namespace FairyGUI
 
         public void AddUpdate(TimerCallback callback) => Add(0, 0, callback, null);
 
-        public void AddUpdate(TimerCallback callback, object callbackParam) => Add(0, 0, callback, callbackParam);
-
         public void CallLater(TimerCallback callback) => Add(0.001f, 1, callback);
-
-        public bool Exists(TimerCallback callback) => _items.Exists(t => !t.deleted && t.callback == callback);
 
         public void Remove(TimerCallback callback)
         {

@@ -17,7 +17,6 @@ namespace FairyGUI
         public ScrollPane scrollPane { get; internal set; }
         public int numChildren => _children.Count;
         public List<Controller> Controllers => _controllers;
-        public List<Transition> Transitions => _transitions;
 
         public GObject AddChild(GObject child) => AddChildAt(child, _children.Count);
 
@@ -42,8 +41,6 @@ namespace FairyGUI
             int index = _children.IndexOf(child);
             return index < 0 ? child : RemoveChildAt(index, dispose);
         }
-
-        public GObject RemoveChildAt(int index) => RemoveChildAt(index, false);
 
         public virtual GObject RemoveChildAt(int index, bool dispose)
         {
@@ -95,9 +92,6 @@ namespace FairyGUI
             controller.parent = this;
             _controllers.Add(controller);
         }
-
-        /// <summary>A child shown only while a controller of this component is on one of the pages.</summary>
-        public Transition GetTransition(string name) => _transitions.Find(t => t.name == name);
 
         public Transition GetTransitionAt(int index) => _transitions[index];
 
@@ -167,8 +161,6 @@ namespace FairyGUI
                 selectedIndex = index < 0 ? 0 : index;
             }
         }
-
-        public bool HasPage(string aName) => pageNames.Contains(aName);
     }
 
     public delegate void PlayCompleteCallback();
@@ -215,8 +207,6 @@ namespace FairyGUI
             playing = true;
             Engine.AddSystem(Update);
         }
-
-        public void PlayReverse() => Play();
 
         public void Stop() => Stop(true, false);
 

@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI's display tree (FairyGUI): GObject with its geometry, state and events,
 // and the tweens it starts. Nothing is drawn; the host prints the tree.
-using System;
 using UnityEngine;
 
 namespace FairyGUI
@@ -21,9 +20,7 @@ namespace FairyGUI
         private float _alpha = 1f;
         private bool _visible = true;
 
-        public string id { get; } = Guid.NewGuid().ToString("N").Substring(0, 8);
         public string name { get; set; } = string.Empty;
-        public object data { get; set; }
         public GComponent parent { get; internal set; }
         public PackageItem packageItem { get; internal set; }
         public DisplayObject displayObject { get; internal set; }
@@ -35,11 +32,8 @@ namespace FairyGUI
         public float rotation { get; set; }
         public bool touchable { get; set; } = true;
         public bool grayed { get; set; }
-        public int sortingOrder { get; set; }
         public float initWidth { get; internal set; }
         public float initHeight { get; internal set; }
-        public float sourceWidth { get; internal set; }
-        public float sourceHeight { get; internal set; }
 
         public EventListener onClick { get; }
         public EventListener onRightClick { get; }
@@ -74,7 +68,6 @@ namespace FairyGUI
         public float x { get => _x; set => SetXY(value, _y); }
         public float y { get => _y; set => SetXY(_x, value); }
         public Vector2 xy { get => new Vector2(_x, _y); set => SetXY(value.x, value.y); }
-        public Vector3 position { get => new Vector3(_x, _y, 0); set => SetXY(value.x, value.y); }
 
         public void SetXY(float xv, float yv)
         {
@@ -86,8 +79,6 @@ namespace FairyGUI
         }
 
         protected virtual void HandlePositionChanged() { }
-
-        public void SetPosition(float xv, float yv, float zv) => SetXY(xv, yv);
 
         public float width { get => _width; set => SetSize(value, _height); }
         public float height { get => _height; set => SetSize(_width, value); }
@@ -160,18 +151,7 @@ namespace FairyGUI
         public string resourceURL => packageItem == null ? null : "ui://" + packageItem.owner.id + packageItem.id;
 
         public GComponent asCom => this as GComponent;
-        public GButton asButton => this as GButton;
-        public GLabel asLabel => this as GLabel;
-        public GProgressBar asProgress => this as GProgressBar;
-        public GTextField asTextField => this as GTextField;
-        public GRichTextField asRichTextField => this as GRichTextField;
-        public GTextInput asTextInput => this as GTextInput;
-        public GLoader asLoader => this as GLoader;
-        public GList asList => this as GList;
         public GGraph asGraph => this as GGraph;
-        public GGroup asGroup => this as GGroup;
-        public GImage asImage => this as GImage;
-        public GMovieClip asMovieClip => this as GMovieClip;
 
         /// <summary>Maps a point of this object into its parent's space, around the pivot.</summary>
         internal Vector2 ToParent(Vector2 p)
@@ -200,32 +180,11 @@ namespace FairyGUI
             return this is GRoot ? pt : FromParent(pt);
         }
 
-        public Vector2 LocalToRoot(Vector2 pt, GRoot r) => LocalToGlobal(pt);
-
-        public Vector2 RootToLocal(Vector2 pt, GRoot r) => GlobalToLocal(pt);
-
         public Vector2 TransformPoint(Vector2 pt, GObject targetSpace)
         {
             Vector2 g = LocalToGlobal(pt);
             return targetSpace == null ? g : targetSpace.GlobalToLocal(g);
         }
-
-        public Rect TransformRect(Rect rect, GObject targetSpace)
-        {
-            Vector2 a = TransformPoint(new Vector2(rect.xMin, rect.yMin), targetSpace);
-            Vector2 b = TransformPoint(new Vector2(rect.xMax, rect.yMax), targetSpace);
-            return Rect.MinMaxRect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
-        }
-
-        public void Center() => Center(false);
-
-        public void Center(bool restraint)
-        {
-            GComponent r = parent ?? GRoot.inst;
-            SetXY((int)((r.width - width) / 2), (int)((r.height - height) / 2));
-        }
-
-        public void MakeFullScreen() => SetSize(GRoot.inst.width, GRoot.inst.height);
 
         public void RemoveFromParent() => parent?.RemoveChild(this);
 
@@ -245,13 +204,8 @@ namespace FairyGUI
         }
 
         public GTweener TweenMove(Vector2 endValue, float duration) => GTween.To(xy, endValue, duration, v => xy = v, this);
-        public GTweener TweenMoveX(float endValue, float duration) => GTween.To(_x, endValue, duration, v => x = v, this);
         public GTweener TweenMoveY(float endValue, float duration) => GTween.To(_y, endValue, duration, v => y = v, this);
         public GTweener TweenScale(Vector2 endValue, float duration) => GTween.To(scale, endValue, duration, v => scale = v, this);
-        public GTweener TweenScaleX(float endValue, float duration) => GTween.To(scaleX, endValue, duration, v => scaleX = v, this);
-        public GTweener TweenScaleY(float endValue, float duration) => GTween.To(scaleY, endValue, duration, v => scaleY = v, this);
         public GTweener TweenFade(float endValue, float duration) => GTween.To(_alpha, endValue, duration, v => alpha = v, this);
-        public GTweener TweenResize(Vector2 endValue, float duration) => GTween.To(size, endValue, duration, v => size = v, this);
-        public GTweener TweenRotate(float endValue, float duration) => GTween.To(rotation, endValue, duration, v => rotation = v, this);
     }
 }

@@ -7,9 +7,6 @@ using UnityEngine;
 namespace FairyGUI
 {
     public delegate void GTweenCallback();
-    public delegate void GTweenCallback1(GTweener tweener);
-
-    public enum EaseType { Linear, QuadOut, QuadIn, BackOut }
 
     public class GTweener
     {
@@ -35,23 +32,9 @@ namespace FairyGUI
             return this;
         }
 
-        public GTweener SetEase(EaseType value) => this;
-
-        public GTweener SetTarget(object value)
-        {
-            target = value;
-            return this;
-        }
-
         public GTweener OnComplete(GTweenCallback callback)
         {
             _onComplete = callback;
-            return this;
-        }
-
-        public GTweener OnUpdate(GTweenCallback callback)
-        {
-            _onUpdate = callback;
             return this;
         }
 
@@ -101,15 +84,11 @@ namespace FairyGUI
             return Add(new GTweener(duration, target, t => setter(start + (end - start) * t)));
         }
 
-        public static GTweener DelayedCall(float delay) => Add(new GTweener(0, null, t => { }).SetDelay(delay));
-
         private static GTweener Add(GTweener tweener)
         {
             _active.Add(tweener);
             return tweener;
         }
-
-        public static bool IsTweening(object target) => _active.Exists(t => t.target == target && !t.completed);
 
         public static void Kill(object target)
         {

@@ -34,8 +34,6 @@ namespace FairyGUI.Utils
 
         public string text => _element.Value;
 
-        public string name => _element.Name.LocalName;
-
         public string GetAttribute(string attrName, string defValue = null) => _element.Attribute(attrName)?.Value ?? defValue;
 
         public IEnumerable<XML> Elements() => _element.Elements().Select(e => new XML(e));
@@ -111,13 +109,9 @@ namespace FairyGUI
             _packages.Remove(pkg.id);
         }
 
-        public static void RemoveAllPackages() => _packages.Clear();
-
         public static UIPackage GetById(string id) => id != null && _packages.TryGetValue(id, out UIPackage p) ? p : null;
 
         public static UIPackage GetByName(string name) => _packages.Values.FirstOrDefault(p => p.name == name);
-
-        public static List<UIPackage> GetPackages() => _packages.Values.ToList();
 
         public PackageItem GetItemByName(string itemName) => _items.Values.FirstOrDefault(i => i.name == itemName);
 

@@ -10,9 +10,6 @@ namespace FairyGUI
     {
         private string _text = string.Empty;
         public override string text { get => _text; set => _text = value ?? string.Empty; }
-        public Color color { get; set; } = Color.black;
-        public bool singleLine { get; set; }
-        public float textWidth => _text.Length * 12;
     }
 
     public class GRichTextField : GTextField { }
@@ -30,10 +27,7 @@ namespace FairyGUI
         public EventListener onFocusOut { get; }
         public InputTextField inputTextField { get; }
         public EventListener onSubmit => inputTextField.onSubmit;
-        public string promptText { get; set; }
-        public int maxLength { get; set; }
         public int caretPosition { get; set; }
-        public bool editable { get; set; } = true;
         public bool focused { get; private set; }
 
         public GTextInput()
@@ -63,25 +57,12 @@ namespace FairyGUI
         }
     }
 
-    public enum FillMethod { None = 0, Horizontal = 1, Vertical = 2, Radial90 = 3, Radial180 = 4, Radial360 = 5 }
-
-    public class GImage : GObject
-    {
-        public Color color { get; set; } = Color.white;
-        public float fillAmount { get; set; } = 1f;
-        public FillMethod fillMethod { get; set; }
-    }
-
-    public class NTexture { }
+    public class GImage : GObject { }
 
     public class GLoader : GObject
     {
         public string url { get; set; }
         public override string icon { get => url; set => url = value; }
-        public NTexture texture { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool playing { get; set; } = true;
-        public int frame { get; set; }
     }
 
     /// <summary>A frame animation without frames to draw: a frame lasts interval seconds.</summary>
@@ -106,8 +87,6 @@ namespace FairyGUI
             onPlayEnd = new EventListener(this, "onPlayEnd");
             Engine.AddSystem(Update);
         }
-
-        public void SetPlaySettings() => SetPlaySettings(0, -1, 0, -1);
 
         /// <summary>Plays from start to end, times times (0 for ever), then rests on endAt.</summary>
         public void SetPlaySettings(int start, int end, int times, int endAt)
@@ -150,8 +129,6 @@ namespace FairyGUI
     public class GoWrapper : DisplayObject
     {
         public GameObject wrapTarget { get; private set; }
-
-        public GoWrapper() { }
 
         public GoWrapper(GameObject go) { SetWrapTarget(go, false); }
 
@@ -325,8 +302,6 @@ namespace FairyGUI
         public double value { get => _value; set { _value = value; Refresh(); } }
         public double max { get => _max; set { _max = value; Refresh(); } }
 
-        public GTweener TweenValue(double endValue, float duration) => GTween.To((float)_value, (float)endValue, duration, v => value = v, this);
-
         private void Refresh()
         {
             GObject title = GetChild("title");
@@ -349,17 +324,13 @@ namespace FairyGUI
     public class ScrollPane
     {
         public float posX { get; set; }
-        public float posY { get; set; }
-        public void ScrollTop() => posY = 0;
         public void SetPosX(float value, bool ani) => posX = value;
-        public void ScrollBottom() { }
-        public void SetPercY(float value, bool ani) { }
     }
 
     public delegate void ListItemRenderer(int index, GObject item);
     public delegate string ListItemProvider(int index);
 
-    public enum ListSelectionMode { Single, Multiple, Multiple_SingleClick, None }
+    public enum ListSelectionMode { Single, None }
 
     public enum ListLayoutType { SingleColumn, SingleRow }
 
@@ -384,8 +355,6 @@ namespace FairyGUI
         }
 
         public void SetVirtual() => isVirtual = true;
-
-        public void SetVirtualAndLoop() => isVirtual = true;
 
         public int numItems
         {
@@ -426,18 +395,6 @@ namespace FairyGUI
             }
         }
 
-        public void RefreshVirtualList() => numItems = numChildren;
-
-        public void ResizeToFit() { }
-
-        public void ResizeToFit(int itemCount) { }
-
-        public void ScrollToView(int index) { }
-
-        public void ScrollToView(int index, bool ani) { }
-
-        public int ItemIndexToChildIndex(int index) => index;
-
         public int ChildIndexToItemIndex(int index) => index;
 
         public GObject GetFromPool(string url)
@@ -447,21 +404,12 @@ namespace FairyGUI
             return UIPackage.CreateObjectFromURL(url);
         }
 
-        public GObject AddItemFromPool() => AddChild(GetFromPool(null));
-
-        public GObject AddItemFromPool(string url) => AddChild(GetFromPool(url));
-
         public void RemoveChildToPool(GObject child)
         {
             RemoveChild(child);
             string key = child.resourceURL ?? string.Empty;
             if (!_pool.TryGetValue(key, out Stack<GObject> stack)) _pool[key] = stack = new Stack<GObject>();
             stack.Push(child);
-        }
-
-        public void RemoveChildrenToPool()
-        {
-            while (numChildren > 0) RemoveChildToPool(GetChildAt(0));
         }
 
         public override GObject AddChildAt(GObject child, int index)

@@ -29,7 +29,6 @@ namespace FairyGUI
         private bool _inited;
 
         public bool modal { get; set; }
-        public bool bringToFontOnClick { get; set; } = true;
         public GRoot root => GRoot.inst;
         public bool isShowing => parent != null;
 
@@ -47,12 +46,7 @@ namespace FairyGUI
             }
         }
 
-        public GObject closeButton { get; set; }
-        public GObject frame => _contentPane?.GetChild("frame");
-
         public void AddUISource(IUISource source) => _uiSources.Add(source);
-
-        public void Show() => GRoot.inst.ShowWindow(this);
 
         public void Hide()
         {
@@ -60,14 +54,6 @@ namespace FairyGUI
         }
 
         public void HideImmediately() => root.HideWindowImmediately(this);
-
-        public void BringToFront() => root.BringToFront(this);
-
-        public void ToggleStatus()
-        {
-            if (isShowing) Hide();
-            else Show();
-        }
 
         internal void Shown()
         {
@@ -138,8 +124,6 @@ namespace FairyGUI
             }
         }
 
-        public static float contentScaleFactor => 1f;
-
         public bool soundEnabled { get; private set; } = true;
 
         public GGraph modalLayer
@@ -166,8 +150,6 @@ namespace FairyGUI
             AdjustModalLayer();
         }
 
-        public void HideWindow(Window win) => win.Hide();
-
         public void HideWindowImmediately(Window win) => HideWindowImmediately(win, false);
 
         public void HideWindowImmediately(Window win, bool dispose)
@@ -179,29 +161,6 @@ namespace FairyGUI
                 AdjustModalLayer();
             }
             if (dispose && !win.isDisposed) win.Dispose();
-        }
-
-        public void BringToFront(Window win)
-        {
-            SetChildIndex(win, numChildren - 1);
-            AdjustModalLayer();
-        }
-
-        public Window GetTopWindow()
-        {
-            for (int i = numChildren - 1; i >= 0; i--)
-            {
-                if (GetChildAt(i) is Window w) return w;
-            }
-            return null;
-        }
-
-        public void CloseAllWindows()
-        {
-            foreach (GObject child in GetChildren())
-            {
-                if (child is Window w) HideWindowImmediately(w, false);
-            }
         }
 
         private void AdjustModalLayer()
@@ -249,8 +208,6 @@ namespace FairyGUI
             onTouchMove = new EventListener(dispatcher, "onTouchMove");
             onTouchEnd = new EventListener(dispatcher, "onTouchEnd");
         }
-
-        public Vector2 GetTouchPosition(int touchId) => touchPosition;
 
         /// <summary>The deepest visible, touchable object under a point of GRoot.</summary>
         public GObject HitTest(Vector2 global) => HitTest(GRoot.inst, global);

@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace BestHTTP
 {
-    public enum HTTPMethods { Get, Post, Put, Delete }
+    public enum HTTPMethods { Post }
 
     public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest, HTTPResponse response);
 

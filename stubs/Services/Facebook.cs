@@ -2,8 +2,5 @@
 // type that the game's delegates name.
 namespace Facebook.Unity
 {
-    public class FacebookRequestData
-    {
-        public string requestId;
-    }
+    public class FacebookRequestData { }
 }

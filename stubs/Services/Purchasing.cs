@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined }
 
     public class ProductDefinition
     {
@@ -22,7 +22,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; } = new ProductDefinition();
         public ProductMetadata metadata { get; } = new ProductMetadata();
         public bool hasReceipt { get; internal set; }
-        public string receipt { get; internal set; }
         public string transactionID { get; internal set; }
     }
 
@@ -35,7 +34,6 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreController
     {
-        IEnumerable<Product> products { get; }
         Product GetProduct(string id);
         void InitiatePurchase(string productId);
     }
@@ -70,8 +68,6 @@ namespace UnityEngine.Purchasing
                     _products[kv.Key] = p;
                 }
             }
-
-            public IEnumerable<Product> products => _products.Values;
 
             public Product GetProduct(string id) => id != null && _products.TryGetValue(id, out Product p) ? p : null;
 

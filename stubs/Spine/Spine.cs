@@ -74,8 +74,6 @@ namespace Spine
             return entry;
         }
 
-        public TrackEntry GetCurrent(int trackIndex) => _tracks.TryGetValue(trackIndex, out TrackEntry e) ? e : null;
-
         internal void Update(float dt)
         {
             foreach (TrackEntry entry in new List<TrackEntry>(_tracks.Values))
@@ -99,10 +97,7 @@ namespace Spine.Unity
     {
         public Skeleton skeleton { get; private set; }
         public AnimationState AnimationState { get; private set; }
-        public AnimationState state => AnimationState;
         public float timeScale { get; set; } = 1f;
-        public bool loop { get; set; }
-        public string AnimationName => AnimationState?.GetCurrent(0)?.Animation.Name;
 
         /// <summary>The FairyGUI graph that holds this skeleton.</summary>
         public GGraph graph { get; set; }

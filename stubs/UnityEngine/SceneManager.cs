@@ -13,7 +13,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
@@ -38,8 +38,6 @@ namespace UnityEngine.SceneManagement
         {
             _build.Add((name, rootClasses));
         }
-
-        public static int sceneCountInBuildSettings => _build.Count;
 
         public static Scene GetActiveScene() => _active;
 
