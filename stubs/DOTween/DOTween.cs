@@ -19,29 +19,26 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        internal float delay;
         internal float elapsed;
         internal bool isIndependentUpdate;
         internal TweenCallback onComplete;
         internal TweenCallback onUpdate;
-        public object target { get; set; }
         public bool active { get; internal set; } = true;
         public bool isComplete { get; private set; }
 
         public abstract float Duration(bool includeLoops = true);
 
-        /// <summary>Moves the tween to the given time from its start; the delay comes first.</summary>
+        /// <summary>Moves the tween to the given time from its start.</summary>
         internal abstract void Goto(float time);
 
         internal void Advance(float dt)
         {
             if (!active || isComplete) return;
             elapsed += dt;
-            float t = elapsed - delay;
-            if (t < 0) return;
-            Goto(Math.Min(t, Duration()));
+            if (elapsed < 0) return;
+            Goto(Math.Min(elapsed, Duration()));
             SafeInvoke(onUpdate);
-            if (t >= Duration()) Complete();
+            if (elapsed >= Duration()) Complete();
         }
 
         internal void Complete()
@@ -98,7 +95,7 @@ namespace DG.Tweening
             DOTween.Detach(t);
             t.active = false;
             _items.Add((at, t));
-            _duration = Math.Max(_duration, at + t.delay + t.Duration());
+            _duration = Math.Max(_duration, at + t.Duration());
             return this;
         }
 
@@ -128,8 +125,8 @@ namespace DG.Tweening
             _position = time;
             foreach (var (start, tween) in _items)
             {
-                float local = time - start - tween.delay;
-                if (local >= 0 && from - start - tween.delay < tween.Duration()) tween.Goto(Math.Min(local, tween.Duration()));
+                float local = time - start;
+                if (local >= 0 && from - start < tween.Duration()) tween.Goto(Math.Min(local, tween.Duration()));
             }
             foreach (var (at, callback) in _callbacks)
             {
@@ -158,11 +155,7 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetTarget<T>(this T t, object target) where T : Tween
-        {
-            t.target = target;
-            return t;
-        }
+        public static T SetTarget<T>(this T t, object target) where T : Tween => t;
     }
 
     public static class DOTween

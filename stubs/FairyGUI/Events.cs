@@ -21,9 +21,6 @@ namespace FairyGUI
         public string type { get; internal set; }
         public object data;
         public InputEvent inputEvent { get; internal set; }
-        internal bool stopped;
-
-        public bool isDefaultPrevented { get; private set; }
     }
 
     public class EventDispatcher
@@ -52,13 +49,12 @@ namespace FairyGUI
             if (callback != null && !_callbacks.Contains(callback)) _callbacks.Add(callback);
         }
 
-        public bool Call() => Call(null);
+        public void Call() => Call(null);
 
-        public bool Call(object data)
+        public void Call(object data)
         {
             var context = new EventContext { sender = _owner, initiator = _owner, type = type, data = data, inputEvent = Stage.inst.lastInput };
             Invoke(context);
-            return context.isDefaultPrevented;
         }
 
         internal void Invoke(EventContext context)

@@ -176,7 +176,6 @@ namespace FairyGUI
         private float _elapsed;
         private float _delay;
 
-        public string name { get; set; }
         public float duration { get; set; }
         public float timeScale { get; set; } = 1f;
         public GComponent owner { get; internal set; }

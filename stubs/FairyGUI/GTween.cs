@@ -16,7 +16,6 @@ namespace FairyGUI
         private float _elapsed;
         private float _duration;
         private GTweenCallback _onComplete;
-        private GTweenCallback _onUpdate;
         public bool completed { get; private set; }
 
         internal GTweener(float duration, object target, Action<float> apply)
@@ -56,7 +55,6 @@ namespace FairyGUI
             _elapsed += dt;
             float t = _duration <= 0 ? 1f : Mathf.Clamp01(_elapsed / _duration);
             apply(t);
-            _onUpdate?.Invoke();
             if (t >= 1f)
             {
                 completed = true;

@@ -195,7 +195,7 @@ namespace FairyGUI
                 }
                 if (kind == "transition")
                 {
-                    var t = new Transition { name = el.Attribute("name")?.Value, duration = Float(el, "duration", 0.5f), owner = com };
+                    var t = new Transition { duration = Float(el, "duration", 0.5f), owner = com };
                     foreach (string label in (el.Attribute("labels")?.Value ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
                         string[] kv = label.Split(':');

@@ -198,7 +198,6 @@ namespace FairyGUI
         public EventListener onTouchBegin { get; }
         public EventListener onTouchMove { get; }
         public EventListener onTouchEnd { get; }
-        public Vector2 touchPosition { get; private set; }
         internal InputEvent lastInput { get; private set; } = new InputEvent();
 
         private Stage()
@@ -309,15 +308,14 @@ namespace FairyGUI
 
         private void SetPosition(Vector2 global)
         {
-            touchPosition = global;
             lastInput = new InputEvent { position = global };
         }
 
-        /// <summary>Calls the event on the object, then on each parent, until one stops it.</summary>
+        /// <summary>Calls the event on the object, then on each parent.</summary>
         private void Bubble(GObject target, string type, System.Func<GObject, EventListener> listener)
         {
             var context = new EventContext { initiator = target, type = type, inputEvent = lastInput };
-            for (GObject o = target; o != null && !context.stopped; o = o.parent)
+            for (GObject o = target; o != null; o = o.parent)
             {
                 if (o.onStage) listener(o).Invoke(context);
             }
