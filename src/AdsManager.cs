@@ -26,14 +26,17 @@ public sealed class AdsManager : SingletonData<AdsManager>
     }
 
     /// <summary>
-    /// The callback learns whether the ad was watched to the end, then playAdEndResultEvent
-    /// tells everyone the ad is over.
+    /// The ad is had and watched at once: the callback learns whether it was watched to the end,
+    /// then requestAdResultEvent tells the ad rows the request is answered and
+    /// playAdEndResultEvent tells everyone the ad is over.
     /// </summary>
     public void playRewardedVideoAd(string adScene, string adClickButton, OnPlayAdEndResult callback)
     {
         Debug.Log("AdsManager: rewarded ad " + adScene + " (" + adClickButton + ") watched");
         if (callback != null)
             callback(true);
+        if (requestAdResultEvent != null)
+            requestAdResultEvent(adScene, adClickButton, AdsType.RewardVideo, true);
         if (playAdEndResultEvent != null)
             playAdEndResultEvent(true);
     }

@@ -112,10 +112,13 @@ public class GameUserData
         userLevel++;
     }
 
+    /// <summary>
+    /// One level below the last with the exp it takes, so the next level-up reaches the last.
+    /// </summary>
     public void testSetMaxLevel()
     {
-        userLevel = Config.maxLevel;
-        exp = 0;
+        userLevel = Config.maxLevel - 1;
+        exp = getLevelExp(Config.maxLevel);
     }
 
     public Dictionary<string, object> toCacheData()

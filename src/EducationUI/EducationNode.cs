@@ -570,12 +570,14 @@ namespace EducationUI
 		#region Level
 		/// <summary>
 		/// A level-up is due on a popup level: the level-up button lights, and with popup the
-		/// level-up window is queued, once until it closes.
+		/// level-up window is queued, once until it closes. While guide 2 is to come, it leads the
+		/// player to the button instead.
 		/// </summary>
 		public void levelupEvent(bool popup)
 		{
 			topNode.playLevelUpAni(true);
-			if (popupLevelupWindow || !popup)
+			bool guide2ToCome = !Global.Instance.DontTriggerGuide && !DataHandler<GuideDataHandler>.Instance.GetGuideComplete(GuideId.GuideId2);
+			if (popupLevelupWindow || !popup || guide2ToCome)
 			{
 				return;
 			}

@@ -384,6 +384,7 @@ namespace TestUI
         void TestAddMaxLevel()
         {
             eduNode.mainData.userData.testSetMaxLevel();
+            eduNode.mainData.upgradeLevel(0);
         }
 
         void testchangeevent1()

@@ -210,13 +210,14 @@ namespace FairyGUI
             onClick.Add(ClickState);
         }
 
-        /// <summary>The controller whose page a tap selects (a tab or radio button), as set in the layout.</summary>
+        /// <summary>The controller whose page a tap selects (a tab or radio button), as set in the layout;
+        /// such a radio button is selected while its page is.</summary>
         public Controller relatedController { get; set; }
         public string relatedPageId { get; set; }
 
         public bool selected
         {
-            get => _selected;
+            get => relatedController != null && mode != ButtonMode.Common ? relatedController.selectedPage == relatedPageId : _selected;
             set
             {
                 if (mode == ButtonMode.Common) return;
@@ -228,11 +229,12 @@ namespace FairyGUI
 
         private void ClickState()
         {
+            bool wasSelected = selected;
             if (relatedController != null) relatedController.selectedPage = relatedPageId;
             if (!changeStateOnClick || mode == ButtonMode.Common) return;
-            if (mode == ButtonMode.Check || !_selected)
+            if (mode == ButtonMode.Check || !wasSelected)
             {
-                selected = !_selected;
+                selected = !wasSelected;
                 onChanged.Call();
             }
         }

@@ -41,7 +41,9 @@ namespace Game.Tests
         public void EachAreaKeepsItsOwnLevel()
         {
             ModuleManager modules = Load();
-            DataHandler<UserDataHandler>.Instance.GameUserData.testSetMaxLevel();
+            GameUserData user = DataHandler<UserDataHandler>.Instance.GameUserData;
+            user.testSetMaxLevel();
+            user.addLevel(0);
             modules.moduleDatas[EduModule.User].SaveCacheData();
 
             Common.SetStringToUserDefaults("event1", "currentSceneName");

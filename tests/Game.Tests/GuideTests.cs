@@ -50,6 +50,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GuideTwoLeadsToTheLevelUpButtonWhichOpensTheLevelUpWindow()
+        {
+            StartWithGuides();
+            Tap("houseNode1");
+            Tap("DisasterNode");
+            EducationUI.EducationNode.Instance.mainData.addExp(EducationUI.EducationNode.Instance.mainData.getNeedExp(2));
+            Program.Run(0.5f);
+            Assert.Equal("You can level up! Tap Level up to claim your reward.", Dialogue);
+            GObject button = EducationUI.EducationNode.Instance.topNode.levelUpBtn;
+            Vector2 hand = Program.Find(GRoot.inst, "guideSa").LocalToGlobal(Vector2.zero);
+            Assert.True(Vector2.Distance(button.LocalToGlobal(button.size * 0.5f), hand) < 0.01f);
+
+            Tap("levelUpBtn");
+            Program.Run(0.5f);
+            Assert.IsType<LevelUpWindow>(SingletonData<PopupManager>.Instance.GetTopWindow());
+            Assert.Null(Dialogue);
+        }
+
+        [Fact]
+        public void GuideElevenGoesOnThroughTheEarnWindowAndIsSavedComplete()
+        {
+            StartWithGuides();
+            Tap("houseNode1");
+            Tap("DisasterNode");
+            EducationData data = EducationUI.EducationNode.Instance.mainData;
+            data.upgradeDisasterSpeed(data.disasterDatas[0], 5);
+            DataHandler<UnlockSystemDataHandler>.Instance.checkUnlockSystemByLevel(10);
+            data.addGem(100);
+            // Two boosts were extended before: the third can start the guide.
+            Common.SetIntegerToUserDefaults(2, "guide11TriggerCount");
+            Tap("tabBtn3");
+            Tap("cellList.1");
+            Tap("freeBtn");
+            Program.Run(0.5f);
+            Assert.Equal("Spend gems in the Earn shop for bigger boosts.", Dialogue);
+
+            Tap("goBtn");
+            Assert.Equal("Tap a boost to buy it with gems.", Dialogue);
+            Tap("list.0");
+            Assert.Null(Dialogue);
+            Assert.Contains("\"11\":{\"id\":11,\"triggerCount\":1,\"completeCount\":1,\"stepId\":2,\"complete\":true", PlayerPrefs.GetString("guide"));
+        }
+
+        [Fact]
         public void ACompletedGuideDoesNotTriggerAgain()
         {
             StartWithGuides();

@@ -80,6 +80,7 @@ namespace Game.Tests
             TapAndWait("freeBtn");
             Assert.Null(Top);
             Assert.Equal(11, Data.humanData.outputLevel);
+            Assert.Equal("Lv.11", ((MenuCellNode)Main.bottomNode.cellList.GetChildAt(0)).node.levelLabel.text);
             Assert.Equal(gold, Data.getRealGold);
         }
 
@@ -253,7 +254,9 @@ namespace Game.Tests
         public void ARebirthAddsGemsAndReopensItsWindowWhereAnAdEndsTheWait()
         {
             ConfigHandler<ModuleManager>.Instance.LoadModules();
-            DataHandler<UserDataHandler>.Instance.GameUserData.testSetMaxLevel();
+            GameUserData user = DataHandler<UserDataHandler>.Instance.GameUserData;
+            user.testSetMaxLevel();
+            user.addLevel(0);
             ConfigHandler<ModuleManager>.Instance.moduleDatas[EduModule.User].SaveCacheData();
             Restart();
             StartGame();
