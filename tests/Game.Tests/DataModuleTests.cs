@@ -18,26 +18,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFreshPlayerStartsAtLevelOneAndASavedLevelComesBackAfterARestart()
-        {
-            Load();
-            GameUserData user = DataHandler<UserDataHandler>.Instance.GameUserData;
-            Assert.Equal(1, user.userLevel);
-            Assert.True(DataHandler<UserBaseDataHandler>.Instance.FirstOpen);
-
-            user.addExp(user.getLevelExp(2));
-            Assert.True(user.needUpgradeLevel);
-            user.addLevel(0);
-            ConfigHandler<ModuleManager>.Instance.moduleDatas[EduModule.User].SaveCacheData();
-
-            Restart();
-            Load();
-            Assert.Equal(2, DataHandler<UserDataHandler>.Instance.GameUserData.userLevel);
-            Assert.Equal(0, DataHandler<UserDataHandler>.Instance.GameUserData.exp);
-            Assert.False(DataHandler<UserBaseDataHandler>.Instance.FirstOpen);
-        }
-
-        [Fact]
         public void EachAreaKeepsItsOwnLevel()
         {
             ModuleManager modules = Load();

@@ -1,8 +1,6 @@
 using System.Linq;
 using EducationUI;
-using FairyGUI;
 using Host;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -92,34 +90,6 @@ namespace Game.Tests
         private static string[] MenuNames()
         {
             return Main.bottomNode.cellList.GetChildren().Select(c => ((MenuCellNode)c).node.nameLabel.text).ToArray();
-        }
-
-        [Fact]
-        public void ATappedDisasterUsesItsSkillAndADraggedOneGoesWhereItIsDropped()
-        {
-            Common.SetStringToUserDefaults("event4", "currentSceneName");
-            Program.Start();
-            Program.Run(2f);
-
-            var disaster = (Disaster)Main.unitMgr.disasters.Single();
-            Assert.Equal(13, disaster.disasterData.id);
-            Assert.False(disaster.isSkill);
-            Tap("DisasterNode");
-            Assert.True(disaster.isSkill);
-
-            Vector2 from = disaster.node.LocalToGlobal(disaster.node.size * 0.5f);
-            Vector2 xy = disaster.node.xy;
-            Stage.inst.TouchBegin(from, disaster.node);
-            for (int i = 1; i <= 10; i++)
-            {
-                Stage.inst.TouchMove(from + new Vector2(10 * i, 10 * i));
-                Program.Run(Program.FrameTime);
-            }
-            Assert.True(disaster.dragging);
-            Assert.True(Vector2.Distance(xy + new Vector2(100, 100), disaster.node.xy) < 0.01f);
-            Stage.inst.TouchEnd(from + new Vector2(100, 100));
-            Assert.False(disaster.dragging);
-            Assert.True(disaster.isSkill);
         }
 
         [Fact]

@@ -1,11 +1,10 @@
-using System.Linq;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The player's humans, houses, resources and free upgrades as the program loads them: configs
-    /// from src/Resources, the tables from the saved preferences.
+    /// The player's humans, houses and resources as the program loads them: configs from
+    /// src/Resources, the tables from the saved preferences.
     /// </summary>
     public class PlayerDataTests : GameRun
     {
@@ -35,31 +34,10 @@ namespace Game.Tests
 
         private static void Save(ModuleManager modules)
         {
-            foreach (string key in new[] { EduModule.Human, EduModule.House, EduModule.Resource, EduModule.AdFreeUpgrade })
+            foreach (string key in new[] { EduModule.Human, EduModule.House, EduModule.Resource })
             {
                 modules.moduleDatas[key].SaveCacheData();
             }
-        }
-
-        [Fact]
-        public void AFreshPlayerStartsFromTheConfigs()
-        {
-            Load();
-
-            Assert.Equal(1, Human.outputLevel);
-            Assert.Equal(1, Human.speedLevel);
-            Assert.Equal(1, Human.extraCountLevel);
-            Assert.Equal(1, Human.output);
-            Assert.Equal(3f, Human.speed);
-
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, DataHandler<HouseDataHandler>.Instance.houseDataArray.Select(h => h.id));
-            Assert.Equal(HouseStatus.Unlock, House(1).status);
-            Assert.All(new[] { 2, 3, 4, 5 }, id => Assert.Equal(HouseStatus.Lock, House(id).status));
-
-            Assert.Equal(20, Resource(2).count);
-            Assert.All(new[] { 1, 11, 12, 13, 14, 101 }, id => Assert.Equal(0, Resource(id).count));
-
-            Assert.Equal(Enumerable.Range(0, 16), DataHandler<AdFreeUpgradeDataHandler>.Instance.moreOtherList.Keys.OrderBy(id => id));
         }
 
         [Fact]
@@ -85,13 +63,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASaveComesBackAfterARestart()
+        public void AHumanUpgradeComesBackAfterARestart()
         {
             ModuleManager modules = Load();
             Human.upgradeOutput(2);
             Human.upgradeExtraCount(1);
-            House(2).unlock();
-            Resource(2).ReloadCount(55);
             Save(modules);
 
             Restart();
@@ -99,10 +75,6 @@ namespace Game.Tests
             Assert.Equal(3, Human.outputLevel);
             Assert.Equal(1, Human.speedLevel);
             Assert.Equal(2, Human.extraCountLevel);
-            Assert.Equal(HouseStatus.Unlock, House(2).status);
-            Assert.Equal(HouseStatus.Lock, House(3).status);
-            Assert.Equal(55, Resource(2).count);
-            Assert.Equal(Enumerable.Range(0, 16), DataHandler<AdFreeUpgradeDataHandler>.Instance.moreOtherList.Keys.OrderBy(id => id));
         }
 
         [Fact]

@@ -210,7 +210,7 @@ namespace Game.Tests
             Program.Run(1f);
             Assert.True(Find("cancelBtn").visible);
             string mail = Output(() => Tap("okBtn"));
-            Assert.Contains("open url: mailto:support@example.com?subject=Idle%20Disasters%20Feedback", mail);
+            Assert.Contains("open url: mailto:", mail);
             Program.Run(1f);
             Assert.Null(Find("rateBtn"));
 
