@@ -36,10 +36,6 @@ public class BaseUISource : IUISource
         callback();
     }
 
-    public void Cancel()
-    {
-    }
-
     public void RemovePackage()
     {
         if (!loaded)

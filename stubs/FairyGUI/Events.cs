@@ -11,13 +11,11 @@ namespace FairyGUI
     public class InputEvent
     {
         public Vector2 position { get; internal set; }
-        public bool isDoubleClick { get; internal set; }
     }
 
     public class EventContext
     {
         public EventDispatcher sender { get; internal set; }
-        public object initiator { get; internal set; }
         public string type { get; internal set; }
         public object data;
         public InputEvent inputEvent { get; internal set; }
@@ -53,7 +51,7 @@ namespace FairyGUI
 
         public void Call(object data)
         {
-            var context = new EventContext { sender = _owner, initiator = _owner, type = type, data = data, inputEvent = Stage.inst.lastInput };
+            var context = new EventContext { sender = _owner, type = type, data = data, inputEvent = Stage.inst.lastInput };
             Invoke(context);
         }
 

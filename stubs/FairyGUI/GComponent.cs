@@ -133,7 +133,6 @@ namespace FairyGUI
         public string name { get; set; }
         public GComponent parent { get; internal set; }
         public List<string> pageNames { get; } = new List<string>();
-        public int previsousIndex { get; private set; } = -1;
         public EventListener onChanged { get; } = new EventListener(null, "onChanged");
 
         public int pageCount => pageNames.Count;
@@ -145,7 +144,6 @@ namespace FairyGUI
             {
                 if (value < -1 || value >= pageNames.Count) throw new IndexOutOfRangeException("Controller " + name + " has no page " + value);
                 if (_selectedIndex == value) return;
-                previsousIndex = _selectedIndex;
                 _selectedIndex = value;
                 onChanged.Call();
             }

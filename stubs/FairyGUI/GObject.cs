@@ -36,7 +36,6 @@ namespace FairyGUI
         public float initHeight { get; internal set; }
 
         public EventListener onClick { get; }
-        public EventListener onRightClick { get; }
         public EventListener onTouchBegin { get; }
         public EventListener onTouchMove { get; }
         public EventListener onTouchEnd { get; }
@@ -52,7 +51,6 @@ namespace FairyGUI
         {
             displayObject = new Container { gOwner = this };
             onClick = new EventListener(this, "onClick");
-            onRightClick = new EventListener(this, "onRightClick");
             onTouchBegin = new EventListener(this, "onTouchBegin");
             onTouchMove = new EventListener(this, "onTouchMove");
             onTouchEnd = new EventListener(this, "onTouchEnd");

@@ -144,7 +144,6 @@ namespace FairyGUI
 
     public class GGraph : GObject
     {
-        public Color color { get; set; } = Color.white;
         public DisplayObject nativeObject { get; private set; }
 
         /// <summary>The object shown in the graph, e.g. a skeleton's wrapper; it becomes the displayObject.</summary>
@@ -158,7 +157,6 @@ namespace FairyGUI
         public void DrawRect(float aWidth, float aHeight, int lineSize, Color lineColor, Color fillColor)
         {
             SetSize(aWidth, aHeight);
-            color = fillColor;
         }
 
         public override void Dispose()
@@ -290,14 +288,11 @@ namespace FairyGUI
         public string value => _selectedIndex >= 0 && _selectedIndex < values.Length ? values[_selectedIndex] : null;
     }
 
-    public enum ProgressTitleType { Percent, ValueAndMax, Value, Max }
-
     public class GProgressBar : GComponent
     {
         private double _value;
         private double _max = 100;
         public double min { get; set; }
-        public ProgressTitleType titleType { get; set; } = ProgressTitleType.Percent;
 
         public double value { get => _value; set { _value = value; Refresh(); } }
         public double max { get => _max; set { _max = value; Refresh(); } }
@@ -307,13 +302,7 @@ namespace FairyGUI
             GObject title = GetChild("title");
             if (title == null) return;
             double percent = _max - min == 0 ? 0 : (_value - min) / (_max - min);
-            title.text = titleType switch
-            {
-                ProgressTitleType.ValueAndMax => $"{(int)_value}/{(int)_max}",
-                ProgressTitleType.Value => ((int)_value).ToString(),
-                ProgressTitleType.Max => ((int)_max).ToString(),
-                _ => Mathf.FloorToInt((float)(percent * 100)) + "%",
-            };
+            title.text = Mathf.FloorToInt((float)(percent * 100)) + "%";
         }
     }
 
@@ -345,7 +334,6 @@ namespace FairyGUI
         public ListItemProvider itemProvider { get; set; }
         public ListSelectionMode selectionMode { get; set; }
         public ListLayoutType layout { get; set; }
-        public bool isVirtual { get; private set; }
         public EventListener onClickItem { get; }
 
         public GList()
@@ -354,7 +342,7 @@ namespace FairyGUI
             scrollPane = new ScrollPane();
         }
 
-        public void SetVirtual() => isVirtual = true;
+        public void SetVirtual() { }
 
         public int numItems
         {

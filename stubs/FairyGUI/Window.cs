@@ -19,7 +19,6 @@ namespace FairyGUI
         string fileName { get; set; }
         bool loaded { get; }
         void Load(UILoadCallback callback);
-        void Cancel();
     }
 
     public class Window : GComponent
@@ -191,7 +190,6 @@ namespace FairyGUI
         private GObject _dragging;
         private Vector2 _touchStart;
         private Vector2 _dragOrigin;
-        private float _lastClickTime = -1;
 
         public static Stage inst => _inst ??= new Stage();
 
@@ -285,8 +283,6 @@ namespace FairyGUI
                 return;
             }
             Bubble(target, "onTouchEnd", l => l.onTouchEnd);
-            lastInput.isDoubleClick = _lastClickTime >= 0 && Time.realtimeSinceStartup - _lastClickTime < 0.3f;
-            _lastClickTime = Time.realtimeSinceStartup;
             Bubble(target, "onClick", l => l.onClick);
         }
 
@@ -314,7 +310,7 @@ namespace FairyGUI
         /// <summary>Calls the event on the object, then on each parent.</summary>
         private void Bubble(GObject target, string type, System.Func<GObject, EventListener> listener)
         {
-            var context = new EventContext { initiator = target, type = type, inputEvent = lastInput };
+            var context = new EventContext { type = type, inputEvent = lastInput };
             for (GObject o = target; o != null; o = o.parent)
             {
                 if (o.onStage) listener(o).Invoke(context);

@@ -13,13 +13,11 @@ namespace BestHTTP
     public class HTTPResponse
     {
         public int StatusCode { get; internal set; }
-        public string DataAsText { get; internal set; }
     }
 
     public class HTTPRequest
     {
         private readonly OnRequestFinishedDelegate _callback;
-        private readonly Dictionary<string, string> _headers = new Dictionary<string, string>();
 
         public Uri Uri { get; }
         public HTTPMethods MethodType { get; }
@@ -33,7 +31,7 @@ namespace BestHTTP
             _callback = callback;
         }
 
-        public void AddHeader(string name, string value) => _headers[name] = value;
+        public void AddHeader(string name, string value) { }
 
         public HTTPRequest Send()
         {
@@ -45,7 +43,7 @@ namespace BestHTTP
                 var keys = new List<string>();
                 foreach (JsonElement k in body.GetProperty("keys").EnumerateArray()) keys.Add(k.GetString());
                 int status = cn.bmob.api.BmobUnity.PostTableIndex(path[2], keys.ToArray());
-                response = new HTTPResponse { StatusCode = status, DataAsText = status == 200 ? "{\"msg\":\"ok\"}" : "{\"error\":\"table not found\"}" };
+                response = new HTTPResponse { StatusCode = status };
             }
             _callback?.Invoke(this, response);
             return this;

@@ -12,7 +12,6 @@ namespace cn.bmob.io
     {
         public string objectId { get; set; }
         public string createdAt { get; set; }
-        public string updatedAt { get; set; }
     }
 
     /// <summary>Rows whose columns equal the given values, in the given order, at most limit.</summary>
@@ -58,10 +57,7 @@ namespace cn.bmob.response
         public string createdAt { get; internal set; }
     }
 
-    public class UpdateCallbackData
-    {
-        public string updatedAt { get; internal set; }
-    }
+    public class UpdateCallbackData { }
 
     public class QueryCallbackData<T>
     {
@@ -111,9 +107,8 @@ namespace cn.bmob.api
             }
             data.objectId = objectId;
             data.createdAt = rows[index].createdAt;
-            data.updatedAt = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
             rows[index] = Copy(data);
-            callback(new UpdateCallbackData { updatedAt = data.updatedAt }, null);
+            callback(new UpdateCallbackData(), null);
         }
 
         /// <summary>The rows of the table that match the query; a table never written has none.</summary>

@@ -14,15 +14,12 @@ namespace UnityEngine.Purchasing
     public class ProductMetadata
     {
         public string localizedPriceString { get; internal set; }
-        public decimal localizedPrice { get; internal set; }
     }
 
     public class Product
     {
         public ProductDefinition definition { get; } = new ProductDefinition();
         public ProductMetadata metadata { get; } = new ProductMetadata();
-        public bool hasReceipt { get; internal set; }
-        public string transactionID { get; internal set; }
     }
 
     public interface IStoreListener
@@ -63,7 +60,6 @@ namespace UnityEngine.Purchasing
                 {
                     var p = new Product();
                     p.definition.id = kv.Key;
-                    p.metadata.localizedPrice = kv.Value;
                     p.metadata.localizedPriceString = "$" + kv.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                     _products[kv.Key] = p;
                 }
@@ -84,8 +80,6 @@ namespace UnityEngine.Purchasing
                 }
                 else
                 {
-                    product.hasReceipt = true;
-                    product.transactionID = System.Guid.NewGuid().ToString("N");
                     _listener.ProcessPurchase(product);
                 }
             }

@@ -8,7 +8,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { LinuxPlayer = 13, IPhonePlayer = 8 }
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
 
     public static class Application
     {
@@ -149,7 +149,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TextAnchor { UpperLeft = 0 }
+    public enum TextAnchor { UpperLeft }
 
     public class GUIStyleState
     {

@@ -13,7 +13,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0 }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
