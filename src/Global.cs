@@ -248,7 +248,6 @@ public class Global
     /// </summary>
     private string rankTableName(string rankType, RankData data)
     {
-        DataHandler<RankDataHandler>.Instance.updatePeriod();
         return string.Format("IOSRank{0}Pro{1}{2}", rankType, data.id, data.period);
     }
 
