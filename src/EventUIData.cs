@@ -1,6 +1,6 @@
 /// <summary>
 /// What the area screens show of an area, refreshed by updateValue before it is handed out.
-/// Nothing in the game creates one yet.
+/// EducationData keeps them by area id, but the game adds none and nothing asks for one.
 /// </summary>
 public class EventUIData
 {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// One entry of resource.json "config", keyed by the resource id. Nothing of it is read yet: the
-/// entry only makes the resource exist.
+/// One entry of resource.json "config", keyed by the resource id. The game reads none of its
+/// values, so it keeps none: the entry's id alone makes the resource exist.
 /// </summary>
 public class ResourceConfig
 {
