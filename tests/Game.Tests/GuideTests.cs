@@ -28,14 +28,28 @@ namespace Game.Tests
             Program.Run(0.5f);
         }
 
+        /// <summary>
+        /// A new player who has done the first guide: a house tapped, then the disaster.
+        /// </summary>
+        private static void StartPastTheFirstGuide()
+        {
+            StartWithGuides();
+            Tap("houseNode1");
+            Tap("DisasterNode");
+        }
+
+        private static bool HandPointsAt(GObject target)
+        {
+            Vector2 hand = Program.Find(GRoot.inst, "guideSa").LocalToGlobal(Vector2.zero);
+            return Vector2.Distance(target.LocalToGlobal(target.size * 0.5f), hand) < 0.01f;
+        }
+
         [Fact]
         public void AFreshPlayersFirstGuideGoesOnByTheirTapsAndStaysCompleteAfterARestart()
         {
             StartWithGuides();
             Assert.Equal("Tap the house to send humans out!", Dialogue);
-            GObject house = EducationUI.EducationNode.Instance.worldNode.houseBtn1;
-            Vector2 hand = Program.Find(GRoot.inst, "guideSa").LocalToGlobal(Vector2.zero);
-            Assert.True(Vector2.Distance(house.LocalToGlobal(house.size * 0.5f), hand) < 0.01f);
+            Assert.True(HandPointsAt(EducationUI.EducationNode.Instance.worldNode.houseBtn1));
 
             Tap("DisasterNode");
             Assert.Equal("Tap the house to send humans out!", Dialogue);
@@ -52,15 +66,11 @@ namespace Game.Tests
         [Fact]
         public void GuideTwoLeadsToTheLevelUpButtonWhichOpensTheLevelUpWindow()
         {
-            StartWithGuides();
-            Tap("houseNode1");
-            Tap("DisasterNode");
+            StartPastTheFirstGuide();
             EducationUI.EducationNode.Instance.mainData.addExp(EducationUI.EducationNode.Instance.mainData.getNeedExp(2));
             Program.Run(0.5f);
             Assert.Equal("You can level up! Tap Level up to claim your reward.", Dialogue);
-            GObject button = EducationUI.EducationNode.Instance.topNode.levelUpBtn;
-            Vector2 hand = Program.Find(GRoot.inst, "guideSa").LocalToGlobal(Vector2.zero);
-            Assert.True(Vector2.Distance(button.LocalToGlobal(button.size * 0.5f), hand) < 0.01f);
+            Assert.True(HandPointsAt(EducationUI.EducationNode.Instance.topNode.levelUpBtn));
 
             Tap("levelUpBtn");
             Program.Run(0.5f);
@@ -71,9 +81,7 @@ namespace Game.Tests
         [Fact]
         public void GuideElevenGoesOnThroughTheEarnWindowAndIsSavedComplete()
         {
-            StartWithGuides();
-            Tap("houseNode1");
-            Tap("DisasterNode");
+            StartPastTheFirstGuide();
             EducationData data = EducationUI.EducationNode.Instance.mainData;
             data.upgradeDisasterSpeed(data.disasterDatas[0], 5);
             DataHandler<UnlockSystemDataHandler>.Instance.checkUnlockSystemByLevel(10);
@@ -96,9 +104,7 @@ namespace Game.Tests
         [Fact]
         public void ACompletedGuideDoesNotTriggerAgain()
         {
-            StartWithGuides();
-            Tap("houseNode1");
-            Tap("DisasterNode");
+            StartPastTheFirstGuide();
             EducationUI.EducationNode.Instance.mainData.addGold(150);
             Program.Run(1f);
             Assert.Equal("Your disaster can be upgraded. Open its tab.", Dialogue);
