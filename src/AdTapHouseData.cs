@@ -34,9 +34,10 @@ public class AdTapHouseData : UnitSimpleData<AdTapHouseConfig>
 
     public double nextTime
     {
-        // Reads the entry one past the current count, clamped to the last entry, so taps beyond
-        // the table keep the final time. With time [10,20,30] and count 5, this is 30.
-        get { return config.time[Mathf.Min(config.time.Count - 1, count + 1)]; }
+        // Reads the entry the next updateCount grants, the one at the current count, clamped to the
+        // last entry, so taps beyond the table keep the final time. With time [10,20,30] and count 5,
+        // this is 30.
+        get { return config.time[Mathf.Min(config.time.Count - 1, count)]; }
     }
 
     protected override void reloadDataByData(Dictionary<string, object> parameters)

@@ -170,9 +170,8 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount;
-        // Counters are looked up by disasterId here but incremented by config id in
-        // updateBuyCount, so the two agree only when the ids match.
-        disasterCounts.TryGetValue(disasterId, out buyCount);
+        // Counters are kept by config id, as updateBuyCount increments them.
+        disasterCounts.TryGetValue(config.id, out buyCount);
         return buyCount * config.time;
     }
     public float getNextAddTimeByDisaster(int disasterId) {
@@ -180,7 +179,7 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount;
-        disasterCounts.TryGetValue(disasterId, out buyCount);
+        disasterCounts.TryGetValue(config.id, out buyCount);
         return Math.Min(buyCount + 1, (int)config.maxCount) * config.time;
     }
 
@@ -189,7 +188,7 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount;
-        spaceSkillCounts.TryGetValue(spaceSkillId, out buyCount);
+        spaceSkillCounts.TryGetValue(config.id, out buyCount);
         return buyCount * config.time;
     }
     public float getNextAddTimeBySpaceSkill(int spaceSkillId) {
@@ -197,7 +196,7 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount;
-        spaceSkillCounts.TryGetValue(spaceSkillId, out buyCount);
+        spaceSkillCounts.TryGetValue(config.id, out buyCount);
         return Math.Min(buyCount + 1, (int)config.maxCount) * config.time;
     }
 
@@ -206,7 +205,7 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount = 0;
-        disasterCountCounts.TryGetValue(disasterId, out buyCount);
+        disasterCountCounts.TryGetValue(config.id, out buyCount);
         // E.g. 2 purchases with count 5 give 10 extra units.
         return buyCount * config.count;
     }
@@ -215,7 +214,7 @@ public class EarnData : UnitSimpleData<EarnConfig> {
         if (config == null)
             return 0;
         int buyCount = 0;
-        disasterCountCounts.TryGetValue(disasterId, out buyCount);
+        disasterCountCounts.TryGetValue(config.id, out buyCount);
         return Math.Min(buyCount + 1, config.maxCount) * config.count;
     }
 

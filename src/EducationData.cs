@@ -1646,11 +1646,11 @@ public class EducationData : ITrialGroupListener
         double valueTmp = 0;
 		if (lastTime > 0)
 		{
-            // Timestamps are seconds added to DTC.UnixDateTime converted to local time, so day
+            // Timestamps are seconds added to DTC.UnixDateTime, converted to local time, so day
             // boundaries fall on local midnights rather than UTC ones.
-            DateTime timeOrigin = TimeZoneInfo.ConvertTime(DTC.UnixDateTime, TimeZoneInfo.Local);
-			DateTime localDt = timeOrigin.AddSeconds(nowTime);
-			DateTime lastDt = timeOrigin.AddSeconds(lastTime);
+            DateTime timeOrigin = DTC.UnixDateTime;
+			DateTime localDt = TimeZoneInfo.ConvertTime(timeOrigin.AddSeconds(nowTime), TimeZoneInfo.Local);
+			DateTime lastDt = TimeZoneInfo.ConvertTime(timeOrigin.AddSeconds(lastTime), TimeZoneInfo.Local);
 			// localDt1 and localDt2 bound today, from local midnight to the next midnight. For
 			// example, at 10:00 on day D a completion at 20:00 on day D-1 shifted by 86400 lands
 			// at 20:00 on D, inside the window, so the value is 1.

@@ -55,9 +55,11 @@ public class HonorGroupData : UnitSimpleData<HonorGroupConfig>
         foreach (object obj in arr)
         {
             Dictionary<string, object> dict = ObjectConvert.toDictionary(obj);
+            HonorConfig honorConfig;
+            // A saved id that config.honors no longer lists is dropped.
+            if (!config.honors.TryGetValue(DictionaryConvert.intValue(dict, "id"), out honorConfig)) continue;
             HonorData honorData = new HonorData();
-            // Every saved id must exist in config.honors, otherwise this dictionary lookup throws.
-            honorData.reloadByData(dict, config.honors[DictionaryConvert.intValue(dict, "id")]);
+            honorData.reloadByData(dict, honorConfig);
             honorDataArray.Add(honorData);
         }
         lastTrialCompleteTime = DictionaryConvert.doubleValue(parameters, "lastTrialCompleteTime");

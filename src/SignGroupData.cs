@@ -89,10 +89,11 @@ public class  SignGroupData : UnitSimpleData<SignGroupConfig>
         foreach (var data in datas)
         {
             var parameter = ObjectConvert.toDictionary(data);
+            SignConfig signConfig;
+            // A saved id that config.signs no longer lists is dropped.
+            if (!config.signs.TryGetValue(DictionaryConvert.intValue(parameter, "id"), out signConfig)) continue;
             var l = new SignData();
-            // Every saved id must exist in config.signs, otherwise the indexer throws
-            // KeyNotFoundException.
-            l.reloadByData(parameter, config.signs[DictionaryConvert.intValue(parameter, "id")]);
+            l.reloadByData(parameter, signConfig);
             signDataArray.Add(l);
         }
         targetTime = DictionaryConvert.intValue(parameters, "targetTime");
@@ -143,9 +144,9 @@ public class  SignGroupData : UnitSimpleData<SignGroupConfig>
         checkRestart();
 
         double ntpTime = NTPManger.Instance.doubleTime;
-        // NTP seconds are added in local time, and startDay is that local date's midnight.
-        DateTime dataTime = TimeZoneInfo.ConvertTime(DTC.UnixDateTime, TimeZoneInfo.Local);
-        DateTime toDayTime = dataTime.AddSeconds(ntpTime);
+        // NTP seconds are turned to local time, and startDay is that local date's midnight.
+        DateTime dataTime = DTC.UnixDateTime.AddSeconds(ntpTime);
+        DateTime toDayTime = TimeZoneInfo.ConvertTime(dataTime, TimeZoneInfo.Local);
         DateTime startDay = new DateTime(toDayTime.Year, toDayTime.Month, toDayTime.Day);
         DateTime nextDay = startDay.AddSeconds(86400);
         // Seconds to the next local midnight, plus 2, so the next start lands just after midnight.

@@ -100,10 +100,11 @@ public class TaskGroupData : UnitSimpleData<TaskGroupConfig>
         foreach (object v in DictionaryConvert.listValue(parameters, "list"))
         {
             Dictionary<string, object> d = v.toDictionary();
+            TaskConfig taskConfig;
+            // A saved task whose id the config no longer lists is dropped.
+            if (!config.tasks.TryGetValue(DictionaryConvert.intValue(d, "id"), out taskConfig)) continue;
             TaskData td = new TaskData();
-            // A saved task whose id is missing from the config throws, so removing a task from the
-            // config breaks old saves.
-            td.reloadByData(d, config.tasks[DictionaryConvert.intValue(d, "id")]);
+            td.reloadByData(d, taskConfig);
             taskDataArray.Add(td);
         }
 
@@ -163,10 +164,10 @@ public class TaskGroupData : UnitSimpleData<TaskGroupConfig>
 
         //重置刷新时间
         double ntpTime = NTPManger.Instance.doubleTime;
-        // Unix epoch turned to local time plus the NTP seconds gives the current local time, so
+        // Unix epoch plus the NTP seconds, turned to local time, gives the current local time, so
         // the reset falls at local midnight.
-        DateTime utc = TimeZoneInfo.ConvertTime(DTC.UnixDateTime, TimeZoneInfo.Local);
-        DateTime currentDT = utc.AddSeconds(ntpTime);
+        DateTime utc = DTC.UnixDateTime.AddSeconds(ntpTime);
+        DateTime currentDT = TimeZoneInfo.ConvertTime(utc, TimeZoneInfo.Local);
         DateTime zeroDT = new DateTime(currentDT.Year, currentDT.Month, currentDT.Day);
         DateTime targetDT = zeroDT.AddSeconds(TimeConfig.SECONDS_OF_DAY);
         //延迟2秒钟

@@ -96,6 +96,8 @@ namespace Game.Tests
             Tap("freeBtn");
             double remain = Data.tapHouseData.multipleData.remainTime;
             Assert.True(remain > 0);
+            // The next tap grants config.time[1], 600 s.
+            Assert.Equal("Get 10 Mins", Program.Find(GRoot.inst, "freeBtn").text);
             Tap("gemBtn");
             Assert.Equal(0, Data.getTotalGem);
             Assert.True(Data.tapHouseData.multipleData.remainTime > remain);

@@ -120,6 +120,44 @@ namespace Game.Tests
             Assert.Equal(TrialGroupStatus.Cooldown, trials.status);
         }
 
+        [Fact]
+        public void TheSignInAndTaskDaysEndAtLocalMidnightWhereTheOffsetDiffersFromThatOf1970()
+        {
+            // Singapore kept +7:30 in 1970 and +8 now.
+            string zone = System.Environment.GetEnvironmentVariable("TZ");
+            System.Environment.SetEnvironmentVariable("TZ", "Asia/Singapore");
+            System.TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Load();
+                foreach (int target in new[] { DataHandler<SignDataHandler>.Instance.signGroup.targetTime, DataHandler<TaskDataHandler>.Instance.taskGroup.targetTime })
+                {
+                    System.DateTimeOffset local = System.DateTimeOffset.FromUnixTimeSeconds(target).ToOffset(System.TimeSpan.FromHours(8));
+                    Assert.InRange(local.TimeOfDay.TotalSeconds, 1, 2);
+                }
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("TZ", zone);
+                System.TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
+        public void ASaveFromAnOlderConfigDropsTheHonorsAndTasksTheConfigNoLongerLists()
+        {
+            ModuleManager modules = Load();
+            ((List<object>)DataHandler<HonorDataHandler>.Instance.honorGroup.toCacheData()["list"]).Add(new Dictionary<string, object> { { "id", 99 } });
+            ((List<object>)DataHandler<TaskDataHandler>.Instance.taskGroup.toCacheData()["list"]).Add(new Dictionary<string, object> { { "id", 99 } });
+            modules.moduleDatas[EduModule.Honor].SaveCacheData();
+            modules.moduleDatas[EduModule.Task].SaveCacheData();
+            Restart();
+            Load();
+            Assert.False(DataHandler<HonorDataHandler>.Instance.honorGroup.honorDatas.ContainsKey(99));
+            Assert.True(DataHandler<HonorDataHandler>.Instance.honorGroup.honorDatas.ContainsKey(5));
+            Assert.False(DataHandler<TaskDataHandler>.Instance.taskGroup.taskDatas.ContainsKey(99));
+        }
+
         /// <summary>
         /// What the area tells the trials (EducationData's part): level 1, the owned disasters.
         /// </summary>
