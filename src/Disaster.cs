@@ -124,6 +124,11 @@ public class Disaster : Unit
         sa = null;
         node.parent.RemoveChild(node,true);
         node = null;
+        if (touchNode != null)
+        {
+            touchNode.parent.RemoveChild(touchNode, true);
+            touchNode = null;
+        }
         base.deleteNode();
     }
 

@@ -202,7 +202,7 @@ public class DisasterSkill15 : DisasterSkill
 
     public override void dragEnd()
     {
-        if (status == DisasterSkill15Status.Prepare || status == DisasterSkill15Status.Stay)
+        if (status == DisasterSkill15Status.Prepare)
         {
             status = DisasterSkill15Status.Prepare;
         }

@@ -365,8 +365,8 @@ public class UnitNodeObject
 		this._aniController.selectedPage = movieClipKey;
 		GMovieClip movieClip = this.getMovieClip(movieClipKey);
 		this.playNowMovieClipAni(movieClip);
-		// An end of -1 plays to the last frame. A times value of -1 loops and 0 plays once.
-		movieClip.SetPlaySettings(0, -1, repeat ? -1 : 0, 0);
+		// An end of -1 plays to the last frame. A times value of 1 plays once; -1, like 0, loops.
+		movieClip.SetPlaySettings(0, -1, repeat ? -1 : 1, 0);
 		return this.getMovieClipDuration(movieClipKey);
 	}
 

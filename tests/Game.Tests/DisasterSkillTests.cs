@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The disasters' own skills (DisasterSkill1-11): a tap runs the skill and the humans it kills
+    /// The disasters' own skills (DisasterSkill1-15): a tap runs the skill and the humans it kills
     /// pay their gold times the disaster's output; a drag moves the disaster.
     /// </summary>
     public class DisasterSkillTests : GameRun
@@ -117,6 +117,37 @@ namespace Game.Tests
             Program.Run(0.5f);
             Assert.NotEqual(dropped, disaster.node.xy);
             Assert.True(Vector2.Distance(dropped, disaster.node.xy) <= disaster.disasterData.speed * EduParameter.DisasterSpeedCF * 0.6f);
+        }
+
+        [Fact]
+        public void ADisasterOfTheLastAreaDroppedWhileItsClonesRunKeepsOneSetOfClones()
+        {
+            Disaster disaster = StartWith("event4", 15);
+            Vector2 from = disaster.node.LocalToGlobal(disaster.node.size * 0.5f);
+            Stage.inst.TouchBegin(from, disaster.node);
+            Stage.inst.TouchMove(from + new Vector2(10, 10));
+            for (int i = 0; i < 900 && disaster.node.visible; i++)
+            {
+                Program.Run(Program.FrameTime);
+            }
+            int nodes = Main.worldNode.disasterNode.numChildren;
+            Assert.True(nodes > 1);
+
+            Stage.inst.TouchEnd(from + new Vector2(10, 10));
+            Program.Run(Program.FrameTime);
+            Assert.Equal(nodes, Main.worldNode.disasterNode.numChildren);
+        }
+
+        [Fact]
+        public void ATapWhereARemovedDisasterOfTheFourthAreaStoodTouchesNothingOfIt()
+        {
+            Disaster disaster = StartWith("event3", 10);
+            Vector2 at = disaster.node.LocalToGlobal(disaster.node.size * 0.5f);
+            Main.unitMgr.reduceDisaster(disaster.disasterData);
+
+            Stage.inst.TouchBegin(at);
+            Stage.inst.TouchEnd(at);
+            Assert.Equal(0, Main.worldNode.disasterNode.numChildren);
         }
     }
 }

@@ -115,5 +115,23 @@ namespace Game.Tests
             Assert.Equal(HouseStatus.Unlocking, Main.mainData.houseDatas[2].status);
             Assert.Equal(ObjectConvert.toMPString(gold), Main.topNode.goldNode.countLabel.text);
         }
+
+        [Fact]
+        public void AKilledHumanIsHiddenWhenItsDeathClipEnds()
+        {
+            Program.Start();
+            Program.Run(1f);
+            Tap("houseNode1");
+            Unit dead = null;
+            for (int i = 0; i < 900 && dead == null; i++)
+            {
+                Program.Run(Program.FrameTime);
+                dead = Main.unitMgr.units[UnitManager.GroupHuman].FirstOrDefault(h => h.node.GetController("aniStatus").selectedPage == "maledead");
+            }
+
+            Program.Run(0.5f);
+            Assert.True(((Human)dead).enable);
+            Assert.False(dead.node.visible);
+        }
     }
 }
