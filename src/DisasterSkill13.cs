@@ -134,12 +134,12 @@ public class DisasterSkill13: DisasterSkill
                 if (_currIndex < 0)
                 {
                     _diffIndex = _diffIndex * -1;
-                    _currIndex = _currIndex + _diffIndex;
+                    _currIndex = _currIndex + _diffIndex * 2;
                 }
                 else if (_currIndex >= _currentPoints.Count)
                 {
                     _diffIndex = _diffIndex * -1;
-                    _currIndex = _currIndex + _diffIndex;
+                    _currIndex = _currIndex + _diffIndex * 2;
                 }
 
                 DisasterSkill13Object p = _currentPoints[_currIndex];

@@ -52,7 +52,8 @@ public class DisasterSkill14 : DisasterSkill
             {
                 _currentInterval = 0;
                 _interval = disasterData.skillConfig.holdInterval;
-                disasterNodeObject.playHoldAni();
+                // A hold-over animation still playing goes on; animeStatus plays hold after it.
+                if (_animeStatus != DisasterSkill14AnimeStatus.Over) disasterNodeObject.playHoldAni();
                 this.stopMoveRate();
             }
             else if (_status == DisasterSkill14Status.Prepare)
@@ -112,12 +113,12 @@ public class DisasterSkill14 : DisasterSkill
                 if (_currIndex < 0)
                 {
                     _diffIndex = _diffIndex * -1;
-                    _currIndex = _currIndex + _diffIndex;
+                    _currIndex = _currIndex + _diffIndex * 2;
                 }
                 else if (_currIndex >= _currentPoints.Count)
                 {
                     _diffIndex = _diffIndex * -1;
-                    _currIndex = _currIndex + _diffIndex;
+                    _currIndex = _currIndex + _diffIndex * 2;
                 }
 
                 DisasterSkill14Object p = _currentPoints[_currIndex];

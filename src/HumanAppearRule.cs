@@ -63,7 +63,7 @@ public class HumanAppearRule : HumanRule
     {
         int minCount = obj.minCount;
         int maxCount = obj.maxCount;
-        int count = IntConvert.toCCRandomIndex(maxCount - minCount) + minCount;
+        int count = IntConvert.toCCRandomIndex(maxCount - minCount + 1) + minCount;
         for (int i = 0; i < count; i++)
         {
             Vector2 add = (obj.minRadius + FloatConvert.toCCRandom01(obj.maxRadius - obj.minRadius)) * mainNode.meter * FloatConvert.toV2(FloatConvert.toCCRandom01(2 * Mathf.PI));
@@ -83,7 +83,7 @@ public class HumanAppearRule : HumanRule
     {
         int minCount = obj.minCount;
         int maxCount = obj.maxCount;
-        int count = IntConvert.toCCRandomIndex(maxCount - minCount) + minCount;
+        int count = IntConvert.toCCRandomIndex(maxCount - minCount + 1) + minCount;
         for (int i = 0; i < count; i++)
         {
             Vector2 add = (obj.minRadius + FloatConvert.toCCRandom01(obj.maxRadius - obj.minRadius)) * mainNode.meter * FloatConvert.toV2(FloatConvert.toCCRandom01(2 * Mathf.PI));

@@ -31,8 +31,8 @@ public class HumanRule : Rule
         // is (-50,-50,500,50) and box 2 is (-50,800,500,50).
         _boxs[0] = new Vector4(minX, minY, maxX - minX, space);
         _boxs[1] = new Vector4(minX, minY, space, maxY - minY);
-        _boxs[2] = new Vector4(minX, mainNode.actualHeight, maxX - minX, space);
-        _boxs[3] = new Vector4(mainNode.actualWidth, minY, space, maxY - minY); 
+        _boxs[2] = new Vector4(minX, mainNode.y + mainNode.actualHeight, maxX - minX, space);
+        _boxs[3] = new Vector4(mainNode.x + mainNode.actualWidth, minY, space, maxY - minY); 
 
         // Both hooks are called once so subclasses hold initial values before the first update.
         // Only the speed event is subscribed.
