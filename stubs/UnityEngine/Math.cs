@@ -144,5 +144,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : _random.Next(min, max);
 
         public static float value => (float)_random.NextDouble();
+
+        internal static void Seed(int seed) { _random = new System.Random(seed); }
     }
 }
