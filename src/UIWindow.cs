@@ -377,7 +377,12 @@ public class PopupWindow<T> : Window, IPopupWindow where T : GComponent
         Sequence sequence = FairyGUIAction.CreateSequence(this);
         sequence.AppendInterval(10 / 60f).AppendCallback(() =>
         {
-            GRoot.inst.modalLayer.TweenFade(0, 10 / 60f);
+            // The shared backdrop fades only when no popup stays beneath this one; else it keeps
+            // the dim level ClosePopupWindow restored for that popup.
+            if (SingletonData<PopupManager>.Instance.GetSecondWindow() == null)
+            {
+                GRoot.inst.modalLayer.TweenFade(0, 10 / 60f);
+            }
             this.TweenFade(0, 10 / 60f);
         });
         sequence.Append(
@@ -418,10 +423,9 @@ public class PopupWindow<T> : Window, IPopupWindow where T : GComponent
             }
             else
             {
-                // GetChild returns null when no "adapterNode" exists, and .asCom on that throws
-                // before the null check, so every popup needs either a direct close button or an
-                // adapterNode.
-                GComponent adapterNode = contentPane.GetChild("adapterNode").asCom;
+                // GetChild returns null when no "adapterNode" exists; a popup without one then
+                // has only its direct close buttons.
+                GComponent adapterNode = contentPane.GetChild("adapterNode")?.asCom;
                 if (adapterNode != null)
                 {
                     closeButton = adapterNode.GetChild(closeButtonName);
@@ -475,7 +479,7 @@ public class PopupWindow<T> : Window, IPopupWindow where T : GComponent
             }
             else
             {
-                GComponent adapterNode = contentPane.GetChild("adapterNode").asCom;
+                GComponent adapterNode = contentPane.GetChild("adapterNode")?.asCom;
                 if (adapterNode != null)
                 {
                     closeButton = adapterNode.GetChild(closeButtonName);
