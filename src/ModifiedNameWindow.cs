@@ -70,13 +70,13 @@ public class ModifiedNameWindow : PopupWindow<ModifiedNameMainNode>
     }
 
     /// <summary>
-    /// This only validates and never saves. Null or empty input returns without touching the label.
-    /// A bad word, or a GetUTF8Length result outside 1..20, puts the stored name back in the label
-    /// and shows ILLEGAL_NAME.
+    /// This only validates and never saves. Null input returns without touching the label. A bad
+    /// word, or a GetUTF8Length result outside 1..20 (an empty name too), puts the stored name back
+    /// in the label and shows ILLEGAL_NAME.
     /// </summary>
     private void ModifiedName(string name)
     {
-        if (name == null || name == string.Empty)
+        if (name == null)
         {
             return;
         }

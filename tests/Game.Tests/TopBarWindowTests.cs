@@ -86,6 +86,9 @@ namespace Game.Tests
             Program.Execute(new[] { "type", "userNameLabel", "shithead" });
             Assert.Equal(name, Find("modifiedUserNameNode.userNameLabel").text);
             Assert.Contains("This name is not allowed", Notices());
+            Program.Execute(new[] { "type", "userNameLabel", "" });
+            Tap("freeBtn");
+            Assert.Equal(name, DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.showName);
             Program.Execute(new[] { "type", "userNameLabel", "Hero" });
             Tap("freeBtn");
             Program.Run(1f);
