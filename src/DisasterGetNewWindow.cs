@@ -40,7 +40,7 @@ public class DisasterGetNewWindow : PopupWindow<DisasterGetNewMainNode>
         string icon = string.Format("ui://EducationUI/EventCountIcon{0}", _disasterData.id);
         node.iconNode.url = icon;
         node.newGetLabel.text = Common.LocalizedStringForKey("杀人收益提升");
-        var disasterAddition = Mathf.CeilToInt(_disasterData.getNextOutputAddition());
+        var disasterAddition = _disasterData.getNextOutputAddition();
         node.newGetLabel1.text = string.Format("X{0}", disasterAddition);
         node.newGetLabel2.text = Common.LocalizedStringForKey("已解锁");
         _sa = SkeletonAnimation_Init.getSkeletonAnimationGGraph("eft_ui_734", 1f, node.saNode, false);

@@ -123,6 +123,7 @@ namespace Game.Tests
             Assert.Equal(2, disaster.countData.level);
             Assert.Equal(9800, Data.getRealGold);
             Assert.IsType<DisasterGetNewWindow>(Top);
+            Assert.Equal("X1.2", ((DisasterGetNewWindow)Top).mainNode.adapterNode.node.newGetLabel1.text);
             Program.Run(1.5f);
             TapAndWait("node");
             Assert.Null(Top);
