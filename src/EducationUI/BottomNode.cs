@@ -335,7 +335,7 @@ namespace EducationUI
                     if (item.countData.canCostByUserLevel)
                     {
                         int costUserLevel =  item.countData.costUserLevel;
-                        if (this.mainData.userData.userLevel >= costUserLevel)
+                        if (this.mainData.userData.userLevel >= costUserLevel && !item.isCountMaxLevel)
                         {
                             newCanUnlock = true;
                         }

@@ -302,7 +302,7 @@ namespace EducationUI
         void reloadViewByDisaster()
         {
             // Branch order decides the state: user-level lock first, then a count granted by user
-            // level, then max count, then gold price.
+            // level below the max, then max count, then gold price.
             if (_uiData.type == MenuCellNodeType.DisasterCount)
             {
                 // Restores the gold icon size every redraw, because the user-level branch below
@@ -318,7 +318,7 @@ namespace EducationUI
                     node.status.selectedPage = "lock";
                    node.lockLabel.text = string.Format(Common.LocalizedStringForKey("Lv:{0}"), _uiData.disasterData.countConfig.unlockLevel);
                 }
-                else if (_uiData.disasterData.countData.canCostByUserLevel)
+                else if (_uiData.disasterData.countData.canCostByUserLevel && !_uiData.disasterData.isCountMaxLevel)
                 {
                     int unlockUserLevel = _uiData.disasterData.countData.costUserLevel;
 
@@ -1128,6 +1128,7 @@ namespace EducationUI
             }
             else if (uiData.type == MenuCellNodeType.RemoveAd)
             {
+                reloadRemoveAdData(uiData, educationData);
             }
             else if (uiData.type == MenuCellNodeType.DisasterCount)
             {
