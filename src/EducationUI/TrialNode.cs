@@ -44,7 +44,6 @@ namespace EducationUI
 				// the progress text. descLabel3 is the other label that can show it.
 				descNode.tempLabel2.text = descNode.descLabel2.text;
 				descNode.descLabel3.text = descNode.descLabel2.text;
-				runAni();
 				if(mainData.trialGroup.trialData.config.type == 1)
                 {
 					descNode.descLabel1.text = Common.LocalizedStringForKey(mainData.trialGroup.trialData.config.name);
@@ -74,6 +73,7 @@ namespace EducationUI
 					descNode.descLabel1.text = Common.LocalizedStringForKey(mainData.trialGroup.trialData.config.name);
 				}
 				updateDescNodeView();
+				runAni();
             }
 			else if(mainData.trialGroup.status == 1)
             {
@@ -86,8 +86,8 @@ namespace EducationUI
 
 		/// <summary>
 		/// Labels start at their slot widths, then shrink to the text width measured through the
-		/// temp labels. Progress text that is too wide is clipped to the space left after a 4px
-		/// gap, or else moved to descLabel3. The pair is then centred: width 300 with labels of 100
+		/// temp labels. Too wide progress text takes the space left after a 4px gap if it fits,
+		/// or else moves to descLabel3. The pair is then centred: width 300 with labels of 100
 		/// and 80 gives startX 60 and the second label at x 164.
 		/// </summary>
 		private void updateDescNodeView()
@@ -107,7 +107,7 @@ namespace EducationUI
             {
 				descNode.descLabel2.width = descNode.tempLabel2.width;
             }
-			else if((descNode.descLabel1.width + descNode.tempLabel2.width) >= descNode.width)
+			else if((descNode.descLabel1.width + 4 + descNode.tempLabel2.width) <= descNode.width)
             {
 				descNode.descLabel2.width = descNode.width - descNode.descLabel1.width - 4;
             }
