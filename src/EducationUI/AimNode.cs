@@ -69,6 +69,7 @@ namespace EducationUI
 
 		public override void Dispose()
 		{
+			Timers.inst.Remove(this.updateStatus);
 			base.Dispose();
 		}
 

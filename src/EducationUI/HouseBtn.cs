@@ -35,6 +35,8 @@ namespace EducationUI
 			this._mainData = mainData;
 			this._houseNode = houseNode;
 
+			this._mainData.unlockingHouseEvent -= unlockingHouseEvent;
+			this._mainData.unlockHouseEvent -= unlockHouseEvent;
 			this._mainData.unlockingHouseEvent += unlockingHouseEvent;
 			this._mainData.unlockHouseEvent += unlockHouseEvent;
 			reloadView();

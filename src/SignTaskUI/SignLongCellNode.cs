@@ -48,6 +48,7 @@ namespace SignTaskUI
 		{
 			this.eduData = eduData;
 			this.signData = signData;
+			this.eduData.claimSignAction -= HandleOnSignAction;
 			this.eduData.claimSignAction += HandleOnSignAction;
 			title = string.Format(Common.LocalizedStringForKey("第{0}天", true), this.signData.id);
 			countLabel.text = string.Format(Common.LocalizedStringForKey("x{0}", true), this.signData.config.gem);
