@@ -69,7 +69,7 @@ namespace Host
             return 0;
         }
 
-        private static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+        private static float ParseFloat(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
         public static string Execute(string[] words)
         {
@@ -83,15 +83,15 @@ namespace Host
                     return "tapped " + words[1];
                 case "touch":
                     string[] p = words[1..].SelectMany(w => w.Split(' ')).ToArray();
-                    var point = new Vector2(F(p[0]), F(p[1]));
+                    var point = new Vector2(ParseFloat(p[0]), ParseFloat(p[1]));
                     Stage.inst.TouchBegin(point);
                     Stage.inst.TouchEnd(point);
                     Run(FrameTime);
                     return "touched " + point;
                 case "drag":
                     string[] d = words[1..].SelectMany(w => w.Split(' ')).ToArray();
-                    var from = new Vector2(F(d[0]), F(d[1]));
-                    var to = new Vector2(F(d[2]), F(d[3]));
+                    var from = new Vector2(ParseFloat(d[0]), ParseFloat(d[1]));
+                    var to = new Vector2(ParseFloat(d[2]), ParseFloat(d[3]));
                     Stage.inst.TouchBegin(from);
                     for (int i = 1; i <= 10; i++)
                     {
@@ -107,7 +107,7 @@ namespace Host
                     Run(FrameTime);
                     return "typed into " + words[1];
                 case "wait":
-                    Run(F(words[1]));
+                    Run(ParseFloat(words[1]));
                     return "waited " + words[1] + " s";
                 case "print":
                     return Print();

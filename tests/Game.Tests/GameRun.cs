@@ -31,6 +31,8 @@ namespace Game.Tests
         {
             Engine.Quit();
             Engine.Reset();
+            // Setting the save folder, even to itself, drops the loaded preferences: they are read
+            // from the file again, as a new process reads them.
             Application.persistentDataPath = Application.persistentDataPath;
             foreach (Type type in typeof(Global).Assembly.GetTypes())
             {
