@@ -54,12 +54,12 @@ public class AdDisasterWindow : PopupWindow<AdDisasterUI.AdDisasterMainNode> {
         mainNode.adapterNode.mainNode.goBtn.title = Common.LocalizedStringForKey("GO");
         // Refreshes the tips whenever earn data changes. Dispose must unsubscribe this.
         educationData.updateEarnDisasterAction += updateTipsView;
-        if (_disasterData.ad.type == (int)DisasterAdType.Speed) {
+        if (_disasterData.ad.type == DisasterAdType.Speed) {
             string desc = string.Format(Common.LocalizedStringForKey("DisasterAdSpeedupPopupDesc{0}"), Common.LocalizedStringForKey(_disasterData.objectConfig.Title));
             mainNode.adapterNode.mainNode.titleLabel.text = Common.LocalizedStringForKey("DisasterAdSpeedupName");
             mainNode.adapterNode.mainNode.titleDescLabel.text = desc;
             AdsManager.TrackingShowAds(EducationUI.EducationNode.Instance.mainData.currentEventData.id,"disasterspeedup");
-        } else if (_disasterData.ad.type == (int)DisasterAdType.Skill) {
+        } else if (_disasterData.ad.type == DisasterAdType.Skill) {
             string desc = string.Format(Common.LocalizedStringForKey("DisasterAdSkillPopupDesc{0}"), Common.LocalizedStringForKey(_disasterData.objectConfig.Title));
             mainNode.adapterNode.mainNode.titleLabel.text = Common.LocalizedStringForKey("DisasterAdSkillName");
             mainNode.adapterNode.mainNode.titleDescLabel.text = desc;
@@ -114,10 +114,10 @@ public class AdDisasterWindow : PopupWindow<AdDisasterUI.AdDisasterMainNode> {
     private void freeBtnEvent () {
         string eventName = null;
         string trackName = null;
-        if (_disasterData.ad.type == (int)DisasterAdType.Speed) {
+        if (_disasterData.ad.type == DisasterAdType.Speed) {
             eventName = "disasterspeedup";
             trackName = "ad_disaster_speedup_click";
-        } else if (_disasterData.ad.type == (int)DisasterAdType.Skill) {
+        } else if (_disasterData.ad.type == DisasterAdType.Skill) {
             eventName = "disasterskill";
             trackName = "ad_disaster_skill_click";
         }
@@ -129,10 +129,10 @@ public class AdDisasterWindow : PopupWindow<AdDisasterUI.AdDisasterMainNode> {
     private void gemBtnEvent () {
         // Nothing happens unless costGem returns true.
         if (this.educationNode.costGem(_disasterData.ad.gem)) {
-            if (_disasterData.ad.type == (int)DisasterAdType.Speed) {
+            if (_disasterData.ad.type == DisasterAdType.Speed) {
                 Track.TrackingGemCost("disasterspeedup");
                 TTrackerSDKManager.Instance.LogCostItem(educationData.userData.userLevel, "gem","gem","disasterspeedup",(int)_disasterData.ad.gem);
-            } else if (_disasterData.ad.type == (int)DisasterAdType.Skill) {
+            } else if (_disasterData.ad.type == DisasterAdType.Skill) {
                 Track.TrackingGemCost("disasterskill");
                 TTrackerSDKManager.Instance.LogCostItem(educationData.userData.userLevel, "gem","gem","disasterskill",(int)_disasterData.ad.gem);
             }

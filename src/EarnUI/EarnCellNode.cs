@@ -96,7 +96,7 @@ namespace EarnUI
 
             // Config time is rounded up to whole hours, so 5400 gives 2, 3600 gives 1, and any
             // value from 1 to 3600 gives 1.
-            int hours = (int)Mathf.CeilToInt((float)this.earnUIData.outputConfig.time / 3600f);
+            int hours = Mathf.CeilToInt((float)this.earnUIData.outputConfig.time / 3600f);
             titleLabel.text = string.Format(Common.LocalizedStringForKey("立即获得{0}小时收益", true), hours);
             iconNode.url = string.Format("ui://EarnUI/OutputIcon{0}", this.earnUIData.outputConfig.id);
 

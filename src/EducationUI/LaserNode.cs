@@ -46,11 +46,10 @@ namespace EducationUI
 
 		public Vector2 getXYByGGraph(GGraph graph)
 		{
-			GObject gObject = graph as GObject;
-			GComponent parent = gObject.parent;
+			GComponent parent = graph.parent;
 
-			float posX = gObject.x - (parent.pivotAsAnchor ? parent.pivotX * parent.width : 0);
-			float posY = gObject.y - (parent.pivotAsAnchor ? parent.pivotY * parent.height : 0);
+			float posX = graph.x - (parent.pivotAsAnchor ? parent.pivotX * parent.width : 0);
+			float posY = graph.y - (parent.pivotAsAnchor ? parent.pivotY * parent.height : 0);
 
 			return parent.TransformPoint(
 				new Vector2(posX, posY),

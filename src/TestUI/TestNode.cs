@@ -564,42 +564,42 @@ namespace TestUI
         /// </summary>
         void testAddDisasterCount1()
         {
-            var disasterId = Test1DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test1DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testAddDisasterCount(disasterUIData.data);
         }
 
         void testReduceDisaster1()
         {
-            var disasterId = Test1DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test1DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testReduceDisaster(disasterUIData.data);
         }
 
         void testAddDisasterCount2()
         {
-            var disasterId = Test2DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test2DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testAddDisasterCount(disasterUIData.data);
         }
 
         void testReduceDisaster2()
         {
-            var disasterId = Test2DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test2DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testReduceDisaster(disasterUIData.data);
         }
 
         void testAddDisasterCount3()
         {
-            var disasterId = Test3DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test3DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testAddDisasterCount(disasterUIData.data);
         }
 
         void testReduceDisaster3()
         {
-            var disasterId = Test3DisasterIds[(int)eduNode.mainData.currentEventData.id];
+            var disasterId = Test3DisasterIds[eduNode.mainData.currentEventData.id];
             var disasterUIData = eduNode.mainData.getDisasterUIDataById(disasterId);
             this.testReduceDisaster(disasterUIData.data);
         }
