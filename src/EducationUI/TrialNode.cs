@@ -34,7 +34,7 @@ namespace EducationUI
 			);
 			status.selectedIndex = mainData.trialGroup.status;
 			titleNode.status.selectedIndex = mainData.trialGroup.status;
-			if(mainData.trialGroup.status == 0)
+			if(mainData.trialGroup.status == TrialGroupStatus.Stay)
             {
 				descNode.descLabel2.text = string.Format(
 					"({0})",
@@ -44,12 +44,12 @@ namespace EducationUI
 				// the progress text. descLabel3 is the other label that can show it.
 				descNode.tempLabel2.text = descNode.descLabel2.text;
 				descNode.descLabel3.text = descNode.descLabel2.text;
-				if(mainData.trialGroup.trialData.config.type == 1)
+				if(mainData.trialGroup.trialData.config.type == TrialType.KillHuman)
                 {
 					descNode.descLabel1.text = Common.LocalizedStringForKey(mainData.trialGroup.trialData.config.name);
                 }
-				else if( mainData.trialGroup.trialData.config.type == 2 
-					|| mainData.trialGroup.trialData.config.type == 3)
+				else if( mainData.trialGroup.trialData.config.type == TrialType.UseDisasterSkill 
+					|| mainData.trialGroup.trialData.config.type == TrialType.DisasterKillHuman)
                 {
 					// Types 2 and 3 use the name as a format string that takes the disaster title.
 					// If no disaster id matches, an empty title is inserted.
@@ -75,7 +75,7 @@ namespace EducationUI
 				updateDescNodeView();
 				runAni();
             }
-			else if(mainData.trialGroup.status == 1)
+			else if(mainData.trialGroup.status == TrialGroupStatus.Cooldown)
             {
 				timeLabel.text = string.Format(
 					Common.LocalizedStringForKey("开启时间:{0}"),
