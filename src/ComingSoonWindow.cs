@@ -27,7 +27,7 @@ public class ComingSoonWindow : PopupWindow<ComingSoonUI.ComingSoonMainNode>
         base.OnInit();
         mainNode.adapterNode.mainNode.doubleBtn.onClick.Add(CloseBtnEvent);
         var preEventData = educationData.getLastEventData(_eventData);
-        if (_eventData.status == 1)
+        if (_eventData.status == EventStatus.Lock)
         {
             mainNode.adapterNode.mainNode.titleLabel.text = Common.LocalizedStringForKey("LOCKED");
             var name = Common.LocalizedStringForKey(_eventData.objectConfig.Tips);

@@ -30,9 +30,9 @@ public class Guide6Trigger : GuideTrigger
         if (EducationNode.Instance == null) return;
         if (!Global.Instance.IsEduScene()) return;
         if (SingletonData<PopupManager>.Instance.GetTopWindow() != null) return;
-        if (!DataHandler<GuideDataHandler>.Instance.GetGuideComplete(3)) return;
+        if (!DataHandler<GuideDataHandler>.Instance.GetGuideComplete(GuideId.GuideId3)) return;
         // Event 0 needs only guide 3, and any other current event also needs guide 4 complete.
-        if (EducationNode.Instance.mainData.currentEventData.id != 0 && !DataHandler<GuideDataHandler>.Instance.GetGuideComplete(4)) return;
+        if (EducationNode.Instance.mainData.currentEventData.id != 0 && !DataHandler<GuideDataHandler>.Instance.GetGuideComplete(GuideId.GuideId4)) return;
         // Even with every gate passed, this triggers only while the rebirth event is showing.
         Triggered = EducationNode.Instance.mainData.isEventRebirthAppear;
     }

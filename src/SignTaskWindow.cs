@@ -97,15 +97,15 @@ public class SignTaskWindow : PopupWindow<SignTaskMainNode>
     private void onTaskGroupPrepareExtraNextEvent()
     {
         // Status 0..2 maps to the same page. Any other value leaves the previous page.
-        if (this.educationData.taskGroup.status == 0)
+        if (this.educationData.taskGroup.status == TaskGroupStatus.Stay)
         {
             this.mainNode.adapterNode.mainNode.taskNode.status.selectedIndex = 0;
         }
-        else if (this.educationData.taskGroup.status == 1)
+        else if (this.educationData.taskGroup.status == TaskGroupStatus.Prepare)
         {
             this.mainNode.adapterNode.mainNode.taskNode.status.selectedIndex = 1;
         }
-        else if (this.educationData.taskGroup.status == 2)
+        else if (this.educationData.taskGroup.status == TaskGroupStatus.Over)
         {
             this.mainNode.adapterNode.mainNode.taskNode.status.selectedIndex = 2;
         }

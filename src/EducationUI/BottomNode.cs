@@ -377,7 +377,7 @@ namespace EducationUI
             {
                 // Status 3 on any event lights the "new" badge. The badge is never cleared here
                 // otherwise, so it stays on until tab 1 is opened.
-                if (item.status == 3)
+                if (item.status == EventStatus.Unlocking)
                 {
                     this.tabBtn1.newNode.visible = true;
                     break;

@@ -49,14 +49,14 @@ namespace EducationUI
 			this._houseNode.showBtn.visible = true;
 			this._mainData.changeLevelEvent -= changeLevelEvent;
 			this._mainData.changeResourceEvent -= changeResourceEvent;
-			if (this._houseData.status == 1)
+			if (this._houseData.status == HouseStatus.Lock)
 			{
 				this._houseNode.showBtn.status.selectedPage = "lock";
 				this._houseNode.showBtn.lockNode.titleLabel.text = string.Format(Common.LocalizedStringForKey("Lv.{0}", true), this._houseData.config.unlock.level);
 				this._mainData.changeLevelEvent += changeLevelEvent;
 				this.touchable = false;
 			}
-			else if (this._houseData.status == 2)
+			else if (this._houseData.status == HouseStatus.Unlocking)
 			{
 				this._houseNode.showBtn.goldNode.titleLabel.text = ObjectConvert.toMPString(this._houseData.config.unlock.gold);
 				this._mainData.changeResourceEvent += changeResourceEvent;
@@ -103,7 +103,7 @@ namespace EducationUI
 			if(DataHandler<GuideDataHandler>.Instance.IsGuiding)
 				return; 
 			
-			if (this._houseData.status != 2)
+			if (this._houseData.status != HouseStatus.Unlocking)
 			{
 				return;
 			}
