@@ -486,10 +486,10 @@ namespace EducationUI
             }
             else if (_currentMenuIndex > 2)
             {
-                var aaa = _currentMenuCellList[0];
+                var firstCell = _currentMenuCellList[0];
                 // The ad cell shows only when disaster ads are unlocked and this disaster wants an
                 // ad.
-                if ((!this.mainData.unlockAdDisaster) || (!aaa.disasterData.needShowAd))
+                if ((!this.mainData.unlockAdDisaster) || (!firstCell.disasterData.needShowAd))
                 {
                     _currentMenuCellList = _currentMenuCellList.FindAll((x) =>
                     {
