@@ -164,9 +164,9 @@ public class HouseProduce : HouseBase
     {
         base.update(dt);
 
-        // Houses produce only in status 3; any other status skips production, taps and the ad
+        // Houses produce only once unlocked; any other status skips production, taps and the ad
         // bonus.
-        if (houseData.status != 3)
+        if (houseData.status != HouseStatus.Unlock)
         {
             return;
         }
@@ -333,7 +333,7 @@ public class HouseProduce : HouseBase
 
             // Gender 2 means mixed: successive spawns alternate 0 and 1 using the running index.
             int gender = houseData.config.gender;
-            if (gender == 2)
+            if (gender == Gender.Mix)
             {
                 gender = _createIndex % 2;
             }
@@ -351,7 +351,7 @@ public class HouseProduce : HouseBase
 
     private void checkContact(Rect box)
     {
-        if (houseData.status != 3)
+        if (houseData.status != HouseStatus.Unlock)
         {
             return;
         }

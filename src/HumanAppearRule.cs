@@ -72,7 +72,7 @@ public class HumanAppearRule : HumanRule
             data.prepare = false;
             data.pos = tp + add;
             data.speedRate = obj.speedRate;
-            unitMgr.createHuman(sp + add, data, 1);
+            unitMgr.createHuman(sp + add, data, Gender.Male);
         }
     }
 
@@ -92,7 +92,7 @@ public class HumanAppearRule : HumanRule
             data.prepare = false;
             data.speedRate = obj.speedRate;
             data.radian = o.radian;
-            unitMgr.createHuman(o.pos + add, data, 1);
+            unitMgr.createHuman(o.pos + add, data, Gender.Male);
         }
     }
 

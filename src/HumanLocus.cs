@@ -180,7 +180,7 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
         _checkContainsBox = unitMgr.activeHumanCount > Human.MaxStayCount;
 
         _contactHouseObject = new ContactObject();
-        _contactHouseObject.start(unitMgr.units[3], this.unit, false);
+        _contactHouseObject.start(unitMgr.units[UnitManager.GroupHouse], this.unit, false);
         _contactHouseObject.beginContact += beginContactWithHouse;
         // A freshly launched person ignores one house contact so it does not bounce off the house
         // it came out of.
@@ -469,8 +469,8 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
     {
         // Cells are 100 units square. The key is areaX × 1000 + areaY, so areaY must stay within 0
         // to 999 or two cells share a key.
-        var areaX = Mathf.FloorToInt(unit.node.x / 100);
-        var areaY = Mathf.FloorToInt(unit.node.y / 100);
+        var areaX = Mathf.FloorToInt(unit.node.x / UnitManager.HumanAreaSize);
+        var areaY = Mathf.FloorToInt(unit.node.y / UnitManager.HumanAreaSize);
 
         var newAreaIndex = areaX * 1000 + areaY;
         if (newAreaIndex == _currentAreaIndex)

@@ -56,7 +56,7 @@ public class HumanNodeObject : UnitNodeObject
 	{
 		set
 		{
-			this._genderString = ((value == 1) ? "male" : "female");
+			this._genderString = ((value == Gender.Male) ? "male" : "female");
 		}
 	}
 

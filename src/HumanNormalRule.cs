@@ -34,7 +34,7 @@ public class HumanNormalRule : HumanRule
             data.prepare = false;
             data.pos = tp;
             data.speedRate = 1;
-            unitMgr.createHuman(sp, data, 1);
+            unitMgr.createHuman(sp, data, Gender.Male);
         }
     }
 
