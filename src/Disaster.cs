@@ -266,9 +266,9 @@ public class Disaster : Unit
     /// </summary>
     public void updateVelocity(float radian)
     {
-        double skillSpeedMul = isSkill ? skillMoveSpeed : disasterData.speed;
+        float skillSpeedMul = isSkill ? skillMoveSpeed : disasterData.speed;
         skillSpeedMul *= EduParameter.DisasterSpeedCF;
-        moveSpeed = (float)skillSpeedMul;
+        moveSpeed = skillSpeedMul;
         moveSpeedVector = moveSpeed * FloatConvert.toV2(radian);
         moveSpeedRadian = radian;
         if (!ignoreNodeScaleX)

@@ -174,8 +174,8 @@ public class DisasterSkill15 : DisasterSkill
         // Clones keep moving and hitting units until Over clears them.
         foreach (var item in _nodes.ToArray)
         {
-            double distance = dt * disaster.skillMoveSpeed * EduParameter.DisasterSpeedCF;
-            item.node.xy += item.speedVector * (float)distance;
+            float distance = dt * disaster.skillMoveSpeed * EduParameter.DisasterSpeedCF;
+            item.node.xy += item.speedVector * distance;
             if (item.checkDistance == true)
             {
                 item.change();

@@ -87,8 +87,8 @@ public class DisasterSkill2 : DisasterSkill
 
         foreach (var item in _nodes.ToArray)
         {
-            double distance = dt * disaster.skillMoveSpeed * EduParameter.DisasterSpeedCF;
-            item.node.xy += item.speedVector * (float)distance;
+            float distance = dt * disaster.skillMoveSpeed * EduParameter.DisasterSpeedCF;
+            item.node.xy += item.speedVector * distance;
             unitMgr.checkContactByBoxWithDisasterSkill(item.nodeObject.contactBox, disaster);
         }
     }

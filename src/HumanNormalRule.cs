@@ -42,6 +42,6 @@ public class HumanNormalRule : HumanRule
     {
         _delay = 0.5f;
         // Count rounds speed up. For example, speed 2.3 gives 3 walkers every 0.5 s.
-        _count = Mathf.CeilToInt((float)mainData.humanData.speed);
+        _count = Mathf.CeilToInt(mainData.humanData.speed);
     }
 }
