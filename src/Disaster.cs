@@ -28,19 +28,16 @@ public class Disaster : Unit
         // disaster layer takes touches and follows the drawn node.
         if (disasterData.id == 10)
         {
-            var temp = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterBotNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterBotNode.AddChild(node);
             
-            var temp2 = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterNode.AddChild(temp2);
-            touchNode = temp2;
+            touchNode = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterNode.AddChild(touchNode);
         }
         else
         {
-            var temp = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterNode.AddChild(node);
         }
         if (disasterData.id == 1)
         {

@@ -92,11 +92,10 @@ public class DisasterSkill12 : DisasterSkill
     {
         base.startWithUnit(unit);
 
-        var bone = disaster.sa.skeleton.FindBone("box3");
         var obj = new DisasterSkill12Object();
 
         obj.sa = disaster.sa;
-        obj.bone = bone;
+        obj.bone = disaster.sa.skeleton.FindBone("box3");
         obj.root = disaster.sa.skeleton.FindBone("jiguang");
         _objs.Add(obj);
 

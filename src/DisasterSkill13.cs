@@ -331,8 +331,7 @@ public class DisasterSkill13: DisasterSkill
         // Iterates over a snapshot. Removal is deferred to RemoveAll after the loop.
         foreach (var item in _nodes.ToArray)
         {
-            Vector2 p1 = item.node.xy + disasterData.skillConfig.speed * item.speedVector * dt * mainNode.meter;
-            item.node.xy = p1;
+            item.node.xy += disasterData.skillConfig.speed * item.speedVector * dt * mainNode.meter;
 
             unitMgr.checkContactByBoxWithDisasterSkill(item.node.contactBox, disaster);
             // The check interval is shared by all bullets. Each second only the bullet that
@@ -420,8 +419,7 @@ public class DisasterSkill13: DisasterSkill
         }
         _currentCheckContainsBoxDelay = 0;
 
-        bool b = _containsBox.Contains(node.xy);
-        if (b == true)
+        if (_containsBox.Contains(node.xy))
         {
             return false;
         }

@@ -34,33 +34,28 @@ public class Human : Unit
         // this block would throw.
         if (mainData.currentEventData.id == 0)
         {
-            var temp = EducationUI.HumanNode0.CreateInstance();
-            mainNode.worldNode.humanNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.HumanNode0.CreateInstance();
+            mainNode.worldNode.humanNode.AddChild(node);
         }
         else if (mainData.currentEventData.id == 1)
         {
-            var temp = EducationUI.HumanNode1.CreateInstance();
-            mainNode.worldNode.humanNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.HumanNode1.CreateInstance();
+            mainNode.worldNode.humanNode.AddChild(node);
         }
         else if (mainData.currentEventData.id == 2)
         {
-            var temp = EducationUI.HumanNode2.CreateInstance();
-            mainNode.worldNode.humanNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.HumanNode2.CreateInstance();
+            mainNode.worldNode.humanNode.AddChild(node);
         }
         else if (mainData.currentEventData.id == 3)
         {
-            var temp = EducationUI.HumanNode3.CreateInstance();
-            mainNode.worldNode.humanNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.HumanNode3.CreateInstance();
+            mainNode.worldNode.humanNode.AddChild(node);
         }
         else if (mainData.currentEventData.id == 4)
         {
-            var temp = EducationUI.HumanNode4.CreateInstance();
-            mainNode.worldNode.humanNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.HumanNode4.CreateInstance();
+            mainNode.worldNode.humanNode.AddChild(node);
         }
         nodeExist = true;
         node.xy = ObjectConvert.toVector2(_config["pos"]);

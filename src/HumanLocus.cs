@@ -336,8 +336,7 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
     {
         if (_locusData.type == HumanLocusDataType.Postion)
         {
-            var radian = Vector2Convert.radian(unit.node.xy, _locusData.pos, 0) ;
-            updateVelocity(radian);
+            updateVelocity(Vector2Convert.radian(unit.node.xy, _locusData.pos, 0));
         }
         else if (_locusData.type == HumanLocusDataType.Radian)
         {

@@ -258,8 +258,7 @@ public class UnitNodeObject
 		if (this.type == UnitNodeObjectType.Sa)
 		{
 			this._saNode = this._node.GetChild("saGraph").asGraph;
-			SaWrapper saWrapper = (SaWrapper)this._saNode.displayObject;
-			this._sa = saWrapper.sa;
+			this._sa = ((SaWrapper)this._saNode.displayObject).sa;
 			this._body1Bone = this._sa.skeleton.FindBone("box1");
 			this._body2Bone = this._sa.skeleton.FindBone("box2");
             this._size1Bone = this._sa.skeleton.FindBone("size1");
@@ -282,8 +281,7 @@ public class UnitNodeObject
 			string[] boneNames = this.shootBoneStrings;
 			for (int i = 0; i < boneNames.Length; i++)
 			{
-				string boneName = boneNames[i];
-				Bone bone = this._sa.skeleton.FindBone(boneName);
+				Bone bone = this._sa.skeleton.FindBone(boneNames[i]);
 				if (bone != null)
 				{
 					this._shootBones.Add(bone);
