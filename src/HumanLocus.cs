@@ -253,17 +253,17 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
 
     private void updateRebound(float dt, float rate = 1f)
     {
-        var moveX = 0;
+        var side = 0;
 
         var pos = unit.node.xy + _speedVec * dt * rate;
         // Rebound clamping runs only when the removal check is off; otherwise people move freely
         // until they leave the space.
         if (!_checkContainsBox)
         {
-            _moveBox.getMoveXY(ref pos, ref moveX);
-            if (moveX != 0)
+            _moveBox.getMoveXY(ref pos, ref side);
+            if (side != 0)
             {
-                _reboundObject.checkContactSpace(moveX);
+                _reboundObject.checkContactSpace(side);
             }
 
             _reboundObject.update(dt);

@@ -13,21 +13,21 @@ public class ReboundObject
 
     public float reboundTRadian;
 
-    private int _hashCode;
+    private int _side;
 
     public void start()
     {
-        _hashCode = 0;
+        _side = 0;
     }
 
-    public void checkContactSpace(int hashCode)
+    public void checkContactSpace(int side)
     {
-        _hashCode = hashCode;
+        _side = side;
     }
 
     public void update(float dt)
     {
-        if (_hashCode == 0)
+        if (_side == 0)
         {
             return;
         }
@@ -36,15 +36,15 @@ public class ReboundObject
         Vector2 v = FloatConvert.toV2(radian);
         // Left and right walls turn back the x part of the heading, top and bottom the y part,
         // and only when it still points into the wall.
-        if ((_hashCode == HashCode.Left && v.x < 0) || (_hashCode == HashCode.Right && v.x > 0))
+        if ((_side == HashCode.Left && v.x < 0) || (_side == HashCode.Right && v.x > 0))
         {
             v.x = -v.x;
         }
-        else if ((_hashCode == HashCode.Bottom && v.y < 0) || (_hashCode == HashCode.Top && v.y > 0))
+        else if ((_side == HashCode.Bottom && v.y < 0) || (_side == HashCode.Top && v.y > 0))
         {
             v.y = -v.y;
         }
-        _hashCode = 0;
+        _side = 0;
         reboundTRadian = Mathf.Atan2(v.y, v.x);
         listener.reboundSucc();
     }

@@ -14,29 +14,29 @@ public class SpaceMoveBox
 	public Rect box;
 
 	/// <summary>
-	/// Clamps the point into the box in place. hashCode is written only when a clamp happens, and a
+	/// Clamps the point into the box in place. side is written only when a clamp happens, and a
 	/// Y clamp overwrites an X one, so a corner reports the vertical side.
 	/// </summary>
-	public void getMoveXY(ref Vector2 xy, ref int hashCode)
+	public void getMoveXY(ref Vector2 xy, ref int side)
 	{
 		if (xy.x < this.minX)
 		{
-			hashCode = HashCode.Left;
+			side = HashCode.Left;
 			xy.x = this.minX;
 		}
 		else if (xy.x > this.maxX)
 		{
-			hashCode = HashCode.Right;
+			side = HashCode.Right;
 			xy.x = this.maxX;
 		}
 		if (xy.y < this.minY)
 		{
-			hashCode = HashCode.Bottom;
+			side = HashCode.Bottom;
 			xy.y = this.minY;
 		}
 		else if (xy.y > this.maxY)
 		{
-			hashCode = HashCode.Top;
+			side = HashCode.Top;
 			xy.y = this.maxY;
 		}
 	}
