@@ -263,9 +263,9 @@ public class Disaster : Unit
     /// </summary>
     public void updateVelocity(float radian)
     {
-        float skillSpeedMul = isSkill ? skillMoveSpeed : disasterData.speed;
-        skillSpeedMul *= EduParameter.DisasterSpeedCF;
-        moveSpeed = skillSpeedMul;
+        float speed = isSkill ? skillMoveSpeed : disasterData.speed;
+        speed *= EduParameter.DisasterSpeedCF;
+        moveSpeed = speed;
         moveSpeedVector = moveSpeed * FloatConvert.toV2(radian);
         moveSpeedRadian = radian;
         if (!ignoreNodeScaleX)
