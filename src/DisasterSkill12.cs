@@ -188,12 +188,12 @@ public class DisasterSkill12 : DisasterSkill
         int distance = 40;
         // Rotating the beam direction by a quarter turn gives the sideways offset for one edge
         // ray.
-        Vector2 p3 = FloatConvert.toV2(radian + (float)(Math.PI / 2));
+        Vector2 p3 = FloatConvert.toV2(radian + Mathf.PI / 2);
         Vector2 p4 = p1 + distance * p3;
 
         unitMgr.checkContactByRayWithDisasterSkill(p4, v, disaster);
 
-        Vector2 p5 = FloatConvert.toV2(radian - (float)(Math.PI / 2));
+        Vector2 p5 = FloatConvert.toV2(radian - Mathf.PI / 2);
         Vector2 p6 = p1 + distance * p5;
 
         unitMgr.checkContactByRayWithDisasterSkill(p6, v, disaster);

@@ -396,14 +396,14 @@ public class DisasterSkill13: DisasterSkill
         node.xy = disasterNodeObject.shootP;
         // Bullets fly toward -x when the node's scaleX is positive and toward +x otherwise. A pair
         // is fired from two shoot points.
-        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? (float)Math.PI : 0, node));
+        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? Mathf.PI : 0, node));
 
         node = DisasterBulletNode.CreateInstance();
         node.touchable = false;
         mainNode.worldNode.AddChild(node);
         node.scaleX = disasterNode.scaleX;
         node.xy = disasterNodeObject.getShootP(1);
-        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? (float)Math.PI : 0, node));
+        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? Mathf.PI : 0, node));
     }
 
     /// <summary>

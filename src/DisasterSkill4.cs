@@ -148,7 +148,7 @@ public class DisasterSkill4 : DisasterSkill
         node.xy = disasterNodeObject.shootP;
         // The node faces left while its scaleX is positive, so the arrow flies toward -x then and
         // toward +x otherwise.
-        _nodes.Add(new DisasterSkill4ArrowObject(node.scaleX > 0 ? (float)Math.PI : 0, node));
+        _nodes.Add(new DisasterSkill4ArrowObject(node.scaleX > 0 ? Mathf.PI : 0, node));
     }
     #endregion
 }
