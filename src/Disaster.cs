@@ -28,19 +28,16 @@ public class Disaster : Unit
         // disaster layer takes touches and follows the drawn node.
         if (disasterData.id == 10)
         {
-            var temp = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterBotNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterBotNode.AddChild(node);
             
-            var temp2 = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterNode.AddChild(temp2);
-            touchNode = temp2;
+            touchNode = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterNode.AddChild(touchNode);
         }
         else
         {
-            var temp = EducationUI.DisasterNode.CreateInstance();
-            mainNode.worldNode.disasterNode.AddChild(temp);
-            node = temp;
+            node = EducationUI.DisasterNode.CreateInstance();
+            mainNode.worldNode.disasterNode.AddChild(node);
         }
         if (disasterData.id == 1)
         {
@@ -266,9 +263,9 @@ public class Disaster : Unit
     /// </summary>
     public void updateVelocity(float radian)
     {
-        double skillSpeedMul = isSkill ? skillMoveSpeed : disasterData.speed;
-        skillSpeedMul *= EduParameter.DisasterSpeedCF;
-        moveSpeed = (float)skillSpeedMul;
+        float speed = isSkill ? skillMoveSpeed : disasterData.speed;
+        speed *= EduParameter.DisasterSpeedCF;
+        moveSpeed = speed;
         moveSpeedVector = moveSpeed * FloatConvert.toV2(radian);
         moveSpeedRadian = radian;
         if (!ignoreNodeScaleX)

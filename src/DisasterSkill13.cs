@@ -331,8 +331,7 @@ public class DisasterSkill13: DisasterSkill
         // Iterates over a snapshot. Removal is deferred to RemoveAll after the loop.
         foreach (var item in _nodes.ToArray)
         {
-            Vector2 p1 = item.node.xy + disasterData.skillConfig.speed * item.speedVector * dt * mainNode.meter;
-            item.node.xy = p1;
+            item.node.xy += disasterData.skillConfig.speed * item.speedVector * dt * mainNode.meter;
 
             unitMgr.checkContactByBoxWithDisasterSkill(item.node.contactBox, disaster);
             // The check interval is shared by all bullets. Each second only the bullet that
@@ -397,14 +396,14 @@ public class DisasterSkill13: DisasterSkill
         node.xy = disasterNodeObject.shootP;
         // Bullets fly toward -x when the node's scaleX is positive and toward +x otherwise. A pair
         // is fired from two shoot points.
-        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? (float)Math.PI : 0, node));
+        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? Mathf.PI : 0, node));
 
         node = DisasterBulletNode.CreateInstance();
         node.touchable = false;
         mainNode.worldNode.AddChild(node);
         node.scaleX = disasterNode.scaleX;
         node.xy = disasterNodeObject.getShootP(1);
-        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? (float)Math.PI : 0, node));
+        _nodes.Add(new DisasterSkill13BulletObject(node.scaleX > 0 ? Mathf.PI : 0, node));
     }
 
     /// <summary>
@@ -420,8 +419,7 @@ public class DisasterSkill13: DisasterSkill
         }
         _currentCheckContainsBoxDelay = 0;
 
-        bool b = _containsBox.Contains(node.xy);
-        if (b == true)
+        if (_containsBox.Contains(node.xy))
         {
             return false;
         }

@@ -180,7 +180,7 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
         _checkContainsBox = unitMgr.activeHumanCount > Human.MaxStayCount;
 
         _contactHouseObject = new ContactObject();
-        _contactHouseObject.start(unitMgr.units[3], this.unit, false);
+        _contactHouseObject.start(unitMgr.units[UnitManager.GroupHouse], this.unit, false);
         _contactHouseObject.beginContact += beginContactWithHouse;
         // A freshly launched person ignores one house contact so it does not bounce off the house
         // it came out of.
@@ -253,17 +253,17 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
 
     private void updateRebound(float dt, float rate = 1f)
     {
-        var moveX = 0;
+        var side = 0;
 
         var pos = unit.node.xy + _speedVec * dt * rate;
         // Rebound clamping runs only when the removal check is off; otherwise people move freely
         // until they leave the space.
         if (!_checkContainsBox)
         {
-            _moveBox.getMoveXY(ref pos, ref moveX);
-            if (moveX != 0)
+            _moveBox.getMoveXY(ref pos, ref side);
+            if (side != 0)
             {
-                _reboundObject.checkContactSpace(moveX);
+                _reboundObject.checkContactSpace(side);
             }
 
             _reboundObject.update(dt);
@@ -336,8 +336,7 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
     {
         if (_locusData.type == HumanLocusDataType.Postion)
         {
-            var radian = Vector2Convert.radian(unit.node.xy, _locusData.pos, 0) ;
-            updateVelocity(radian);
+            updateVelocity(Vector2Convert.radian(unit.node.xy, _locusData.pos, 0));
         }
         else if (_locusData.type == HumanLocusDataType.Radian)
         {
@@ -469,8 +468,8 @@ public class HumanLocus : HumanBase, ReboundObjectDelegate
     {
         // Cells are 100 units square. The key is areaX × 1000 + areaY, so areaY must stay within 0
         // to 999 or two cells share a key.
-        var areaX = Mathf.FloorToInt(unit.node.x / 100);
-        var areaY = Mathf.FloorToInt(unit.node.y / 100);
+        var areaX = Mathf.FloorToInt(unit.node.x / UnitManager.HumanAreaSize);
+        var areaY = Mathf.FloorToInt(unit.node.y / UnitManager.HumanAreaSize);
 
         var newAreaIndex = areaX * 1000 + areaY;
         if (newAreaIndex == _currentAreaIndex)
