@@ -67,10 +67,9 @@ public class DisasterAdConfig
     public DisasterAdConfig(Dictionary<string, object> parameters)
     {
         cons = new Dictionary<int, DisasterAdBaseConfig>();
-        // Keys 0 and 1 must match DisasterAdType.Speedup and Skill, because the data class indexes
-        // cons by type.
-        cons[0] = new DisasterAdBaseConfig(DictionaryConvert.dictionaryValue(parameters, "speedup"));
-        cons[1] = new DisasterAdBaseConfig(DictionaryConvert.dictionaryValue(parameters, "skill"));
+        // Keyed by DisasterAdType, because the data class indexes cons by type.
+        cons[DisasterAdType.Speedup] = new DisasterAdBaseConfig(DictionaryConvert.dictionaryValue(parameters, "speedup"));
+        cons[DisasterAdType.Skill] = new DisasterAdBaseConfig(DictionaryConvert.dictionaryValue(parameters, "skill"));
         unlockLevel = DictionaryConvert.intValue(parameters, "unlockLevel", 5);
     }
 }

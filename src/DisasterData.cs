@@ -85,8 +85,8 @@ public class DisasterData : UnitData<DisasterConfig> {
         base.updateValue();
         // Multipliers are recreated on each value update, so any factors applied earlier are
         // dropped.
-        speedMulObj = new MultiplyObjectByFloat(1, 6);
-        stiMulObj = new MultiplyObjectByFloat(1, 6);
+        speedMulObj = new MultiplyObjectByFloat(1, (int)EduObjectHandler.CommonObject.practice);
+        stiMulObj = new MultiplyObjectByFloat(1, (int)EduObjectHandler.CommonObject.practice);
         updateOutputAddition();
     }
 

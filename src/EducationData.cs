@@ -467,7 +467,7 @@ public class EducationData : ITrialGroupListener
 	/// </summary>
 	public void addRemainTime(AdPropConfig config, AdPropUseType type = AdPropUseType.Ad)
 	{
-		if (config.id == 1)
+		if (config.id == (int)EduObjectHandler.EventResourceMultipleType.output)
 		{
 			// For output and speedup the multiple is replaced by the latest source's extra, not
 			// multiplied, while the durations add up. Use types other than Ad and Time leave these
@@ -480,7 +480,7 @@ public class EducationData : ITrialGroupListener
 				multipleOutputData.addRemainTime(config.notAd.duration);
 			}
 		}
-		else if (config.id == 2)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.speedup)
 		{
 			if (type == AdPropUseType.Ad) {
 				multipleSpeedupData.multiple = config.ad.extra;
@@ -490,13 +490,13 @@ public class EducationData : ITrialGroupListener
 				multipleSpeedupData.addRemainTime(config.notAd.duration);
 			}
 		}
-		else if (config.id == 3)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.humanExplosion)
 		{
 			// Human explosion and the space skill ignore the use type. Their added time comes only
 			// from the config.
 			multipleHumanExplosionData.addRemainTime(config.getAddDuration());
 		}
-		else if (config.id == 4)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.spaceSkill)
 		{
 			multipleSpaceSkillData.addRemainTime(config.getAddDuration());
 		}

@@ -36,7 +36,7 @@ public class NTPManger
     /// </summary>
     public DateTime NowTime => DateTime.UtcNow.AddSeconds(_networkOffset);
         //服务器时间，东八区时间
-        public DateTime ServerNowTime => DateTime.UtcNow.AddSeconds(_networkOffset + 8 * 60 * 60);
+        public DateTime ServerNowTime => DateTime.UtcNow.AddSeconds(_networkOffset + ServerTimeOffset);
         //当地0点秒戳
         private int _zeroTimeStamp;
         /// <summary>
@@ -52,7 +52,7 @@ public class NTPManger
         
         public static NTPManger Instance => _instance;
         public static DateTime UnixDateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        public static DateTime ServerDateTime = NTPManger.UnixDateTime.AddSeconds(8 * 60 * 60);
+        public static DateTime ServerDateTime = NTPManger.UnixDateTime.AddSeconds(ServerTimeOffset);
 
         /// <summary>
         /// 系统时间换算成的毫秒时间戳

@@ -148,7 +148,7 @@ public class  SignGroupData : UnitSimpleData<SignGroupConfig>
         DateTime dataTime = DTC.UnixDateTime.AddSeconds(ntpTime);
         DateTime toDayTime = TimeZoneInfo.ConvertTime(dataTime, TimeZoneInfo.Local);
         DateTime startDay = new DateTime(toDayTime.Year, toDayTime.Month, toDayTime.Day);
-        DateTime nextDay = startDay.AddSeconds(86400);
+        DateTime nextDay = startDay.AddSeconds(TimeConfig.SECONDS_OF_DAY);
         // Seconds to the next local midnight, plus 2, so the next start lands just after midnight.
         // At 23:00 local, remainTime is 3600 + 2 = 3602.
         remainTime = (int)(nextDay - toDayTime).TotalSeconds + 2;
