@@ -457,7 +457,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         }
         
         data["stepId"] = stepId;
-        data["isUpload"] = (bool)false;
+        data["isUpload"] = false;
         SetUserData(guideId.ToString(), data, true);
     }
     
@@ -476,7 +476,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
 
             data["triggerCount"] = CurrentGuideData.TriggerCount;
             data["completeCount"] = CurrentGuideData.CompleteCount;
-            data["complete"] = (bool)CurrentGuideData.Complete;
+            data["complete"] = CurrentGuideData.Complete;
             SetUserData(CurrentGuideData.GuideConfig.Id.ToString(), data, true);
         }
     }

@@ -25,7 +25,7 @@ public class TaskData : UnitSimpleData<TaskConfig>
     {
         get
         {
-            return 100 * Mathf.Clamp01(((float)currentCount) / ((float)count));
+            return 100 * Mathf.Clamp01((float)currentCount / count);
         }
     }
 

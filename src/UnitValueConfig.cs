@@ -62,7 +62,7 @@ public class UnitValueConfig : NSObject
 	{
 		// Geometric growth. With base 10, baseExtra 1, extra 1.15 and rate 1, the cost two levels
 		// above the stored level is 10 × 1.15² ≈ 13.2.
-		return this.cost.baseValue * this.cost.baseExtra * Mathd.Pow(this.cost.extraValue, (double)(level - this.level)) * this.cost.rateValue;
+		return this.cost.baseValue * this.cost.baseExtra * Mathd.Pow(this.cost.extraValue, level - this.level) * this.cost.rateValue;
 	}
 
 	public double getEffect(int level)
@@ -71,12 +71,12 @@ public class UnitValueConfig : NSObject
 		{
 			// Linear growth. With base 5 and extra 2, three levels above the stored level gives
 			// 11.
-			return this.effect.baseValue + this.effect.extraValue * (double)(level - this.level);
+			return this.effect.baseValue + this.effect.extraValue * (level - this.level);
 		}
 		if (this.effectType == 4)
 		{
 			// Geometric growth with no rate factor.
-			return this.effect.baseValue * Mathd.Pow(this.effect.extraValue, (double)(level - this.level));
+			return this.effect.baseValue * Mathd.Pow(this.effect.extraValue, level - this.level);
 		}
 		// Any other effect type yields 0.
 		return 0.0;
