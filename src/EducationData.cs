@@ -2204,8 +2204,7 @@ public class EducationData : ITrialGroupListener
     public int canPopupRankLevel
     {
         get {
-            int popupLevel = 40;
-            return popupLevel;
+            return 40;
         }
     }
 

@@ -246,7 +246,6 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         {
             return false;
         }
-        var noSave = config.NotSave;
         return false;
     }
     

@@ -62,8 +62,7 @@ internal sealed class ResourceDataHandler : DataHandler<ResourceDataHandler>
             object d1 = null;
             // Priority: the saved "main" entry first, then the initData "main" entry for that id,
             // then a record containing only the id.
-            var isTrue = mainData != null && mainData.TryGetValue(info.Key, out d1);
-            if (isTrue)
+            if (mainData != null && mainData.TryGetValue(info.Key, out d1))
             {
                 data.ReloadData(d1.toDictionary());
             }
