@@ -188,7 +188,7 @@ public class AdDisasterWindow : PopupWindow<AdDisasterUI.AdDisasterMainNode> {
         var notEnoughGem = educationData.earnData.getCostGem(earnConfig.disasterConfig);
         // The guide is posted only if the player has enough gems for the next earn purchase.
         if (educationData.checkGemEnough(notEnoughGem)) {
-            GuideDataHandler.PostNotficationGuide11();
+            GuideDataHandler.PostNotificationGuide11();
         }
     }
 }

@@ -202,7 +202,7 @@ public class AdHumExplosionWindow : PopupWindow<AdHumExplosionUI.AdHumExplosionM
         double price = educationData.earnData.getCostGem(data.humanExplosionConfig);
         if (educationData.checkGemEnough(price))
         {
-            GuideDataHandler.PostNotficationGuide11();
+            GuideDataHandler.PostNotificationGuide11();
         }
     }
 

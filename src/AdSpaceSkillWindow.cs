@@ -152,7 +152,7 @@ public class AdSpaceSkillWindow : PopupWindow<AdSpaceSkillUI.AdSpaceSkillMainNod
         var gem = educationData.checkGemEnough(gemCost);
         if (gem)
         {
-            GuideDataHandler.PostNotficationGuide11();
+            GuideDataHandler.PostNotificationGuide11();
         }
     }
 }

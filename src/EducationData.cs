@@ -1952,24 +1952,24 @@ public class EducationData : ITrialGroupListener
         }
 
         int disasterCount = 0;
-        float disasterOutputAdditionr = 0;
+        float disasterOutputSum = 0;
         foreach (DisasterData dd in disasterDatas)
         {
             if (dd.count == 0) continue;
-            disasterOutputAdditionr += dd.output;
+            disasterOutputSum += dd.output;
             disasterCount += dd.count;
         }
         // Types with count 0 add neither output nor count. If nothing is owned, both the output
         // sum and the count fall back to 1 and the disaster part of the formula becomes neutral.
-        if (FloatConvert.isZero(disasterOutputAdditionr)) {
-            disasterOutputAdditionr = 1;
+        if (FloatConvert.isZero(disasterOutputSum)) {
+            disasterOutputSum = 1;
         }
         if (disasterCount == 0) {
             disasterCount = 1;
         }
 
         double offline = humanData.output * ((1.0 / humanData.speed)) * multipleOutput *
-            unlockHouses * disasterOutputAddition * disasterOutputAdditionr / disasterCount * time / 5f;
+            unlockHouses * disasterOutputAddition * disasterOutputSum / disasterCount * time / 5f;
 
         return offline;
 	}
@@ -3308,22 +3308,22 @@ public class EducationData : ITrialGroupListener
         }
 
         int disasterCount = 0;
-        float disasterOutputAdditionr = 0;
+        float disasterOutputSum = 0;
         foreach (DisasterData dd in disasterDatas)
         {
             if (dd.count == 0) continue;
-            disasterOutputAdditionr += dd.output;
+            disasterOutputSum += dd.output;
             disasterCount += dd.count;
         }
-        if (FloatConvert.isZero(disasterOutputAdditionr)) {
-            disasterOutputAdditionr = 1;
+        if (FloatConvert.isZero(disasterOutputSum)) {
+            disasterOutputSum = 1;
         }
         if (disasterCount == 0) {
             disasterCount = 1;
         }
 
         double unit = humanData.output * ((1.0 / humanData.speed)) * multipleOutput *
-            unlockHouses * disasterOutputAddition * disasterOutputAdditionr / disasterCount;
+            unlockHouses * disasterOutputAddition * disasterOutputSum / disasterCount;
         return unit;
     }
 
@@ -3494,7 +3494,7 @@ public class EducationData : ITrialGroupListener
 
         statUserLevelTrial();
 
-        GuideDataHandler.PostNotficationGuide12();
+        GuideDataHandler.PostNotificationGuide12();
     }
 
     public void onChangeLevelEventByUI()

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 public delegate void OnEventUnlockUpdate();
-public delegate void OnEvenUnlockOver();
+public delegate void OnEventUnlockOver();
 public delegate void OnEventRefreshUpdate();
 public delegate void OnEventRefreshOver();
 public delegate void OnEventStatusChange();

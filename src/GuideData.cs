@@ -57,7 +57,7 @@ public class GuideData
     /// <summary>
     /// When the trigger has fired, this guide becomes the running one, from its first step.
     /// </summary>
-    public bool CheckGuideTriggere()
+    public bool CheckGuideTrigger()
     {
         if (_trigger == null || !_trigger.Triggered)
         {

@@ -364,7 +364,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         // After a successful trigger this reads CurrentGuideData, not guideData, so
         // CurrentGuideData must be set by then. TriggerToSaveData guides are counted here instead
         // of in StopGuideData.
-        if (guideData.CheckGuideTriggere())
+        if (guideData.CheckGuideTrigger())
         {
             if (CurrentGuideData.GuideConfig.TriggerToSaveData)
             {
@@ -545,7 +545,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         NotificationCenter.Default.Post("Guide6CheckNotification", null, null, false);
     }
 
-    public static void PostNotficationGuide11()
+    public static void PostNotificationGuide11()
     {
         if (Instance.GetGuideComplete(11))
         {
@@ -554,7 +554,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         NotificationCenter.Default.Post("Guide11TriggerNotification", null, null, false);
     }
 
-    public static void PostNotficationGuide12()
+    public static void PostNotificationGuide12()
     {
         if (Instance.GetGuideComplete(12))
         {

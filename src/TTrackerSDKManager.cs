@@ -30,15 +30,15 @@ public class TTrackerSDKManager : MonoBehaviour
     public static void InitManager()
     {
         const string PluginName = "UnityTTrackerSDKPlugin";
-        var golbalType = typeof(TTrackerSDKManager);
+        var globalType = typeof(TTrackerSDKManager);
         // Adding the component at construction runs Awake at once, so Instance is already set
         // before GetComponent. If another instance already exists, this new component is only
         // queued for destruction, so it differs from Instance and the warning fires. Calling
         // InitManager twice gives the same warning.
-        var pluginObject = new GameObject(PluginName, new System.Type[] { golbalType });
+        var pluginObject = new GameObject(PluginName, new System.Type[] { globalType });
         var manager = pluginObject.GetComponent<TTrackerSDKManager>();
         if (Instance != manager)
-            Debug.LogWarning("It looks like you have the " + golbalType.Name + " on a GameObject in your scene. " + "Please remove the script from your scene.");
+            Debug.LogWarning("It looks like you have the " + globalType.Name + " on a GameObject in your scene. " + "Please remove the script from your scene.");
     }
 
     private void Awake()
