@@ -467,7 +467,7 @@ public class EducationData : ITrialGroupListener
 	/// </summary>
 	public void addRemainTime(AdPropConfig config, AdPropUseType type = AdPropUseType.Ad)
 	{
-		if (config.id == 1)
+		if (config.id == (int)EduObjectHandler.EventResourceMultipleType.output)
 		{
 			// For output and speedup the multiple is replaced by the latest source's extra, not
 			// multiplied, while the durations add up. Use types other than Ad and Time leave these
@@ -480,7 +480,7 @@ public class EducationData : ITrialGroupListener
 				multipleOutputData.addRemainTime(config.notAd.duration);
 			}
 		}
-		else if (config.id == 2)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.speedup)
 		{
 			if (type == AdPropUseType.Ad) {
 				multipleSpeedupData.multiple = config.ad.extra;
@@ -490,13 +490,13 @@ public class EducationData : ITrialGroupListener
 				multipleSpeedupData.addRemainTime(config.notAd.duration);
 			}
 		}
-		else if (config.id == 3)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.humanExplosion)
 		{
 			// Human explosion and the space skill ignore the use type. Their added time comes only
 			// from the config.
 			multipleHumanExplosionData.addRemainTime(config.getAddDuration());
 		}
-		else if (config.id == 4)
+		else if (config.id == (int)EduObjectHandler.EventResourceMultipleType.spaceSkill)
 		{
 			multipleSpaceSkillData.addRemainTime(config.getAddDuration());
 		}
@@ -1952,24 +1952,24 @@ public class EducationData : ITrialGroupListener
         }
 
         int disasterCount = 0;
-        float disasterOutputAdditionr = 0;
+        float disasterOutputSum = 0;
         foreach (DisasterData dd in disasterDatas)
         {
             if (dd.count == 0) continue;
-            disasterOutputAdditionr += dd.output;
+            disasterOutputSum += dd.output;
             disasterCount += dd.count;
         }
         // Types with count 0 add neither output nor count. If nothing is owned, both the output
         // sum and the count fall back to 1 and the disaster part of the formula becomes neutral.
-        if (FloatConvert.isZero(disasterOutputAdditionr)) {
-            disasterOutputAdditionr = 1;
+        if (FloatConvert.isZero(disasterOutputSum)) {
+            disasterOutputSum = 1;
         }
         if (disasterCount == 0) {
             disasterCount = 1;
         }
 
         double offline = humanData.output * ((1.0 / humanData.speed)) * multipleOutput *
-            unlockHouses * disasterOutputAddition * disasterOutputAdditionr / disasterCount * time / 5f;
+            unlockHouses * disasterOutputAddition * disasterOutputSum / disasterCount * time / 5f;
 
         return offline;
 	}
@@ -2204,8 +2204,7 @@ public class EducationData : ITrialGroupListener
     public int canPopupRankLevel
     {
         get {
-            int popupLevel = 40;
-            return popupLevel;
+            return 40;
         }
     }
 
@@ -3309,22 +3308,22 @@ public class EducationData : ITrialGroupListener
         }
 
         int disasterCount = 0;
-        float disasterOutputAdditionr = 0;
+        float disasterOutputSum = 0;
         foreach (DisasterData dd in disasterDatas)
         {
             if (dd.count == 0) continue;
-            disasterOutputAdditionr += dd.output;
+            disasterOutputSum += dd.output;
             disasterCount += dd.count;
         }
-        if (FloatConvert.isZero(disasterOutputAdditionr)) {
-            disasterOutputAdditionr = 1;
+        if (FloatConvert.isZero(disasterOutputSum)) {
+            disasterOutputSum = 1;
         }
         if (disasterCount == 0) {
             disasterCount = 1;
         }
 
         double unit = humanData.output * ((1.0 / humanData.speed)) * multipleOutput *
-            unlockHouses * disasterOutputAddition * disasterOutputAdditionr / disasterCount;
+            unlockHouses * disasterOutputAddition * disasterOutputSum / disasterCount;
         return unit;
     }
 
@@ -3495,7 +3494,7 @@ public class EducationData : ITrialGroupListener
 
         statUserLevelTrial();
 
-        GuideDataHandler.PostNotficationGuide12();
+        GuideDataHandler.PostNotificationGuide12();
     }
 
     public void onChangeLevelEventByUI()

@@ -246,7 +246,6 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         {
             return false;
         }
-        var noSave = config.NotSave;
         return false;
     }
     
@@ -365,7 +364,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         // After a successful trigger this reads CurrentGuideData, not guideData, so
         // CurrentGuideData must be set by then. TriggerToSaveData guides are counted here instead
         // of in StopGuideData.
-        if (guideData.CheckGuideTriggere())
+        if (guideData.CheckGuideTrigger())
         {
             if (CurrentGuideData.GuideConfig.TriggerToSaveData)
             {
@@ -457,7 +456,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         }
         
         data["stepId"] = stepId;
-        data["isUpload"] = (bool)false;
+        data["isUpload"] = false;
         SetUserData(guideId.ToString(), data, true);
     }
     
@@ -476,7 +475,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
 
             data["triggerCount"] = CurrentGuideData.TriggerCount;
             data["completeCount"] = CurrentGuideData.CompleteCount;
-            data["complete"] = (bool)CurrentGuideData.Complete;
+            data["complete"] = CurrentGuideData.Complete;
             SetUserData(CurrentGuideData.GuideConfig.Id.ToString(), data, true);
         }
     }
@@ -546,7 +545,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         NotificationCenter.Default.Post("Guide6CheckNotification", null, null, false);
     }
 
-    public static void PostNotficationGuide11()
+    public static void PostNotificationGuide11()
     {
         if (Instance.GetGuideComplete(11))
         {
@@ -555,7 +554,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         NotificationCenter.Default.Post("Guide11TriggerNotification", null, null, false);
     }
 
-    public static void PostNotficationGuide12()
+    public static void PostNotificationGuide12()
     {
         if (Instance.GetGuideComplete(12))
         {
