@@ -233,8 +233,8 @@ public class Disaster : Unit
         ignoreNodeScaleX = false;
         // Fresh multiplier objects on each start; they are null between stopSkill and the next
         // startSkill.
-        speedMulObj = new MultiplyObjectByFloat(1f, 6);
-        skillSpeedMulObj = new MultiplyObjectByFloat(1f, 6);
+        speedMulObj = new MultiplyObjectByFloat(1f, (int)EduObjectHandler.CommonObject.practice);
+        skillSpeedMulObj = new MultiplyObjectByFloat(1f, (int)EduObjectHandler.CommonObject.practice);
     }
     public void stopSkill()
     {
