@@ -3,7 +3,7 @@ using FairyGUI;
 using Stores;
 using UnityEngine;
 
-public delegate void OnUnlockDisaster(DisasterData buoyData);
+public delegate void OnUnlockDisaster(DisasterData disasterData);
 /// <summary>
 /// Handlers get the affected DisasterData, and count upgrades get an EarnDisasterCountConfig.
 /// </summary>
