@@ -67,11 +67,11 @@ public class DisasterLocus : Locus
         {
             int side = 0;
             _disaster.moveBox.getMoveXY(ref pos, ref side);
-            if (side == HashCode.Left || side == HashCode.Right)
+            if (side == MoveBoxSide.Left || side == MoveBoxSide.Right)
             {
                 _disaster.updateVelocity(Mathf.PI - radian);
             }
-            else if (side == HashCode.Top || side == HashCode.Bottom)
+            else if (side == MoveBoxSide.Top || side == MoveBoxSide.Bottom)
             {
                 _disaster.updateVelocity(-radian);
             }

@@ -36,11 +36,11 @@ public class ReboundObject
         Vector2 v = FloatConvert.toV2(radian);
         // Left and right walls turn back the x part of the heading, top and bottom the y part,
         // and only when it still points into the wall.
-        if ((_side == HashCode.Left && v.x < 0) || (_side == HashCode.Right && v.x > 0))
+        if ((_side == MoveBoxSide.Left && v.x < 0) || (_side == MoveBoxSide.Right && v.x > 0))
         {
             v.x = -v.x;
         }
-        else if ((_side == HashCode.Bottom && v.y < 0) || (_side == HashCode.Top && v.y > 0))
+        else if ((_side == MoveBoxSide.Bottom && v.y < 0) || (_side == MoveBoxSide.Top && v.y > 0))
         {
             v.y = -v.y;
         }

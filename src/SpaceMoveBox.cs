@@ -21,22 +21,22 @@ public class SpaceMoveBox
 	{
 		if (xy.x < this.minX)
 		{
-			side = HashCode.Left;
+			side = MoveBoxSide.Left;
 			xy.x = this.minX;
 		}
 		else if (xy.x > this.maxX)
 		{
-			side = HashCode.Right;
+			side = MoveBoxSide.Right;
 			xy.x = this.maxX;
 		}
 		if (xy.y < this.minY)
 		{
-			side = HashCode.Bottom;
+			side = MoveBoxSide.Bottom;
 			xy.y = this.minY;
 		}
 		else if (xy.y > this.maxY)
 		{
-			side = HashCode.Top;
+			side = MoveBoxSide.Top;
 			xy.y = this.maxY;
 		}
 	}

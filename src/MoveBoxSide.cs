@@ -1,7 +1,7 @@
 /// <summary>
 /// The side of a move box a unit was clamped against (SpaceMoveBox.getMoveXY). 0 means none.
 /// </summary>
-public static class HashCode
+public static class MoveBoxSide
 {
     public const int Left = 1;
     public const int Right = 2;
