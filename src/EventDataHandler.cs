@@ -43,7 +43,7 @@ public sealed class EventDataHandler : DataHandler<EventDataHandler>
 		foreach (EventConfig config in _configRoot.Events)
 		{
 			EventData data = new EventData(_configRoot.Task.objectValue(config.Task, null), _configRoot.Rebirth.objectValue(config.Rebirth, null));
-			data.reloadData(_userData.dictionaryValue(config.Key, (Dictionary<string, object>)null), config);
+			data.reloadData(_userData.dictionaryValue(config.Key, null), config);
 			_userData[config.Key] = data.toCacheData();
 			eventDatas[data.id] = data;
 			maxEventId = Mathf.Max(maxEventId, data.id);

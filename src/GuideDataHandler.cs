@@ -110,7 +110,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
     
     public GuideConfig GetGuideConfig(int guideId)
     {
-        return _guideConfigRoot.Config.objectValue(guideId, (GuideConfig)null);
+        return _guideConfigRoot.Config.objectValue(guideId, null);
     }
 
     /// <summary>
@@ -129,7 +129,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
                 continue;
             }
             var guideId = config.Id;
-            var data = _userData.dictionaryValue(guideId.ToString(), (Dictionary<string, object>)null);
+            var data = _userData.dictionaryValue(guideId.ToString(), null);
             var isAddData = false;
             if (data == null)
             {
@@ -230,7 +230,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         {
             foreach (var id in config.RelevanceIds)
             {
-                var data = _userData.dictionaryValue(id.ToString(), (Dictionary<string, object>)null);
+                var data = _userData.dictionaryValue(id.ToString(), null);
                 if (data != null && data.boolValue("complete", false))
                 {
                     return true;
@@ -276,7 +276,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         // without saving, then saved once at the end.
         foreach (var guideData in GuideDataList.ToArray)
         {
-            var data = _userData.dictionaryValue(guideData.GuideConfig.Id.ToString(), (Dictionary<string, object>)null);
+            var data = _userData.dictionaryValue(guideData.GuideConfig.Id.ToString(), null);
             guideData.CompleteCount += guideData.GuideConfig.CompleteLimit;
             guideData.TriggerCount += guideData.GuideConfig.Trigger.Limit;
             guideData.Complete = guideData.CompleteCount >= guideData.GuideConfig.CompleteLimit;
@@ -313,7 +313,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
     
     public Dictionary<string, object> GetGuideData(int guideId)
     {
-        return _userData.dictionaryValue(guideId.ToString(), (Dictionary<string, object>)null);
+        return _userData.dictionaryValue(guideId.ToString(), null);
     }
 
     /// <summary>
@@ -468,7 +468,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
         //一次性的不存檔
         if (CurrentGuideData.GuideConfig.NotSave == false)
         {
-            var data = _userData.dictionaryValue(CurrentGuideData.GuideConfig.Id.ToString(), (Dictionary<string, object>)null);
+            var data = _userData.dictionaryValue(CurrentGuideData.GuideConfig.Id.ToString(), null);
             CurrentGuideData.CompleteCount++;
             CurrentGuideData.TriggerCount++;
             CurrentGuideData.Complete = CurrentGuideData.CompleteCount >= CurrentGuideData.GuideConfig.CompleteLimit;

@@ -30,7 +30,7 @@ public class HonorDataHandler : DataHandler<HonorDataHandler>
 		honorGroup = new HonorGroupData();
 	    // Rebuilt from the saved "honor" entry, which is null when absent. The cache form is
 	    // written back so the next save uses the rebuilt shape.
-	    honorGroup.reloadData(_userData.dictionaryValue("honor", (Dictionary<string, object>)null), honorGroupConfig);
+	    honorGroup.reloadData(_userData.dictionaryValue("honor", null), honorGroupConfig);
 	    _userData["honor"] = honorGroup.toCacheData();
 	}
 

@@ -21,7 +21,7 @@ public sealed class HumanDataHandler : DataHandler<HumanDataHandler>
 	protected override void OnLoadConfig(TextAsset textAsset)
 	{
 		base.OnLoadConfig(textAsset);
-		humanConfig = new HumanConfig(_config.dictionaryValue("human", (Dictionary<string, object>)null));
+		humanConfig = new HumanConfig(_config.dictionaryValue("human", null));
 	}
 
 	protected override void OnLoadUserData()
@@ -29,7 +29,7 @@ public sealed class HumanDataHandler : DataHandler<HumanDataHandler>
 		base.OnLoadUserData();
 		
 		humanData = new HumanData();
-		humanData.reloadData(_userData.dictionaryValue("human", (Dictionary<string, object>)null), humanConfig);
+		humanData.reloadData(_userData.dictionaryValue("human", null), humanConfig);
 		// The rebuilt data replaces the saved "human" entry, so the next save writes its cache
 		// form.
 		_userData["human"] = humanData.toCacheData();

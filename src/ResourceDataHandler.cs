@@ -102,12 +102,12 @@ internal sealed class ResourceDataHandler : DataHandler<ResourceDataHandler>
 
 	public ResourceConfig GetCacheConfig(int id)
 	{
-		return _resourceConfigs.objectValue(id, (ResourceConfig)null);
+		return _resourceConfigs.objectValue(id, null);
 	}
 	
 	public ResourceData GetCacheData(int id)
 	{
-		return _resourceDatas.objectValue(id, (ResourceData)null);
+		return _resourceDatas.objectValue(id, null);
 	}
 
 	//查询资源是否足够

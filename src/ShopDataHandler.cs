@@ -41,7 +41,7 @@ public sealed class ShopDataHandler : DataHandler<ShopDataHandler>
 		{
 			string key = config.ProductId.ToString();
 			ShopProductData data = new ShopProductData();
-			data.reloadData(_userData.dictionaryValue(key, (Dictionary<string, object>)null), config);
+			data.reloadData(_userData.dictionaryValue(key, null), config);
 			_userData[key] = data.toCacheData();
 			shopProductDatas[config.ProductId] = data;
 		}
